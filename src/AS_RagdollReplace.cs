@@ -1,0 +1,11 @@
+using UnityEngine;
+public class AS_RagdollReplace : MonoBehaviour
+{
+    public GameObject LootAtObject;
+
+    void Start()
+    {
+        if (LootAtObject == null)
+            LootAtObject = transform.root.gameObject;
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+public class Hit_Body : AS_BulletHiter
+{
+    #region Impact effect.
+    public override void OnHit(Ray ray, RaycastHit hit, float damage, bool isEnemy, bool isBomb)
+    {
+        base.OnHit(ray, hit, damage, isEnemy, isBomb);
+        
+        if (status!=null)
+        {
+            status.ApplyDamage(damage, false, OnDied);
+        }
+        AddAudio(hit.point);
+    }
+
+    void OnDied(float damage)
+    {
+        DiedRagBoll(damage);
+    }
+    #endregion
+}
