@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using ADTW;
-using AIBehaviac;
 
 //游戏中的枪支
 public class GunNew : MonoBehaviour {

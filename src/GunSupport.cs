@@ -1,6 +1,4 @@
 using UnityEngine;
-using ADTW;
-using AIBehaviac;
 
 public class GunSupport : MonoBehaviour
 {

@@ -370,7 +370,7 @@ public class PanelGame : MonoBehaviour {
 		Equipment equipMain;
 		Equipment equipDeputy = EquipmentManager.GetDeputyWeapon();
 		//新手引导中
-		if (GuideManager.IsInStep (18) && GameConst.mapType == MapType.Normal && GameConst.levelID == 2) {
+		if (GuideManager.IsInStep (18) && GameConst.mapType == MapType.General && GameConst.levelID == 2) {
 			equipMain = GuideManager.GetMainWeaponInGuide();
 			equipDeputy = GuideManager.GetDeputyWeaponInGuide();
 		} else if (TryWeaponManager.IsTry ()) {//试用武器

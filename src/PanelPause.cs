@@ -37,7 +37,7 @@ public class PanelPause : UnityEngine.MonoBehaviour {
 		this.sliderSensitivity.value = SystemManager.GetPlayerData().sensitivity;
 
 		// Level modes show three star goals; other modes show a single text line instead.
-		if (GameConst.mapType == MapType.Normal || GameConst.mapType == MapType.Try 
+		if (GameConst.mapType == MapType.General || GameConst.mapType == MapType.Try 
 			|| GameConst.mapType == MapType.Sniper || GameConst.mapType == MapType.Boss) {
 
 			bool[] flags = StatisticsManager.GetPassLevelConditions(false);

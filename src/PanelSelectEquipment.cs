@@ -159,7 +159,7 @@ public class PanelSelectEquipment : PanelBasic
 
     private GameObject GetRoot(Equipment equipment)
     {
-        switch (equipment.type)
+        switch ((EquipmentType)equipment.type)
         {
             case EquipmentType.LightWeapon: return rootLightWeapon.gameObject;
             case EquipmentType.HeavyWeapon: return rootHeavyWeapon.gameObject;

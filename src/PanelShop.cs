@@ -281,7 +281,7 @@ public class PanelShop : PanelBasic
         labelUnlockPrice.text = EquipmentManager.GetUnlockPrice(equipment).ToString();
         labelScore.gameObject.SetActive(false);
 
-        switch (equipment.type)
+        switch ((EquipmentType)equipment.type)
         {
             case EquipmentType.LightWeapon:
             case EquipmentType.HeavyWeapon:
@@ -353,7 +353,7 @@ public class PanelShop : PanelBasic
 
     private GameObject GetRoot(Equipment equipment)
     {
-        switch (equipment.type)
+        switch ((EquipmentType)equipment.type)
         {
             case EquipmentType.LightWeapon: return rootLightWeapon.gameObject;
             case EquipmentType.HeavyWeapon: return rootHeavyWeapon.gameObject;
@@ -404,7 +404,7 @@ public class PanelShop : PanelBasic
     {
         // Armour has a single slot and is equipped directly; weapons first ask whether to fill the
         // main or deputy slot.
-        if (selectedEquipment.type == EquipmentType.Armor)
+        if ((EquipmentType)selectedEquipment.type == EquipmentType.Armor)
         {
             GameConst.selectionType = SelectionType.Armor;
             EquipmentManager.Selected(selectedEquipment);
@@ -439,7 +439,7 @@ public class PanelShop : PanelBasic
     private void OnEquip(bool isMain)
     {
         // The popup's answer sets which weapon slot receives the selection before it is applied.
-        GameConst.selectionType = isMain ? SelectionType.Main : SelectionType.Deputy;
+        GameConst.selectionType = isMain ? SelectionType.MainWeapon : SelectionType.DeputyWeapon;
         EquipmentManager.Selected(selectedEquipment);
     }
 }

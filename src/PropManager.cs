@@ -143,7 +143,7 @@ public class PropManager
 	}
 
 	//各种途径增加道具
-	public static void AddProp (PropType index, int count)
+	public static void AddProp (PropType index, int count = 1)
 	{
 		// Throws when the player data holds no prop with this index.
 		GetProp (index).count += count;

@@ -1,0 +1,5 @@
+/// <summary>
+/// A row of GameConst.currencyData.
+/// </summary>
+public enum CurrencyType {
+}

@@ -1,0 +1,6 @@
+public enum EffectType {
+	ButtonTouchSmall,
+	ButtonTouchLarge,
+	TryWeapon,
+	Upgrade
+}

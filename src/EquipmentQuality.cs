@@ -1,0 +1,9 @@
+/// <summary>
+/// Equipment.quality 0 to 3.
+/// </summary>
+public enum EquipmentQuality {
+	White,
+	Green,
+	Blue,
+	Purple
+}

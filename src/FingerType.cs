@@ -1,0 +1,5 @@
+public enum FingerType {
+	None,
+	Position,
+	Scale
+}

@@ -1,0 +1,5 @@
+using System.Collections.Generic;
+
+public class GetPKRanksResp {
+	public List<PKRank> data;
+}

@@ -1,0 +1,7 @@
+public enum HideType {
+	General,
+	Up,
+	Down,
+	Left,
+	Right
+}

@@ -1,0 +1,4 @@
+public enum MissionRewardType {
+	Coin,
+	Gem
+}

@@ -1,0 +1,4 @@
+public class PKRank {
+	public string pid;
+	public int point;
+}

@@ -1,0 +1,5 @@
+public enum PanelSaleTab {
+	Sale,
+	Coin,
+	Gem
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// UpgradePart.type, the first index of GameConst.upgradeParts.
+/// </summary>
+public enum PartType {
+	Weapon,
+	Armor
+}

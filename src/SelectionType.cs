@@ -1,0 +1,6 @@
+public enum SelectionType {
+	All,
+	MainWeapon,
+	DeputyWeapon,
+	Armor
+}

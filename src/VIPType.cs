@@ -1,0 +1,5 @@
+public enum VIPType {
+	None,
+	Sergeant,
+	Marshal
+}
