@@ -24,6 +24,7 @@ public class GuideUIManager : MonoBehaviour {
 
 	private void Awake() {
 		instance = this;
+		name = "GuideUIManager";
 		DontDestroyOnLoad(this);
 		box = GameTools.GetGameObject(gameObject, "Box");
 		lockBox = GameTools.GetGameObject(gameObject, "Lock");

@@ -14,6 +14,8 @@ public class ItemEquipmentInfo : MonoBehaviour {
 	public void Init(Equipment equipment, bool isSlot, OnSelect onSelect) {
 		this.equipment = equipment;
 		this.onSelect = onSelect;
+		// Named by its model, so each row has its own path.
+		gameObject.name = EquipmentManager.GetModelName(equipment);
 		GameTools.GetComponent<UILabel>(gameObject, "Label_Name").text = EquipmentManager.GetShowName(equipment);
 		GameTools.GetComponent<UILabel>(gameObject, "Label_Level").text = "Lv" + (equipment.level + 1);
 		GameTools.GetComponent<UISprite>(gameObject, "Sprite_Icon").spriteName = EquipmentManager.GetSpriteName(equipment);

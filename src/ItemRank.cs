@@ -1,9 +1,12 @@
-using System;
 using UnityEngine;
 
+/// <summary>
+/// A row of the endless board; the player's own row is marked.
+/// </summary>
 public class ItemRank : MonoBehaviour {
 
 	public void Init(Rank rank, bool isPlayerInfo) {
-		throw new NotImplementedException();
+		GameTools.GetComponent<UILabel>(gameObject, "Label_Name").text = rank.nickname;
+		GameTools.GetComponent<UISprite>(gameObject, "Sprite_Self").gameObject.SetActive(isPlayerInfo);
 	}
 }

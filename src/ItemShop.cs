@@ -13,6 +13,8 @@ public class ItemShop : MonoBehaviour {
 	public void Init(Equipment equipment, OnSelect onSelect) {
 		this.equipment = equipment;
 		this.onSelect = onSelect;
+		// Named by its model, so each row has its own path.
+		gameObject.name = EquipmentManager.GetModelName(equipment);
 		GameTools.GetComponent<UILabel>(gameObject, "Label_Name").text = EquipmentManager.GetShowName(equipment);
 		GameTools.GetComponent<UISprite>(gameObject, "Sprite_Icon").spriteName = EquipmentManager.GetSpriteName(equipment);
 	}

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -16,11 +17,13 @@ public class PanelExpCards : PanelBasic {
 		foreach (Transform child in root.transform) {
 			Destroy(child.gameObject);
 		}
-		foreach (ExpCard card in SystemManager.GetPlayerData().expCards) {
+		List<ExpCard> cards = SystemManager.GetPlayerData().expCards;
+		for (int i = 0; i < cards.Count; i++) {
 			// A card counts as chosen only while it is in the queue.
-			card.isSelect = SystemManager.GetPlayerData().upgradeExpCards.Contains(card);
+			cards[i].isSelect = SystemManager.GetPlayerData().upgradeExpCards.Contains(cards[i]);
 			ItemExpCard item = (ItemExpCard)UIManager.GetInstance().LoadItem(GameConst.ITEM_EXPCARD, root);
-			item.Init(card);
+			item.name = GameTools.IndexToName(i);
+			item.Init(cards[i]);
 		}
 		root.GetComponent<UIGrid>().Reposition();
 	}

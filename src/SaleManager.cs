@@ -7,6 +7,10 @@ using System.Reflection;
 /// and gives its contents when the billing SDK answers paid.
 /// </summary>
 public class SaleManager {
+	/// <summary>
+	/// The offer that the Sale_Info pop-up shows; set before it is opened.
+	/// </summary>
+	public static Sale currentSale;
 	private static Sale paying;
 
 	/// <summary>
@@ -17,8 +21,8 @@ public class SaleManager {
 			UIManager.ShowPopupVIP();
 			return;
 		}
-		SaleInfo info = (SaleInfo)UIManager.GetInstance().ShowPopup(RaldabexPayObserver.IsZiFeiXinXi() ? GameConst.SALE_INFO_BLACKBOX : GameConst.SALE_INFO);
-		info.Init(GetSale(type));
+		currentSale = GetSale(type);
+		UIManager.GetInstance().ShowPopup(RaldabexPayObserver.IsZiFeiXinXi() ? GameConst.SALE_INFO_BLACKBOX : GameConst.SALE_INFO);
 	}
 
 	/// <summary>
@@ -195,6 +199,7 @@ public class SaleManager {
 		case SaleType.AllLevelRewards:
 			return RaldabexPayObserver.PAY_IDS.LEVEL_GIFT;
 		}
+		// SaleType.Marshal
 		return RaldabexPayObserver.PAY_IDS.VIP_MARSHAL;
 	}
 }

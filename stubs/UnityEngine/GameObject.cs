@@ -56,8 +56,8 @@ namespace UnityEngine
 		{
 			foreach (Component c in components)
 				if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-			// a blank child made up inside a placeholder gets what is looked up on it (no colliders, no game classes)
-			if (madeUp && !type.IsAbstract && !typeof(Collider).IsAssignableFrom(type) && type.Assembly.GetName().Name != "Assembly-CSharp")
+			// a blank child made up inside a placeholder gets what is looked up on it, except colliders
+			if (madeUp && !type.IsAbstract && !typeof(Collider).IsAssignableFrom(type))
 				return AddComponent(type);
 			return null;
 		}

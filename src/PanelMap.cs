@@ -1,0 +1,91 @@
+using UnityEngine;
+
+/// <summary>
+/// The level map: chapters opened by the player's stars, their levels with the stars won at the
+/// chosen difficulty; choosing a level leads to the ready screen.
+/// </summary>
+public class PanelMap : PanelBasic {
+
+	/// <summary>
+	/// The longest chapter of GameConst.chapterData.
+	/// </summary>
+	private const int LEVEL_SLOT_COUNT = 6;
+
+	private int chapter;
+	private int difficulty;
+
+	public override void DoInit() {
+		for (int i = 0; i < GameConst.chapterData.Length; i++) {
+			int c = i;
+			GameTools.SetButton(gameObject, "Chapters/Button_Chapter" + i, delegate {
+				OnButtonChapter(c);
+			});
+		}
+		for (int i = 0; i < GameConst.DIFFCULTY_COUNT; i++) {
+			int d = i;
+			GameTools.SetButton(gameObject, "Difficulties/Button_Difficulty" + i, delegate {
+				difficulty = d;
+				Show();
+			});
+		}
+		for (int i = 0; i < LEVEL_SLOT_COUNT; i++) {
+			int slot = i;
+			GameTools.SetButton(gameObject, "Levels/Button_Level" + i, delegate {
+				OnButtonLevel(GameConst.chapterData[chapter][slot]);
+			});
+		}
+	}
+
+	public override void DoShow() {
+		Show();
+	}
+
+	public override void Back() {
+		UIManager.GetInstance().BackMainPanel();
+	}
+
+	private bool IsChapterUnlock(int c) {
+		return SystemManager.GetMapsStarCount() >= GameConst.mapUnlockStarCount[c];
+	}
+
+	private void Show() {
+		for (int c = 0; c < GameConst.chapterData.Length; c++) {
+			GameObject button = GameTools.GetGameObject(gameObject, "Chapters/Button_Chapter" + c);
+			GameTools.GetComponent<UILabel>(button, "Label").text = string.Format(GameConst.TEXT_MAP_INDEX, c + 1);
+			GameTools.GetGameObject(button, "Sprite_Lock").SetActive(!IsChapterUnlock(c));
+			GameTools.GetGameObject(button, "Sprite_Selected").SetActive(c == chapter);
+		}
+		for (int d = 0; d < GameConst.DIFFCULTY_COUNT; d++) {
+			GameObject button = GameTools.GetGameObject(gameObject, "Difficulties/Button_Difficulty" + d);
+			GameTools.GetComponent<UILabel>(button, "Label").text = GameConst.TEXT_MAP_DIFFICULTY[d];
+			GameTools.GetGameObject(button, "Sprite_Selected").SetActive(d == difficulty);
+		}
+		Map[] maps = SystemManager.GetPlayerData().maps[difficulty];
+		int[] levels = GameConst.chapterData[chapter];
+		for (int i = 0; i < LEVEL_SLOT_COUNT; i++) {
+			GameObject button = GameTools.GetGameObject(gameObject, "Levels/Button_Level" + i);
+			button.SetActive(i < levels.Length);
+			if (i < levels.Length) {
+				GameTools.GetComponent<UILabel>(button, "Label_Name").text = (chapter + 1) + "-" + (i + 1) + " " + GameConst.mapData[levels[i], 0];
+				GameTools.GetComponent<UILabel>(button, "Label_Star").text = maps[levels[i]].star.ToString();
+			}
+		}
+	}
+
+	private void OnButtonChapter(int c) {
+		if (!IsChapterUnlock(c)) {
+			UIManager.ShowMessageFly(GameConst.TEXT_LEVEL_LOCKED);
+			return;
+		}
+		chapter = c;
+		Show();
+	}
+
+	private void OnButtonLevel(int index) {
+		GameConst.currentMap = SystemManager.GetPlayerData().maps[difficulty][index];
+		GameConst.currentDifficulty = (MapDifficulty)difficulty;
+		GameConst.mapType = (MapType)GameTools.String2Int(GameConst.mapData[index, 1]);
+		GameConst.levelID = index;
+		UIManager.GetInstance().ShowPanel(GameConst.PANEL_READY);
+	}
+}
