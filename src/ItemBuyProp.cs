@@ -9,6 +9,7 @@ public class ItemBuyProp : MonoBehaviour {
 
 	public void Init(BuyProp prop) {
 		this.prop = prop;
+		gameObject.name = prop.modelName;
 		bool isGem = prop.currencyType == (int)UnitType.Gem;
 		GameTools.GetComponent<UILabel>(gameObject, "Label_Name").text = EquipmentManager.GetBuyPropName(prop);
 		GameTools.GetComponent<UILabel>(gameObject, "Label_Info").text = EquipmentManager.GetBuyPropDescription(prop);

@@ -7,13 +7,16 @@ using UnityEngine;
 /// </summary>
 public class PopupRedeem : MonoBehaviour {
 
+	private UIInput input;
+
 	private void OnEnable() {
+		input = GameTools.GetComponent<UIInput>(gameObject, "Input_Code");
 		GameTools.SetButton(gameObject, "Button_OK", OnButtonOK);
 		GameTools.SetButton(gameObject, "Button_Close", Close);
 	}
 
 	private void OnButtonOK() {
-		RaldabexPayObserver.instance.Redeem(GameTools.GetComponent<UIInput>(gameObject, "Input_Code").value, OnRedeemCompleted);
+		RaldabexPayObserver.instance.Redeem(input.value, OnRedeemCompleted);
 		Close();
 	}
 

@@ -7,8 +7,11 @@ public class SaleInfo : MonoBehaviour {
 
 	private Sale sale;
 
-	public void Init(Sale sale) {
-		this.sale = sale;
+	/// <summary>
+	/// Shows the offer that SaleManager.Show chose before opening the pop-up.
+	/// </summary>
+	private void OnEnable() {
+		sale = SaleManager.currentSale;
 		GameTools.GetComponent<UISprite>(gameObject, "Sprite_Title").spriteName = "Text_Sale_" + sale.type;
 		GameTools.GetComponent<UILabel>(gameObject, "Label_Contents").text = GetContents(sale);
 		GameTools.GetComponent<UILabel>(gameObject, "Button_Buy/Label_Price").text = sale.price + GameConst.TEXT_RMB_UNIT;

@@ -19,6 +19,7 @@ public class UIManager : MonoBehaviour {
 	private static UIManager instance;
 	private bool isButtonBackBinding = true;
 	private PanelTop panelTop;
+	private GameObject messageBuyPower;
 	private PanelBasic currentPanel;
 	private List<string> oldPanels = new List<string>();
 
@@ -45,6 +46,9 @@ public class UIManager : MonoBehaviour {
 	/// </summary>
 	public void ShowInitPanel() {
 		panelTop = Load("Panel_Top").GetComponent<PanelTop>();
+		panelTop.ShowBox(false);
+		messageBuyPower = GameTools.GetGameObject(panelTop.gameObject, "Power/" + GameConst.MESSAGE_BUY_POWER);
+		messageBuyPower.SetActive(false);
 	}
 
 	/// <summary>
@@ -155,14 +159,14 @@ public class UIManager : MonoBehaviour {
 		return instance.gameObject.activeSelf ? instance.gameObject : GameUIManager.panelEffects;
 	}
 
-	private static GameObject CreateMessage(string name) {
-		GameObject message = GameTools.Create("UI/" + name, GetMessageParent());
+	private static GameObject CreateMessage(string name, GameObject parent) {
+		GameObject message = GameTools.Create("UI/" + name, parent);
 		message.name = name;
 		return message;
 	}
 
-	private static GameObject CreateMessage(string name, string text) {
-		GameObject message = CreateMessage(name);
+	private static GameObject CreateMessage(string name, string text, GameObject parent) {
+		GameObject message = CreateMessage(name, parent);
 		GameTools.GetComponent<UILabel>(message, "Label_Text").text = text;
 		return message;
 	}
@@ -171,7 +175,7 @@ public class UIManager : MonoBehaviour {
 	/// A message that stays until its OK button is pressed.
 	/// </summary>
 	private static GameObject ShowMessage(string name, string text) {
-		GameObject message = CreateMessage(name, text);
+		GameObject message = CreateMessage(name, text, GetMessageParent());
 		GameTools.SetButton(message, "Button_OK", delegate {
 			Destroy(message);
 		});
@@ -182,7 +186,7 @@ public class UIManager : MonoBehaviour {
 	/// A line that shows for a moment and goes.
 	/// </summary>
 	public static void ShowMessageFly(string text) {
-		Destroy(CreateMessage(GameConst.MESSAGE_FLY, text), MESSAGE_FLY_TIME);
+		Destroy(CreateMessage(GameConst.MESSAGE_FLY, text, GetMessageParent()), MESSAGE_FLY_TIME);
 	}
 
 	/// <summary>
@@ -194,7 +198,7 @@ public class UIManager : MonoBehaviour {
 	}
 
 	public static void ShowAsk(string text, string title, string okText, string cancelText, EventDelegate.Callback onOk, EventDelegate.Callback onCancel = null) {
-		GameObject message = CreateMessage(GameConst.MESSAGE_ASK, text);
+		GameObject message = CreateMessage(GameConst.MESSAGE_ASK, text, GetMessageParent());
 		GameTools.GetComponent<UILabel>(message, "Label_Title").text = title;
 		GameTools.GetComponent<UILabel>(message, "Button_OK/Label").text = okText;
 		GameTools.GetComponent<UILabel>(message, "Button_Cancel/Label").text = cancelText;
@@ -211,7 +215,7 @@ public class UIManager : MonoBehaviour {
 	}
 
 	public static void ShowTalk(string text, EventDelegate.Callback onFinish) {
-		GameObject talk = CreateMessage(GameConst.ITEM_TALK, text);
+		GameObject talk = CreateMessage(GameConst.ITEM_TALK, text, GetMessageParent());
 		GameTools.SetButton(talk, "Button_OK", delegate {
 			Destroy(talk);
 			onFinish();
@@ -230,7 +234,7 @@ public class UIManager : MonoBehaviour {
 	/// was made even if the object's panel closes.
 	/// </summary>
 	public static void ShowEffect(EffectType type, GameObject parent, bool isFollow = false) {
-		GameObject effect = GameTools.Create("UI/Effect_" + type, isFollow ? parent : GetMessageParent());
+		GameObject effect = CreateMessage("Effect_" + type, isFollow ? parent : GetMessageParent());
 		effect.transform.position = parent.transform.position;
 		Destroy(effect, EFFECT_TIME);
 	}
@@ -247,22 +251,25 @@ public class UIManager : MonoBehaviour {
 	/// Customer service: its call button rings the hotline.
 	/// </summary>
 	public static void ShowMessageService() {
-		GameObject message = CreateMessage(GameConst.MESSAGE_SERVICE);
+		GameObject message = CreateMessage(GameConst.MESSAGE_SERVICE, GetMessageParent());
 		GameTools.SetButton(message, "Button_Call", RaldabexPayObserver.Call);
 		GameTools.SetButton(message, "Button_OK", delegate {
 			Destroy(message);
 		});
 	}
 
+	/// <summary>
+	/// In a level, on the game's effect layer, as ShowDamage.
+	/// </summary>
 	public static void ShowMessageBossWarning() {
-		Destroy(CreateMessage(GameConst.MESSAGE_BOSS_WARNING), MESSAGE_FLY_TIME);
+		Destroy(CreateMessage(GameConst.MESSAGE_BOSS_WARNING, GameUIManager.panelEffects), MESSAGE_FLY_TIME);
 	}
 
 	/// <summary>
-	/// The damage of a hit flies up for a moment, marked when critical.
+	/// The damage of a hit flies up for a moment on the game's effect layer, marked when critical.
 	/// </summary>
 	public static void ShowDamage(float damage, bool isCritical) {
-		GameObject item = CreateMessage("Item_Damage", GameTools.Float2Int(damage).ToString());
+		GameObject item = CreateMessage("Item_Damage", GameTools.Float2Int(damage).ToString(), GameUIManager.panelEffects);
 		GameTools.GetGameObject(item, "Sprite_Critical").SetActive(isCritical);
 		Destroy(item, MESSAGE_FLY_TIME);
 	}
@@ -281,8 +288,11 @@ public class UIManager : MonoBehaviour {
 		GameTools.GetComponent<UISprite>(message, "Sprite_Icon").spriteName = EquipmentManager.GetSpriteName(equipment);
 	}
 
+	/// <summary>
+	/// The stamina offer under the top bar's stamina, which the bar keeps up to date.
+	/// </summary>
 	public static void ShowMessageBuyPower() {
-		((MessageBuyPower)instance.ShowPopup(GameConst.MESSAGE_BUY_POWER)).Init();
+		instance.messageBuyPower.SetActive(true);
 	}
 
 	public static void ShowPanelSale(PanelSaleTab tab) {
