@@ -54,7 +54,7 @@ public static class Program
 	}
 
 	/// <summary>
-	/// The menu scene holds the UI root (kept once made) and the guide; a level scene is not written.
+	/// The menu scene holds the UI root and the weapon models (both kept once made) and the guide; a level scene is not written.
 	/// </summary>
 	private static void BuildScene(string name)
 	{
@@ -64,7 +64,10 @@ public static class Program
 			return;
 		}
 		if (UIManager.GetInstance() == null)
+		{
 			new GameObject("UI Root").AddComponent<UIManager>();
+			GameTools.Create("Models", null);
+		}
 		new GameObject("GuideManager").AddComponent<GuideManager>();
 	}
 

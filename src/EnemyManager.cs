@@ -75,11 +75,7 @@ public class EnemyManager : MonoBehaviour {
 	}
 
 	public GameObject LoadEnemy(int enemyType, GameObject parent) {
-		GameObject go = (GameObject)Instantiate(Resources.Load(ENEMIES_PATH + GetEnemyName(enemyType)));
-		if (parent != null) {
-			GameTools.SetParent(go, parent);
-		}
-		return go;
+		return GameTools.Create(ENEMIES_PATH + GetEnemyName(enemyType), parent);
 	}
 
 	private static string GetEnemyName(int enemyType) {
@@ -159,10 +155,25 @@ public class EnemyManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The one shot of a sniper map has been fired: once it and what it set off have played out,
-	/// the level is won if no enemy is left, else lost.
+	/// The one shot of a sniper map has been fired along the emitter's ray. The level's bullet-time
+	/// preset (on this object) shows it: the bullet leaves, and when the ray meets a hit zone it
+	/// finds and hits that target. Once the shot and what it set off have played out, the level is
+	/// won if no enemy is left, else lost.
 	/// </summary>
 	public static void CheckMissionResult(RayEmitter rayEmitter) {
+		RaycastHit hit = rayEmitter.GetHitInfo();
+		AS_ActionPreset preset = instance.GetComponent<AS_ActionPreset>();
+		AS_Bullet bullet = new GameObject("AS_Bullet").AddComponent<AS_Bullet>();
+		bullet.transform.position = rayEmitter.transform.position;
+		bullet.transform.rotation = rayEmitter.transform.rotation;
+		preset.Shoot(bullet.gameObject);
+		AS_BulletHiter target = hit.collider != null ? hit.collider.GetComponent<AS_BulletHiter>() : null;
+		if (target != null) {
+			preset.FirstDetected(bullet, target, hit.point);
+			preset.TargetDetected(bullet, target, hit.point);
+			preset.TargetHited(bullet, target, hit.point);
+		}
+		Destroy(bullet.gameObject, MISSION_RESULT_DELAY);
 		instance.Invoke("MissionResult_Invoke", MISSION_RESULT_DELAY);
 	}
 

@@ -121,13 +121,13 @@ public class PanelUpgradeLevel : PanelBasic
 	}
 
 	/// <summary>
-	/// Fraction of the current level's exp already earned, from 0 to 1. For example, 30 exp against
-	/// a 120-exp level gives 0.25. A zero exp requirement would divide by zero.
+	/// Fraction of the exp to the next level already earned, from 0 to 1. For example, 30 exp against
+	/// a 120-exp level gives 0.25.
 	/// </summary>
 	private float GetSliderValue()
 	{
 		Equipment upgradeEquipment = EquipmentManager.GetUpgradeEquipment();
-		return GameTools.Int2Float(upgradeEquipment.exp) / GameTools.Int2Float(EquipmentManager.GetExpValue(upgradeEquipment.level));
+		return GameTools.Int2Float(upgradeEquipment.exp) / GameTools.Int2Float(EquipmentManager.GetExpValue(upgradeEquipment.level + 1));
 	}
 
 	private int GetLevel()
