@@ -50,7 +50,8 @@ public class EnemyManager : MonoBehaviour {
 		while (transform.FindChild("Spawner/Waves/Wave" + GameConst.WaveCount) != null) {
 			GameConst.WaveCount++;
 		}
-		GameConst.waveIndex = 0;
+		// A PK match loads its level again for each round; the rounds played so far pick the wave.
+		GameConst.waveIndex = GameConst.mapType == MapType.PK ? PKManager.playerCount + PKManager.enemyCount : 0;
 		endlessWaveCount = 0;
 		HPMultiple = (int)GameConst.currentDifficulty + 1;
 		DamageMultiple = (int)GameConst.currentDifficulty + 1;
@@ -62,16 +63,16 @@ public class EnemyManager : MonoBehaviour {
 
 	/// <summary>
 	/// Spawns the next wave. GameConst.waveIndex counts the waves begun, so the HUD reads it as
-	/// "current/total". Endless maps go round the waves again, each round one step stronger.
+	/// "current/total"; while a wave spawns it still holds the number of waves before it. Endless
+	/// maps go round the waves again, each round one step stronger.
 	/// </summary>
 	private void NextWave() {
-		int index = GameConst.waveIndex % GameConst.WaveCount;
 		if (GameConst.mapType == MapType.Endless) {
 			HPMultiple = (int)GameConst.currentDifficulty + 1 + endlessWaveCount / GameConst.WaveCount;
 			DamageMultiple = HPMultiple;
 		}
+		spawner.CreateEnemies(GameConst.waveIndex % GameConst.WaveCount, HPMultiple, DamageMultiple);
 		GameConst.waveIndex++;
-		spawner.CreateEnemies(index, HPMultiple, DamageMultiple);
 	}
 
 	public GameObject LoadEnemy(int enemyType, GameObject parent) {

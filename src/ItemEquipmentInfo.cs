@@ -23,19 +23,13 @@ public class ItemEquipmentInfo : MonoBehaviour {
 	}
 
 	private bool IsInSlot() {
-		Equipment current = null;
-		switch (GameConst.selectionType) {
-		case SelectionType.MainWeapon:
+		Equipment current = EquipmentManager.GetMainArmor();
+		if (GameConst.selectionType == SelectionType.MainWeapon) {
 			current = EquipmentManager.GetMainWeapon();
-			break;
-		case SelectionType.DeputyWeapon:
+		} else if (GameConst.selectionType == SelectionType.DeputyWeapon) {
 			current = EquipmentManager.GetDeputyWeapon();
-			break;
-		case SelectionType.Armor:
-			current = EquipmentManager.GetMainArmor();
-			break;
 		}
-		return current != null && current.type == equipment.type && current.index == equipment.index;
+		return current.type == equipment.type && current.index == equipment.index;
 	}
 
 	private void OnClick() {

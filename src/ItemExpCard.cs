@@ -22,5 +22,8 @@ public class ItemExpCard : MonoBehaviour {
 		// IsAcceptSelection queues the card, or takes it back when it was queued or five are.
 		card.isSelect = EquipmentManager.IsAcceptSelection(card);
 		Show();
+		if (card.isSelect && GuideManager.GetStep() == GuideManager.SELECT_EXPCARD) {
+			GuideManager.StepDone(0f);
+		}
 	}
 }

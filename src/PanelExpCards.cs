@@ -10,7 +10,7 @@ public class PanelExpCards : PanelBasic {
 
 	public override void DoInit() {
 		root = transform.FindChild("Items/Items").gameObject;
-		GameTools.SetButton(gameObject, "Button_OK", Back);
+		GameTools.SetButton(gameObject, "Button_OK", OnButtonOK);
 	}
 
 	public override void DoShow() {
@@ -30,5 +30,12 @@ public class PanelExpCards : PanelBasic {
 
 	public override void Back() {
 		UIManager.GetInstance().BackPanel();
+	}
+
+	private void OnButtonOK() {
+		Back();
+		if (GuideManager.GetStep() == GuideManager.BUTTON_ACCEPT) {
+			GuideManager.StepDone(0f);
+		}
 	}
 }
