@@ -54,7 +54,7 @@ public static class Program
 	}
 
 	/// <summary>
-	/// The menu scene holds the UI root and the weapon models (both kept once made) and the guide; a level scene is not written.
+	/// The menu scene holds the UI root with the guide and the weapon models (both kept once made); a level scene is not written.
 	/// </summary>
 	private static void BuildScene(string name)
 	{
@@ -65,10 +65,11 @@ public static class Program
 		}
 		if (UIManager.GetInstance() == null)
 		{
-			new GameObject("UI Root").AddComponent<UIManager>();
+			GameObject root = new GameObject("UI Root");
+			root.AddComponent<UIManager>();
+			root.AddComponent<GuideManager>();
 			GameTools.Create("Models", null);
 		}
-		new GameObject("GuideManager").AddComponent<GuideManager>();
 	}
 
 	/// <summary>

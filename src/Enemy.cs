@@ -59,9 +59,7 @@ public class Enemy : MonoBehaviour {
 	/// Hands the body to physics: the animator stops and every rigidbody under the enemy falls free.
 	/// </summary>
 	public void Ragdoll() {
-		if (myAnimator != null) {
-			myAnimator.DisableAnimator();
-		}
+		myAnimator.DisableAnimator();
 		Rigidbody[] bodies = GetComponentsInChildren<Rigidbody>();
 		for (int i = 0; i < bodies.Length; i++) {
 			bodies[i].isKinematic = false;

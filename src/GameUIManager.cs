@@ -164,6 +164,7 @@ public class GameUIManager : MonoBehaviour {
 		int coins = 0;
 		int expCards = 0;
 		int gems = 0;
+		bool isLevelGift = false;
 		switch (GameConst.mapType) {
 			case MapType.General:
 			case MapType.Try:
@@ -182,11 +183,11 @@ public class GameUIManager : MonoBehaviour {
 					map.star = Mathf.Max(map.star, stars);
 					EquipmentManager.AddExpCard(ExpCardType.Small, expCards);
 					MissionManager.Check(MissionType.WinLevel, 1);
+					isLevelGift = true;
 				}
 				UmengManager.EndLevel(isWin);
 				break;
 			case MapType.Endless:
-				coins = StatisticsManager.GetScore();
 				SystemManager.GetPlayerData().waveCountInEndless = Mathf.Max(SystemManager.GetPlayerData().waveCountInEndless, EnemyManager.GetEndlessWaveCount());
 				MissionManager.Check(MissionType.KillEndless, StatisticsManager.GetKillCount());
 				break;
@@ -201,7 +202,7 @@ public class GameUIManager : MonoBehaviour {
 
 		PanelResult panel = GameTools.Create("UI/Panel_Result", gameObject).GetComponent<PanelResult>();
 		panel.Init(isWin, stars, coins, expCards, gems);
-		if (isWin && stars > 0) {
+		if (isLevelGift) {
 			UIManager.LoadMessage(GameConst.MESSAGE_LEVEL_GIFT, gameObject);
 		}
 	}

@@ -2,9 +2,10 @@ using UnityEngine;
 
 /// <summary>
 /// The first-play guide's overlay, driven by GuideManager: an input box, a timed lock, the talk
-/// bubble, the pointing finger, the move arrow and the try-weapon offer. Tapping the talk or
-/// accepting the offer finishes the step. Made at boot while the guide is unfinished, it stays
-/// through the levels.
+/// bubble, the pointing finger, the move arrow and the try-weapon offers. Tapping the talk,
+/// closing an offer or dragging under the drag finger finishes the step; the buttons that the
+/// finger points at finish theirs. Made at boot while the guide is unfinished, it stays through
+/// the levels.
 /// </summary>
 public class GuideUIManager : MonoBehaviour {
 
@@ -15,12 +16,13 @@ public class GuideUIManager : MonoBehaviour {
 	private UILabel labelTalk;
 	private UISprite spriteTalk;
 	private GameObject mask;
+	private GameObject point;
 	private GameObject finger;
 	private GameObject fingerPosition;
 	private GameObject fingerScale;
 	private GameObject arrow;
 	private GameObject tryWeapon;
-	private UILabel labelTryWeapon;
+	private string[] targets;
 
 	private void Awake() {
 		instance = this;
@@ -32,12 +34,12 @@ public class GuideUIManager : MonoBehaviour {
 		labelTalk = GameTools.GetComponent<UILabel>(gameObject, "Talk/Label_Text");
 		spriteTalk = GameTools.GetComponent<UISprite>(gameObject, "Talk/Sprite_Talk");
 		mask = GameTools.GetGameObject(gameObject, "Mask");
-		finger = GameTools.GetGameObject(gameObject, "Item_Finger");
-		fingerPosition = GameTools.GetGameObject(gameObject, GameConst.ITEM_FINGER_POSITION);
-		fingerScale = GameTools.GetGameObject(gameObject, GameConst.ITEM_FINGER_SCALE);
+		point = GameTools.GetGameObject(gameObject, "Point");
+		finger = GameTools.GetGameObject(point, "Item_Finger");
+		fingerPosition = GameTools.GetGameObject(point, GameConst.ITEM_FINGER_POSITION);
+		fingerScale = GameTools.GetGameObject(point, GameConst.ITEM_FINGER_SCALE);
 		arrow = GameTools.GetGameObject(gameObject, "Arrow");
 		tryWeapon = GameTools.GetGameObject(gameObject, "TryWeapon");
-		labelTryWeapon = GameTools.GetComponent<UILabel>(gameObject, "TryWeapon/Label_Name");
 		GameTools.SetButton(gameObject, "Talk", OnButtonTalk);
 		GameTools.SetButton(gameObject, "TryWeapon/Button_OK", OnButtonTryWeapon);
 		Hide();
@@ -51,6 +53,81 @@ public class GuideUIManager : MonoBehaviour {
 	private void Start() {
 		if (GuideManager.IsInStep(GuideManager.START_GAME)) {
 			GuideManager.StepContinue();
+		}
+	}
+
+	/// <summary>
+	/// A drag on the screen finishes a drag step (the view stays still while guiding).
+	/// </summary>
+	private void Update() {
+		if (fingerPosition.activeInHierarchy && Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved) {
+			GuideManager.StepDone();
+		}
+		PlaceFinger();
+	}
+
+	/// <summary>
+	/// The finger sits on the first of its step's targets that shows, so it follows the player
+	/// from panel to panel. While a level loads there is neither menu nor game panel.
+	/// </summary>
+	private void PlaceFinger() {
+		if (targets == null || (!UIManager.GetInstance().gameObject.activeSelf && GameUIManager.GetInstance() == null)) {
+			return;
+		}
+		Transform root = UIManager.GetInstance().gameObject.activeSelf ? UIManager.GetInstance().transform : GameUIManager.GetPanelGame().transform;
+		foreach (string path in targets) {
+			Transform target = root.FindChild(path);
+			if (target != null && target.gameObject.activeInHierarchy) {
+				if (point.transform.parent != target) {
+					point.transform.parent = target;
+					point.transform.localPosition = Vector3.zero;
+				}
+				return;
+			}
+		}
+	}
+
+	/// <summary>
+	/// What the finger points at in each step: paths under the UI root in the menus, under the
+	/// game panel in a level, the first that shows. The drag steps point at no button.
+	/// </summary>
+	private static string[] GetTargets(int step) {
+		switch (step) {
+			case GuideManager.MODE_GENERAL0:
+			case GuideManager.MODE_GENERAL1:
+				return new string[] { "Panel_Main/Buttons_Mode/Button_Mode_General" };
+			case GuideManager.BUTTON_MAP_PLAY:
+				return new string[] { "Panel_Ready/Button_Play", "Panel_Map/Levels/Button_Level0" };
+			case GuideManager.SHOOT:
+			case GuideManager.HIT_ENEMY:
+				return new string[] { "Button_Shoot" };
+			case GuideManager.RELOAD:
+				return new string[] { "Button_Reload" };
+			case GuideManager.BLOOD:
+				return new string[] { "Button_Blood" };
+			case GuideManager.ARROW:
+				return new string[] { "Button_Right" };
+			case GuideManager.CHANGE_WEAPON:
+				return new string[] { "Button_Weapon" };
+			case GuideManager.BUTTON_SNIPER_BACK:
+			case GuideManager.BUTTON_UPGRADE_BACK:
+				return new string[] { "Panel_Top/Button_Back" };
+			case GuideManager.MENU_UPGRADE_LEVEL:
+				return new string[] { "Panel_Main/Buttons_Menu/Button_Upgrade" };
+			case GuideManager.BUTTON_UPGRADE_ITEM:
+				return new string[] { "Panel_UpgradeLevel/Items/Item_UpgradeLevel0" };
+			case GuideManager.SELECT_EXPCARD:
+				return new string[] { "Panel_ExpCards/Items/Items/" + GameTools.IndexToName(0) };
+			case GuideManager.BUTTON_ACCEPT:
+				return new string[] { "Panel_ExpCards/Button_OK" };
+			case GuideManager.BUTTON_UPGRADE_LEVEL:
+				return new string[] { "Panel_UpgradeLevel/Buttons/Button_Upgrade" };
+			case GuideManager.GRENADE:
+				return new string[] { "Button_Grenade" };
+			case GuideManager.SUPPORT_SHOOT:
+				return new string[] { "Button_Support" };
+			default:
+				return null;
 		}
 	}
 
@@ -104,14 +181,16 @@ public class GuideUIManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The finger of the given kind (tap, drag or press), with the dark mask round it when
-	/// isMask.
+	/// The finger of the given kind (tap, drag or press) on the step's target, with the dark mask
+	/// round it when isMask.
 	/// </summary>
 	public static void ShowPoint(bool isMask, FingerType type) {
 		instance.mask.SetActive(isMask);
 		instance.finger.SetActive(type == FingerType.None);
 		instance.fingerPosition.SetActive(type == FingerType.Position);
 		instance.fingerScale.SetActive(type == FingerType.Scale);
+		instance.targets = GetTargets(GuideManager.GetStep());
+		instance.PlaceFinger();
 	}
 
 	public static void ShowArrow(bool isShow) {
@@ -119,19 +198,34 @@ public class GuideUIManager : MonoBehaviour {
 	}
 
 	public static void ShowTryWeapon() {
+		Equipment weapon = GuideManager.GetTryWeapon();
 		instance.tryWeapon.SetActive(true);
-		instance.labelTryWeapon.text = EquipmentManager.GetShowName(GuideManager.GetTryWeapon());
+		GameTools.GetComponent<UILabel>(instance.tryWeapon, "Label_Name").text = EquipmentManager.GetShowName(weapon);
+		GameTools.GetComponent<UISprite>(instance.tryWeapon, "Sprite_Icon").spriteName = EquipmentManager.GetSpriteName(weapon);
 	}
 
 	/// <summary>
-	/// The same offer as a sale pop-up; closing it goes on with the step.
+	/// Instead of the trial, the bundle that holds the weapon is offered; bought or closed, the
+	/// step goes on. A weapon already got has no offer.
 	/// </summary>
 	public static void ShowSaleBuyWeapon() {
-		GameObject sale = GameTools.Create("UI/" + GameConst.SALE_GUIDE_TRY_WEAPON, instance.gameObject);
-		sale.name = GameConst.SALE_GUIDE_TRY_WEAPON;
-		GameTools.GetComponent<UILabel>(sale, "Label_Name").text = EquipmentManager.GetShowName(GuideManager.GetTryWeapon());
-		GameTools.SetButton(sale, "Button_OK", delegate {
-			Destroy(sale);
+		Sale sale = SaleManager.GetSale(GuideManager.GetTryWeapon());
+		if (sale == null) {
+			GuideManager.StepDone();
+			return;
+		}
+		GameObject popup = GameTools.Create("UI/" + GameConst.SALE_GUIDE_TRY_WEAPON, instance.gameObject);
+		popup.name = GameConst.SALE_GUIDE_TRY_WEAPON;
+		GameTools.GetComponent<UILabel>(popup, "Label_Name").text = EquipmentManager.GetShowName(GuideManager.GetTryWeapon());
+		GameTools.GetComponent<UILabel>(popup, "Label_Contents").text = SaleInfo.GetContents(sale);
+		GameTools.GetComponent<UILabel>(popup, "Button_Buy/Label_Price").text = sale.price + GameConst.TEXT_RMB_UNIT;
+		GameTools.SetButton(popup, "Button_Buy", delegate {
+			SaleManager.Buy(sale);
+			Destroy(popup);
+			GuideManager.StepDone();
+		});
+		GameTools.SetButton(popup, "Button_Close", delegate {
+			Destroy(popup);
 			GuideManager.StepDone();
 		});
 	}
@@ -143,6 +237,8 @@ public class GuideUIManager : MonoBehaviour {
 		instance.box.SetActive(false);
 		instance.talk.SetActive(false);
 		instance.mask.SetActive(false);
+		instance.targets = null;
+		instance.point.transform.parent = instance.transform;
 		instance.finger.SetActive(false);
 		instance.fingerPosition.SetActive(false);
 		instance.fingerScale.SetActive(false);

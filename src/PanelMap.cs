@@ -52,7 +52,10 @@ public class PanelMap : PanelBasic {
 		for (int c = 0; c < GameConst.chapterData.Length; c++) {
 			GameObject button = GameTools.GetGameObject(gameObject, "Chapters/Button_Chapter" + c);
 			GameTools.GetComponent<UILabel>(button, "Label").text = string.Format(GameConst.TEXT_MAP_INDEX, c + 1);
-			GameTools.GetGameObject(button, "Sprite_Lock").SetActive(!IsChapterUnlock(c));
+			GameObject spriteLock = GameTools.GetGameObject(button, "Sprite_Lock");
+			spriteLock.SetActive(!IsChapterUnlock(c));
+			// The stars that open the chapter.
+			GameTools.GetComponent<UILabel>(spriteLock, "Label_Star").text = GameConst.mapUnlockStarCount[c].ToString();
 			GameTools.GetGameObject(button, "Sprite_Selected").SetActive(c == chapter);
 		}
 		for (int d = 0; d < GameConst.DIFFCULTY_COUNT; d++) {

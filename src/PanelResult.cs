@@ -16,6 +16,7 @@ public class PanelResult : MonoBehaviour {
 		GameTools.GetComponent<UILabel>(gameObject, "Label_Gem").text = gems.ToString();
 		GameTools.GetComponent<UILabel>(gameObject, "Label_Kill").text = StatisticsManager.GetKillCount().ToString();
 		GameTools.GetComponent<UILabel>(gameObject, "Label_HeadShot").text = StatisticsManager.GetHeadShotCount().ToString();
+		GameTools.GetComponent<UILabel>(gameObject, "Label_Prop").text = StatisticsManager.GetPropCount().ToString();
 		GameTools.GetComponent<UILabel>(gameObject, "Label_Score").text = StatisticsManager.GetScore().ToString();
 		UILabel labelReason = GameTools.GetComponent<UILabel>(gameObject, "Label_FailReason");
 		labelReason.gameObject.SetActive(!isWin);

@@ -292,8 +292,8 @@ public class PanelShop : PanelBasic
                 labelDamageMax.text = EquipmentManager.GetWeaponDamage(equipment.index, 59).ToString();
                 labelCriticalHit.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponCriticleHit(equipment)) + "%";
                 labelCriticalHitMax.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponCriticleHit(equipment.index, 59)) + "%";
-                labelReloadTime.text = EquipmentManager.GetWeaponReloadTime(equipment) + "s";
-                labelReloadTimeMax.text = EquipmentManager.GetWeaponReloadTime(equipment.index, 59) + "s";
+                labelReloadTime.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponReloadTime(equipment)) + "s";
+                labelReloadTimeMax.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponReloadTime(equipment.index, 59)) + "s";
                 labelBulletCount.text = EquipmentManager.GetBulletCount(equipment).ToString();
                 // Bullet count max shows the current bullet count, not a level-59 value.
                 labelBulletCountMax.text = EquipmentManager.GetBulletCount(equipment).ToString();

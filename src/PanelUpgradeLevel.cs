@@ -212,8 +212,8 @@ public class PanelUpgradeLevel : PanelBasic
 			labelDamageMax.text = EquipmentManager.GetWeaponDamage(equipment.index, 59).ToString();
 			labelCriticalHit.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponCriticleHit(equipment)) + "%";
 			labelCriticalHitMax.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponCriticleHit(equipment.index, 59)) + "%";
-			labelReloadTime.text = EquipmentManager.GetWeaponReloadTime(equipment) + "s";
-			labelReloadTimeMax.text = EquipmentManager.GetWeaponReloadTime(equipment.index, 59) + "s";
+			labelReloadTime.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponReloadTime(equipment)) + "s";
+			labelReloadTimeMax.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponReloadTime(equipment.index, 59)) + "s";
 			labelBulletCount.text = EquipmentManager.GetBulletCount(equipment).ToString();
 			labelBulletCountMax.text = EquipmentManager.GetBulletCount(equipment).ToString();
 			labelScore.text = GameTools.Float2Int(EquipmentManager.GetWeaponScore(equipment)) + "/" + EquipmentManager.GetWeaponScore(equipment.index, 59);

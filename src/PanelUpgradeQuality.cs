@@ -6,14 +6,12 @@ using System.Collections.Generic;
 /// </summary>
 public class PanelUpgradeQuality : PanelBasic {
 
-	private Equipment equipment;
-
 	public override void DoInit() {
 		GameTools.SetButton(gameObject, "Button_Upgrade", OnButtonUpgrade);
 	}
 
 	public override void DoShow() {
-		equipment = EquipmentManager.GetUpgradeEquipment();
+		Equipment equipment = EquipmentManager.GetUpgradeEquipment();
 		GameTools.GetComponent<UILabel>(gameObject, "Label_Name").text = EquipmentManager.GetShowName(equipment);
 		GameTools.GetComponent<UISprite>(gameObject, "Sprite_Quality").color = EquipmentManager.GetQualityColor((EquipmentQuality)equipment.quality);
 		List<UpgradePart> parts = EquipmentManager.GetParts(equipment);
@@ -31,16 +29,12 @@ public class PanelUpgradeQuality : PanelBasic {
 		UIManager.GetInstance().BackPanel();
 	}
 
+	/// <summary>
+	/// On a shortage of coins or parts the panel shows again unchanged; once the quality is raised
+	/// the level cap is no longer reached and the level upgrade follows.
+	/// </summary>
 	private void OnButtonUpgrade() {
-		EquipmentManager.UpgradeQuality(OnUpgradeFinish);
-	}
-
-	private void OnUpgradeFinish(bool isCanUpgrade, bool isFinished) {
-		if (isFinished) {
-			Back();
-		} else if (SystemManager.GetCoinCount() >= EquipmentManager.GetUpgradeQualityPrice(equipment)) {
-			// The coin shortage has its own message; what is left is a part shortage.
-			UIManager.ShowMessageFly("进阶材料不足");
-		}
+		EquipmentManager.UpgradeQuality(null);
+		UIManager.GetInstance().ShowUpgradePanel();
 	}
 }

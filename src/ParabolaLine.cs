@@ -12,7 +12,7 @@ public class ParabolaLine : MonoBehaviour {
 	private bool isStop;
 
 	private void Awake() {
-		line = gameObject.AddComponent<LineRenderer>();
+		line = GetComponent<LineRenderer>();
 		line.SetVertexCount(POINT_COUNT);
 	}
 

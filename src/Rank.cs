@@ -1,3 +1,4 @@
 public class Rank {
 	public string nickname;
+	public int wave;
 }

@@ -123,6 +123,9 @@ public class SaleManager {
 			VIPManager.Buy(VIPType.Marshal);
 			return;
 		}
+		// The SDK answers only the pay already open; another offer must not take its place.
+		if (RaldabexPayObserver.isPaying)
+			return;
 		paying = sale;
 		RaldabexPayObserver.instance.Pay(GetPayID(sale.type), OnPayFinish);
 	}

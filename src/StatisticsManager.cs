@@ -53,6 +53,13 @@ public static class StatisticsManager {
 		return headShotCount;
 	}
 
+	/// <summary>
+	/// Medkits, grenades and support strikes used.
+	/// </summary>
+	public static int GetPropCount() {
+		return bloodVialCount + grenadeCount + supportCount;
+	}
+
 	public static int GetCoinCount() {
 		return coinCount;
 	}

@@ -25,13 +25,9 @@ public class Status : MonoBehaviour {
 			isDied = true;
 			hp = 0;
 			StatisticsManager.AddKill(isHeadShot);
-			if (enemy != null) {
-				enemy.Died(isHeadShot);
-			}
-			if (od != null) {
-				od(damage);
-			}
-		} else if (enemy != null) {
+			enemy.Died(isHeadShot);
+			od(damage);
+		} else {
 			enemy.ShowHP();
 		}
 	}

@@ -299,11 +299,17 @@ public class SystemManager {
 	}
 
 	/// <summary>
-	/// Into a level; the menus and models are hidden until the player comes back.
+	/// Into a level; the menus and models are hidden until the player comes back. Endless and PK
+	/// have a scene of their own, whatever level was chosen last.
 	/// </summary>
 	public static void LoadScene (int levelID) {
 		UIManager.ShowUI(false);
 		ShowModelManager.ShowModels(false);
-		Application.LoadLevel(levelID);
+		if (GameConst.mapType == MapType.Endless)
+			Application.LoadLevel(GameConst.SCENE_NAME_ENDLESS);
+		else if (GameConst.mapType == MapType.PK)
+			Application.LoadLevel(GameConst.SCENE_NAME_OTHER);
+		else
+			Application.LoadLevel(levelID);
 	}
 }

@@ -16,7 +16,8 @@ public class TargetManager : MonoBehaviour {
 	/// </summary>
 	public float IntervalTime = 1f;
 	/// <summary>
-	/// Seconds of one round of every group.
+	/// Seconds of one round of every group; longer than a group takes to raise its boards
+	/// (boards × IntervalTime), since a group must have raised them all before it starts again.
 	/// </summary>
 	public float RoundTime = 10f;
 	/// <summary>

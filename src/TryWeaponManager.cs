@@ -1,11 +1,17 @@
 /// <summary>
-/// Weapon trial: on its try level the player fights with a strong weapon not yet bought. The first
+/// Weapon trial: on its try level the player fights with a strong weapon lent for it. The first
 /// trial (煌龙) is on SCENE_INDEX_TRY_WEAPON0, the second on SCENE_INDEX_TRY_WEAPON1;
-/// PlayerData.tryWeaponStep tells which trial is next.
+/// PlayerData.tryWeaponStep tells which trial is next (no caller moves it on).
 /// </summary>
 public class TryWeaponManager {
 
+	/// <summary>
+	/// levelID stays that of the last map level chosen, so endless and PK have no trial.
+	/// </summary>
 	public static bool IsTry() {
+		if (GameConst.mapType == MapType.Endless || GameConst.mapType == MapType.PK) {
+			return false;
+		}
 		int step = SystemManager.GetPlayerData().tryWeaponStep;
 		return (step == GameConst.TRY_WEAPON_STEP0 && GameConst.levelID == GameConst.SCENE_INDEX_TRY_WEAPON0)
 			|| (step == GameConst.TRY_WEAPON_STEP1 && GameConst.levelID == GameConst.SCENE_INDEX_TRY_WEAPON1);

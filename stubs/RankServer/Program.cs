@@ -87,7 +87,8 @@ public static class RankServer {
 			me.weapon1lv = int.Parse(query["weapon1lv"]);
 			Save("players.json", players);
 			// Only players who have sent their PK data can be fought; the nearest score is chosen.
-			return players.Values.Where(p => p != me && p.hp > 0).OrderBy(p => Math.Abs(p.point - me.point)).Take(1)
+			// The game always takes the first opponent, so a player alone meets their own data.
+			return players.Values.Where(p => p.hp > 0).OrderBy(p => p == me).ThenBy(p => Math.Abs(p.point - me.point)).Take(1)
 				.Select(p => new { playername = p.name, p.hp, p.weapon1, p.weapon1lv }).ToList();
 		case "UpdatePKPoint":
 			me.point = int.Parse(query["point"]);

@@ -54,7 +54,7 @@ namespace UnityEngine
 
 		static Type FindType(string name)
 		{
-			return AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name) ?? a.GetType("UnityEngine." + name)).First(t => t != null);
+			return AppDomain.CurrentDomain.GetAssemblies().Concat(Game().GetReferencedAssemblies().Select(n => Assembly.Load(n))).Select(a => a.GetType(name) ?? a.GetType("UnityEngine." + name)).First(t => t != null);
 		}
 
 		// the prefab and the children that Prefabs.txt lists with their classes and settings;
