@@ -399,6 +399,7 @@ public class PlayerManager : MonoBehaviour
 	/// </summary>
 	public void Revival ()
 	{
+		isDied = false;
 		// Revival and AddHP only squat a standing player; a player already squatting stays put.
 		if (!isSquat) {		
 			Squat ();

@@ -31,6 +31,17 @@ public class EquipmentTests {
 	}
 
 	[Fact]
+	public void ShopTabShowsItsRowsAndItsFirstItem () {
+		Game.Boot();
+		Click("UI Root/Panel_Main/Buttons_Menu/Button_Shop");
+		Click(SHOP + "/Buttons/Toggle_Sniper");
+		Assert.False(Host.Find(SHOP + "/Items/Items_LightWeapon").activeSelf);
+		Assert.True(Host.Find(SHOP + "/Items/Items_Sniper").activeSelf);
+		Assert.False(Host.Find(SHOP + "/Buttons/Toggle_LightWeapon").GetComponent<UIToggle>().value);
+		Assert.Equal("鹰眼", Game.Label(SHOP + "/Infos/Label_Name").text);
+	}
+
+	[Fact]
 	public void WeaponIsBoughtWithEnoughGems () {
 		Game.Boot();
 		SystemManager.AddGem(900);
@@ -139,6 +150,17 @@ public class EquipmentTests {
 		Assert.Equal(2000, SystemManager.GetCoinCount());
 		Assert.All(SystemManager.GetPlayerData().weaponParts, part => Assert.Equal(0, part.count));
 		Assert.True(Host.Find(UPGRADE).activeSelf);
+	}
+
+	[Fact]
+	public void EquipmentThatCameFreeIsAnnouncedOnTheNextScreen () {
+		Game.Boot();
+		SystemManager.GetPlayerData().waveCountInEndless = 35;
+		Click("UI Root/Panel_Main/Buttons_Menu/Button_Shop");
+		Assert.Equal("猎鹰", Game.Label("UI Root/Message_Unlock/Label_Name").text);
+		// Its price is 0, so it is given.
+		Equipment lieYing = EquipmentManager.GetWeapon((int)WeaponType.Weapon14_LieYing);
+		Assert.True(lieYing.isUnlock && lieYing.isGot && lieYing.isShowUnlock);
 	}
 
 	[Fact]

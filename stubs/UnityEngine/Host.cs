@@ -85,7 +85,7 @@ namespace UnityEngine
 		// Start runs once for each enabled script before its first Update (scripts made by a Start get theirs too)
 		static void RunStarts()
 		{
-			for (MonoBehaviour mb; (mb = starts.Find(s => s.live || s.destroyed)) != null; )
+			for (MonoBehaviour mb; (object)(mb = starts.Find(s => s.live || s.destroyed)) != null; )
 			{
 				starts.Remove(mb);
 				if (mb.destroyed) continue;
