@@ -26,9 +26,21 @@ public static class Program
 			switch (words[0])
 			{
 			case "": continue;
-			case "click": Host.Click(arg); break;
-			case "press": Host.Press(arg); break;
-			case "release": Host.Unpress(arg); break;
+			case "click":
+			case "press":
+			case "release":
+				if (Host.Find(arg) == null)
+				{
+					Console.WriteLine("no such object: " + arg);
+					continue;
+				}
+				if (words[0] == "click")
+					Host.Click(arg);
+				else if (words[0] == "press")
+					Host.Press(arg);
+				else
+					Host.Unpress(arg);
+				break;
 			case "hold": Host.Hold((KeyCode)Enum.Parse(typeof(KeyCode), arg)); break;
 			case "up": Host.Release((KeyCode)Enum.Parse(typeof(KeyCode), arg)); break;
 			case "run": Host.Run(int.Parse(arg)); continue;

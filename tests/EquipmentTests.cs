@@ -22,7 +22,8 @@ public class EquipmentTests {
 	}
 
 	/// <summary>
-	/// The shop's Upgrade button makes the main weapon (the M4) the one upgraded.
+	/// The shop's Upgrade button picks the M4 to upgrade (EquipmentManager keeps its last pick
+	/// from an earlier boot).
 	/// </summary>
 	private static void OpenUpgradeOfM4 () {
 		Click("UI Root/Panel_Main/Buttons_Menu/Button_Shop");
