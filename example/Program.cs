@@ -66,7 +66,8 @@ public static class Program
 	}
 
 	/// <summary>
-	/// The menu scene holds the UI root with the guide and the weapon models (both kept once made); a level scene is not written.
+	/// The menu scene holds the UI root with its camera and the guide, and the weapon models (both kept
+	/// once made); a level scene is not written.
 	/// </summary>
 	private static void BuildScene(string name)
 	{
@@ -80,6 +81,9 @@ public static class Program
 			GameObject root = new GameObject("UI Root");
 			root.AddComponent<UIManager>();
 			root.AddComponent<GuideManager>();
+			GameObject camera = new GameObject("Camera");
+			camera.transform.parent = root.transform;
+			camera.AddComponent<UICamera>();
 			GameTools.Create("Models", null);
 		}
 	}

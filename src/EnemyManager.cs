@@ -73,10 +73,43 @@ public class EnemyManager : MonoBehaviour {
 		}
 		spawner.CreateEnemies(GameConst.waveIndex % GameConst.WaveCount, HPMultiple, DamageMultiple);
 		GameConst.waveIndex++;
+		if (IsGuideLevelStart() || IsGuideWave(GameConst.waveIndex - 1)) {
+			GuideManager.StepContinue();
+		}
 	}
 
+	/// <summary>
+	/// Later waves of the guide's first level bring its medkit and arrow steps.
+	/// </summary>
+	private static bool IsGuideWave(int wave) {
+		return !GuideManager.IsGuiding()
+			&& ((wave == GuideManager.WAVE_INDEX2 && GuideManager.IsInStep(GuideManager.BLOOD))
+			|| (wave == GuideManager.WAVE_INDEX3 && GuideManager.IsInStep(GuideManager.ARROW)));
+	}
+
+	/// <summary>
+	/// A guided level begins with its first enemies out, after the guide's enemies have marked
+	/// themselves as they came: the first level played from the guide, then the guide's levels.
+	/// </summary>
+	private static bool IsGuideLevelStart() {
+		int level = GameConst.levelID;
+		return GuideManager.IsInStep(GuideManager.TALK_STUDY)
+			|| (GuideManager.IsInStep(GuideManager.START_SNIPER) && level == GameConst.SCENE_INDEX_GUIDE_SNIPER)
+			|| (GuideManager.IsInStep(GuideManager.START_PROP) && level == GameConst.SCENE_INDEX_GUIDE_PROP)
+			|| (GuideManager.IsInStep(GuideManager.START_ASSASSINATE) && level == GameConst.SCENE_INDEX_GUIDE_ASASSINATE)
+			|| (GuideManager.IsInStep(GuideManager.START_SUPPORT) && level == GameConst.SCENE_INDEX_GUIDE_SUPPORT);
+	}
+
+	/// <summary>
+	/// The guide's helicopter, once out, is what the camera turns to while the guide talks of it.
+	/// </summary>
 	public GameObject LoadEnemy(int enemyType, GameObject parent) {
-		return GameTools.Create(ENEMIES_PATH + GetEnemyName(enemyType), parent);
+		GameObject enemy = GameTools.Create(ENEMIES_PATH + GetEnemyName(enemyType), parent);
+		if (enemyType == GameConst.ENEMY_TYPE_BOSS3_GUIDE && GuideManager.IsInStep(GuideManager.HELICOPTER_SHOW)) {
+			GuideManager.SetSoloTarget(enemy.transform.FindChild("Model/CameraSoloTarget").gameObject);
+			GuideManager.StepContinue();
+		}
+		return enemy;
 	}
 
 	private static string GetEnemyName(int enemyType) {

@@ -205,6 +205,11 @@ public class GameUIManager : MonoBehaviour {
 		if (isLevelGift) {
 			UIManager.LoadMessage(GameConst.MESSAGE_LEVEL_GIFT, gameObject);
 		}
+		// The guide's steps that wait for their level to end go on once the menu is back.
+		if (GuideManager.IsInStep(GuideManager.BUY_TRY_WEAPON) || GuideManager.IsInStep(GuideManager.BUTTON_SNIPER_BACK)
+			|| GuideManager.IsInStep(GuideManager.TALK_ASSASSINATE_WEAPON) || GuideManager.IsInStep(GuideManager.BOSS_BUY_WEAPON)) {
+			GuideManager.StepContinue();
+		}
 	}
 
 	/// <summary>

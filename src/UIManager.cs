@@ -193,8 +193,14 @@ public class UIManager : MonoBehaviour {
 	/// What was just gained, one line per hint that SystemManager gathered.
 	/// </summary>
 	public static void ShowMessageHint() {
-		ShowMessage(GameConst.MESSAGE_HINT, string.Join("\n", SystemManager.hints.ToArray()));
+		GameObject message = ShowMessage(GameConst.MESSAGE_HINT, string.Join("\n", SystemManager.hints.ToArray()));
 		SystemManager.hints.Clear();
+		// The guide's gift of a sniper rifle is taken when its hint is closed.
+		if (GuideManager.IsInStep(GuideManager.GET_SNIPER)) {
+			GameTools.SetButton(message, "Button_OK", delegate {
+				GuideManager.StepDone();
+			});
+		}
 	}
 
 	public static void ShowAsk(string text, string title, string okText, string cancelText, EventDelegate.Callback onOk, EventDelegate.Callback onCancel = null) {

@@ -37,6 +37,30 @@ public class GuideTests {
 	}
 
 	[Fact]
+	public void FirstLevelTalksOnceItsFirstEnemiesAreOut () {
+		Game.Boot();
+		Host.sceneBuilder = delegate {
+			Level.Rig();
+			Level.Enemies(new[] { new[] { 0 } }, new Vector3(0, 0, 10));
+		};
+		Host.Click(TALK);
+		Host.Run(10);
+		Host.Click(MODE_GENERAL);
+		Host.Run(10);
+		Host.Click(LEVEL1);
+		Host.Run(3);
+		Host.Click(PLAY);
+		Host.Run(45);
+		Assert.True(GuideManager.IsInStep(GuideManager.TALK_STUDY));
+		Assert.False(IsShown(TALK));
+
+		Assert.True(Level.Until(() => IsShown(TALK), 3));
+		Assert.Equal("Talk_" + GuideManager.TALK_STUDY, Host.Find(TALK + "/Sprite_Talk").GetComponent<UISprite>().spriteName);
+		Assert.Single(Level.Alive());
+		Assert.Equal(0f, Time.timeScale);
+	}
+
+	[Fact]
 	public void SavedRestartPointResumesAfterARestart () {
 		string folder = Game.NewDataFolder();
 		Game.Boot(folder);

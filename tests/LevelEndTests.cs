@@ -1,0 +1,136 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The end of a level (result, rewards, revival) and the other kinds of level: PK, target
+/// practice, sniper.
+/// </summary>
+public class LevelEndTests {
+
+	private static readonly Vector3 AHEAD = new Vector3(0, 0, 10);
+
+	private static bool Shown (string path) {
+		return Host.Find(path) != null;
+	}
+
+	/// <summary>
+	/// Holds fire on the single enemy straight ahead until the result shows.
+	/// </summary>
+	private static void Win () {
+		Host.Hold(KeyCode.Space);
+		Assert.True(Level.Until(() => Shown(Level.RESULT), 20));
+		Host.Release(KeyCode.Space);
+		Assert.Equal("胜利", Level.Text(Level.RESULT + "/Label_Result"));
+	}
+
+	[Fact]
+	public void WinPaysTheLevelsRewardsAndFirstThreeStarsPayGemsOnce () {
+		Level.Load(MapType.General, Level.General(new[] { new[] { 0 } }, AHEAD), 1);
+		int coins = SystemManager.GetCoinCount(), gems = SystemManager.GetGemCount(), cards = EquipmentManager.GetExpCardCount(ExpCardType.Small);
+		Win();
+		Assert.Equal(coins + GameConst.levelCoinReward[1, 1], SystemManager.GetCoinCount());
+		Assert.Equal(cards + GameConst.expCardRewards[1, 1], EquipmentManager.GetExpCardCount(ExpCardType.Small));
+		Assert.Equal(gems + GameConst.levelFirst3StarsGemReward[1, 1], SystemManager.GetGemCount());
+		Assert.Equal(3, SystemManager.GetPlayerData().maps[1][0].star);
+
+		Host.Click(Level.RESULT + "/Button_Back");
+		Host.Run(3);
+		Assert.True(Host.Find("UI Root/Panel_Main").activeInHierarchy);
+		coins = SystemManager.GetCoinCount();
+		gems = SystemManager.GetGemCount();
+		SystemManager.LoadScene(GameConst.levelID);
+		Host.Run(30);
+		Win();
+		Assert.Equal(coins + GameConst.levelCoinReward[1, 1], SystemManager.GetCoinCount());
+		Assert.Equal(gems, SystemManager.GetGemCount());
+	}
+
+	[Fact]
+	public void LossWithEnoughGemsRevivesOnce () {
+		Level.Play(new[] { new[] { 1, 1 } }, new Vector3(-2, 0, 12), new Vector3(2, 0, 12));
+		int gems = SystemManager.GetGemCount();
+		Assert.True(Level.Until(() => Shown(Level.REVIVAL), 30));
+
+		Host.Click(Level.REVIVAL + "/Button_Cure");
+		Host.Run(1);
+		Assert.Equal(gems - GameConst.REVIVAL_PRICE, SystemManager.GetGemCount());
+		Assert.Equal(GameConst.playerHP, PlayerManager.GetInstance().GetHP());
+		Assert.False(PlayerManager.IsDied());
+		Assert.Equal(1f, Time.timeScale);
+
+		Assert.True(Level.Until(() => Shown(Level.RESULT), 40));
+		Assert.False(Shown(Level.REVIVAL));
+		Assert.Equal("失败", Level.Text(Level.RESULT + "/Label_Result"));
+	}
+
+	[Fact]
+	public void PKRoundEndsWithADeathAndTheMatchAddsTheTiersScore () {
+		GameConst.pkRank = new PKRank();
+		GameConst.pkRank.point = GameConst.PK_SCORE_SILVER;
+		PKPlayerData rival = new PKPlayerData();
+		rival.playername = "rival";
+		rival.hp = 100;
+		PKManager.SetOpponentPKData(rival);
+		Level.Load(MapType.PK, Level.General(new[] { new[] { GameConst.ENEMY_TYPE_INTELLIGENT }, new[] { GameConst.ENEMY_TYPE_INTELLIGENT } }, AHEAD));
+		Host.Hold(KeyCode.Space);
+		Assert.True(Level.Until(() => PKManager.enemyCount == 1, 20));
+		Assert.Equal(GameConst.PK_SCORE_SILVER, GameConst.pkRank.point);
+
+		Level.loaded = null;
+		Host.Run((int)(GameConst.PK_REVIVE_TIME * 30) + 2);
+		Assert.Equal(GameConst.SCENE_NAME_OTHER, Level.loaded);
+		Assert.True(Level.Until(() => Shown(Level.RESULT), 20));
+		Assert.Equal(2, PKManager.enemyCount);
+		Assert.Equal(GameConst.PK_SCORE_SILVER + GameConst.PK_ADD_SCORE_SILVER, GameConst.pkRank.point);
+	}
+
+	[Fact]
+	public void TargetKnockedDownPaysACoin () {
+		Level.Load(MapType.Target, delegate {
+			GameObject manager = new GameObject("TargetManager");
+			Level.Node("PlayerPoint", manager, typeof(Destination));
+			GameObject group = Level.Node("TargetGroup0", Level.Node("TargetGroups", manager));
+			Level.Node("Point0", group).transform.position = new Vector3(0, 0.7f, 10);
+			group.AddComponent<TargetGroup>();
+			manager.AddComponent<TargetManager>().GameTime = 5;
+			Level.Rig();
+		});
+		int coins = SystemManager.GetCoinCount();
+		Host.Hold(KeyCode.Space);
+		Assert.True(Level.Until(() => Shown(Level.RESULT), 10));
+		Assert.Equal(1, StatisticsManager.GetCoinCount());
+		Assert.Equal(coins + 1, SystemManager.GetCoinCount());
+		Assert.Equal("1", Level.Text(Level.RESULT + "/Label_Coin"));
+	}
+
+	/// <summary>
+	/// A sniper map: the enemy stands at its point at once; the one shot is fired with the
+	/// deputy gun (a sniper rifle) along the line ahead.
+	/// </summary>
+	private static void Snipe (float x) {
+		GameConst.sniperLevelGunIndex = 1;
+		Level.Load(MapType.Sniper, delegate {
+			Level.Rig();
+			GameObject camera = new GameObject("ActionCamera", typeof(Camera));
+			Level.Enemies(new[] { new[] { 1 } }, new Vector3(x, 0, 40)).AddComponent<AP_SlowHitPreset>().ActionCam = camera.AddComponent<AS_ActionCamera>();
+		});
+		Host.Run(90);
+		Level.Fire(1);
+		Assert.True(GameConst.isMissionShoot);
+		Assert.True(Level.Until(() => Shown(Level.RESULT), 10));
+	}
+
+	[Fact]
+	public void SniperShotKillingTheMarkedTargetPasses () {
+		Snipe(0);
+		Assert.Equal(1, StatisticsManager.GetKillCount());
+		Assert.Equal("胜利", Level.Text(Level.RESULT + "/Label_Result"));
+	}
+
+	[Fact]
+	public void SniperShotMissingFails () {
+		Snipe(5);
+		Assert.Equal(0, StatisticsManager.GetKillCount());
+		Assert.Equal("失败", Level.Text(Level.RESULT + "/Label_Result"));
+	}
+}

@@ -1,0 +1,152 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Playing a cover level with the keys PanelGame reads (Space fire, R reload, Q weapon, D right,
+/// B medkit, G grenade) and clicks on the HUD.
+/// </summary>
+public class LevelTests {
+
+	private static readonly int[][] ONE = { new[] { 0 } };
+	/// <summary>
+	/// A wave without enemies: nobody shoots at the player.
+	/// </summary>
+	private static readonly int[][] NONE = { new int[0] };
+	private static readonly Vector3 AHEAD = new Vector3(0, 0, 10);
+
+	private static float HP () {
+		return PlayerManager.GetInstance().GetHP();
+	}
+
+	[Fact]
+	public void HeldFireKillsTheEnemyInSightWithAHeadShot () {
+		Level.Play(ONE, AHEAD);
+		Assert.True(Level.Until(() => Level.Alive().Count == 1 && Level.Alive()[0].transform.position.z < 10.2f, 10));
+		Enemy enemy = Level.Alive()[0];
+
+		Level.Fire(3);
+		Assert.Equal(0f, enemy.GetComponent<Status>().hp);
+		Assert.Equal(1, StatisticsManager.GetKillCount());
+		Assert.Equal(1, StatisticsManager.GetHeadShotCount());
+	}
+
+	[Fact]
+	public void ClearingTheLastWaveWins () {
+		// The second wave's point is nearer, so the first one's body (the stand-in has no ragdoll
+		// fall) does not stand in the line of fire.
+		Level.Play(new[] { new[] { 0 }, new[] { 0 } }, new Vector3(0, 0, 12), AHEAD);
+		Host.Hold(KeyCode.Space);
+		Assert.True(Level.Until(() => Host.Find(Level.RESULT) != null, 40));
+
+		Assert.Equal("2/2", Level.Text(Level.HUD + "/Label_Wave_General"));
+		Assert.Equal(2, StatisticsManager.GetKillCount());
+		Assert.Equal("胜利", Level.Text(Level.RESULT + "/Label_Result"));
+		Assert.Equal(0f, Time.timeScale);
+	}
+
+	[Fact]
+	public void EnemyShotsLowerTheHPAndDeathLoses () {
+		// Two snipers, whose shots always hit: together 80 of the 100 HP at most.
+		Level.Play(new[] { new[] { 1, 1 } }, new Vector3(-2, 0, 12), new Vector3(2, 0, 12));
+		float full = HP();
+		Assert.True(Level.Until(() => HP() < full, 20));
+		Assert.True(HP() > 0);
+
+		Assert.True(Level.Until(() => Host.Find(Level.REVIVAL) != null, 30));
+		Assert.Equal(0f, HP());
+		Assert.True(PlayerManager.IsDied());
+		Host.Click(Level.REVIVAL + "/Button_Abandon");
+		Assert.Equal("失败", Level.Text(Level.RESULT + "/Label_Result"));
+	}
+
+	[Fact]
+	public void ReloadRefillsTheGunAfterItsReloadTime () {
+		Level.Play(NONE, AHEAD);
+		Level.Fire(0.5f);
+		GunNew gun = PlayerController.GetInstance().GetGunHandler().GetCurrentGun();
+		Assert.NotEqual("25/25", Level.Text(Level.HUD + "/Label_BulletCount"));
+
+		Level.Tap(KeyCode.R);
+		Host.Run(10);
+		Assert.True(GameConst.isReloading);
+		Assert.NotNull(Host.Find("GameUI/Panel_GameParent(Clone)/Item_Reloading(Clone)"));
+		Assert.True(Level.Until(() => !GameConst.isReloading, gun.ReloadTime + 0.5f));
+		Assert.True(Time.time > gun.ReloadTime);
+		Assert.Equal("25/25", Level.Text(Level.HUD + "/Label_BulletCount"));
+	}
+
+	[Fact]
+	public void SwitchTakesUpTheDeputyGun () {
+		Level.Play(NONE, AHEAD);
+		GunHandler guns = PlayerController.GetInstance().GetGunHandler();
+		Assert.Same(guns.useWeapons[0], guns.GetCurrentGun());
+
+		Level.Tap(KeyCode.Q);
+		Assert.Same(guns.useWeapons[1], guns.GetCurrentGun());
+		Assert.True(guns.useWeapons[1].gameObject.activeSelf);
+		Assert.False(guns.useWeapons[0].gameObject.activeSelf);
+		Assert.Equal(EquipmentManager.GetSpriteName(EquipmentManager.GetDeputyWeapon()), Host.Find(Level.HUD + "/Button_Weapon/Sprite_Main").GetComponent<UISprite>().spriteName);
+	}
+
+	[Fact]
+	public void RightArrowMovesToTheNextCover () {
+		Level.Play(NONE, AHEAD);
+		PlayerController player = PlayerController.GetInstance();
+
+		Level.Tap(KeyCode.D);
+		Assert.False(GameUIManager.GetInstance().IsCanTouch());
+		Assert.True(Level.Until(() => GameUIManager.GetInstance().IsCanTouch(), 5));
+		Assert.Equal(new Vector3(3, 0, 0), player.transform.position);
+		Assert.Equal("Destination1", player.GetDestination().name);
+	}
+
+	[Fact]
+	public void MedkitHealsHalfTheHealth () {
+		Level.Play(NONE, AHEAD);
+		PropManager.AddProp(PropType.Blood, 1);
+		float full = HP();
+		PlayerController.GetInstance().playerBody.ApplyDamage(60);
+
+		Level.Tap(KeyCode.B);
+		Assert.Equal(full - 60 + GameConst.playerHP / 2, HP());
+		Assert.Equal(0, PropManager.GetProp(PropType.Blood).count);
+	}
+
+	/// <summary>
+	/// The group comes out of the spawner on the line of sight; G takes aim and fire throws at once.
+	/// </summary>
+	[Fact]
+	public void GrenadeBoughtWithGemsKillsTheGroup () {
+		Level.Play(new[] { new[] { 0, 0, 0 } }, new Vector3(0, 0, 12), new Vector3(-1.5f, 0, 12), new Vector3(1.5f, 0, 12));
+		Assert.True(Level.Until(() => Level.Alive().Count == 3, 2));
+		Assert.Equal(0, PropManager.GetProp(PropType.Grenade).count);
+		int gems = SystemManager.GetGemCount();
+
+		Level.Tap(KeyCode.G);
+		Assert.Equal(gems - EquipmentManager.GetPriceOfBuyInGame(PropManager.GetProp(PropType.Grenade)), SystemManager.GetGemCount());
+		Assert.True(PlayerManager.IsGrenadeInvoking());
+		Level.Tap(KeyCode.Space);
+		Assert.True(Level.Until(() => Level.Alive().Count == 0, 3));
+		Assert.Equal(3, StatisticsManager.GetKillCount());
+	}
+
+	[Fact]
+	public void PauseStopsTheEnemiesAndExitLoadsTheMainScene () {
+		Level.Play(ONE, AHEAD);
+		Assert.True(Level.Until(() => Level.Alive().Count == 1 && Level.Alive()[0].transform.position.z < 12.8f, 10));
+		Vector3 walking = Level.Alive()[0].transform.position;
+
+		Host.Click(Level.HUD + "/Button_Pause");
+		Host.Run(30);
+		Assert.Equal(walking, Level.Alive()[0].transform.position);
+		Assert.True(Host.Find("GameUI/Panel_Pause(Clone)").activeSelf);
+
+		Host.Click("GameUI/Panel_Pause(Clone)/Button_Exit");
+		Host.Click("GameUI/Panel_Effects(Clone)/Message_Ask/Button_OK");
+		Host.Run(2);
+		Assert.Equal(GameConst.SCENE_NAME_MAIN, Level.loaded);
+		Assert.Null(Host.Find("GameUI"));
+		Assert.True(Host.Find("UI Root/Panel_Main").activeInHierarchy);
+		Assert.Equal(1f, Time.timeScale);
+	}
+}
