@@ -31,7 +31,7 @@ public class GunHandler : MonoBehaviour {
 
 	private void Update() {
 		// The guns are created in PlayerController.Start; the first frame after that shows only the
-		// current one.
+		// current one and its rounds.
 		if (shownIndex != currentIndex && useWeapons.Count > 0) {
 			ShowCurrentGun();
 		}
@@ -45,6 +45,7 @@ public class GunHandler : MonoBehaviour {
 		for (int i = 0; i < showWeapons.Count; i++) {
 			showWeapons[i].SetActive(i == currentIndex);
 		}
+		GetCurrentGun().ShowBulletCount();
 	}
 
 	public GunNew GetCurrentGun() {
@@ -80,7 +81,6 @@ public class GunHandler : MonoBehaviour {
 			currentIndex = 1 - currentIndex;
 		}
 		ShowCurrentGun();
-		GetCurrentGun().ShowBulletCount();
 		// A gun left empty by the switch starts its reload at once.
 		GetCurrentGun().ReloadContinue();
 	}

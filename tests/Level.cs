@@ -14,9 +14,10 @@ public static class Level {
 	public const string REVIVAL = "GameUI/Message_Revival(Clone)";
 
 	public static string loaded;
+	public static string folder;
 
 	public static void Load (MapType type, Action build, int difficulty = 0) {
-		string folder = Game.NewDataFolder();
+		folder = Game.NewDataFolder();
 		Game.Boot(folder);
 		SystemManager.UpdateGuideStep(GuideManager.FINISH);
 		Game.Boot(folder);
@@ -77,15 +78,11 @@ public static class Level {
 		GameObject body = Node("Body", player, typeof(BoxCollider));
 		body.transform.localPosition = new Vector3(0, 1, 0);
 		body.layer = 19;
-		GunHandler guns = hand.AddComponent<GunHandler>();
+		hand.AddComponent<GunHandler>();
 		AutoAimChecker checker = aim.AddComponent<AutoAimChecker>();
 		checker.TurnObj = hand.transform;
 		checker.FollowObj = aim.transform;
 		camera.AddComponent<CameraController>();
-		GameObject support = Node("Support", hand, typeof(AudioSource));
-		guns.gunSupport = support.AddComponent<GunSupport>();
-		guns.gunSupport.BulletPoint = support.transform;
-		guns.gunSupport.BulletPrefab = (GameObject)Resources.Load("Bullets/Grenade");
 		PlayerController controller = player.AddComponent<PlayerController>();
 		controller.playerBody = body.AddComponent<PlayerBody>();
 		controller.weaponModelParent = Node("WeaponShow", player);

@@ -43,6 +43,11 @@ public class LevelEndTests {
 		Win();
 		Assert.Equal(coins + GameConst.levelCoinReward[1, 1], SystemManager.GetCoinCount());
 		Assert.Equal(gems, SystemManager.GetGemCount());
+
+		coins = SystemManager.GetCoinCount();
+		Game.Boot(Level.folder);
+		Assert.Equal(coins, SystemManager.GetCoinCount());
+		Assert.Equal(3, SystemManager.GetPlayerData().maps[1][0].star);
 	}
 
 	[Fact]

@@ -51,6 +51,7 @@ public class LevelTests {
 		float full = HP();
 		Assert.True(Level.Until(() => HP() < full, 20));
 		Assert.True(HP() > 0);
+		Assert.Equal(HP() / full, Host.Find(Level.HUD + "/Slider_HP").GetComponent<UISlider>().value);
 
 		Assert.True(Level.Until(() => Host.Find(Level.REVIVAL) != null, 30));
 		Assert.Equal(0f, HP());
@@ -62,17 +63,20 @@ public class LevelTests {
 	[Fact]
 	public void ReloadRefillsTheGunAfterItsReloadTime () {
 		Level.Play(NONE, AHEAD);
-		Level.Fire(0.5f);
 		GunNew gun = PlayerController.GetInstance().GetGunHandler().GetCurrentGun();
-		Assert.NotEqual("25/25", Level.Text(Level.HUD + "/Label_BulletCount"));
+		string full = gun.BulltCount + "/" + gun.BulltCount;
+		Assert.Equal(full, Level.Text(Level.HUD + "/Label_BulletCount"));
+		Level.Fire(0.5f);
+		Assert.NotEqual(full, Level.Text(Level.HUD + "/Label_BulletCount"));
 
 		Level.Tap(KeyCode.R);
 		Host.Run(10);
 		Assert.True(GameConst.isReloading);
 		Assert.NotNull(Host.Find("GameUI/Panel_GameParent(Clone)/Item_Reloading(Clone)"));
+		float start = Time.time;
 		Assert.True(Level.Until(() => !GameConst.isReloading, gun.ReloadTime + 0.5f));
-		Assert.True(Time.time > gun.ReloadTime);
-		Assert.Equal("25/25", Level.Text(Level.HUD + "/Label_BulletCount"));
+		Assert.True(Time.time - start > gun.ReloadTime - 0.1f);
+		Assert.Equal(full, Level.Text(Level.HUD + "/Label_BulletCount"));
 	}
 
 	[Fact]
