@@ -32,7 +32,7 @@ public static class Server {
 	/// Runs frames while the game waits for the server's answer.
 	/// </summary>
 	public static void Wait (Func<bool> isAnswered) {
-		for (int i = 0; i < 150 && !isAnswered(); i++) {
+		for (int i = 0; i < 250 && !isAnswered(); i++) {
 			Thread.Sleep(20);
 			Host.Run(1);
 		}
