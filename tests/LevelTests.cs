@@ -154,3 +154,23 @@ public class LevelTests {
 		Assert.Equal(1f, Time.timeScale);
 	}
 }
+
+public class DeveloperCameraTests {
+
+	[Fact]
+	public void HeldKeysMoveAndTheMouseTurnsTheDeveloperCameras () {
+		Host.Reset();
+		GameObject free = new GameObject("FreeCamera");
+		free.AddComponent<FreeCamera>();
+		MouseLook look = new GameObject("MouseLook").AddComponent<MouseLook>();
+		look.axes = MouseLook.RotationAxes.MouseX;
+
+		Host.Hold(KeyCode.W);
+		Host.Hold(KeyCode.LeftShift);
+		Host.SetAxis("Mouse X", 1);
+		Host.Run(30);
+		// 10 units a second, twice that with Shift; 15 degrees a frame.
+		Assert.InRange(free.transform.position.z, 19f, 21f);
+		Assert.InRange(look.transform.eulerAngles.y, 89f, 91f);
+	}
+}

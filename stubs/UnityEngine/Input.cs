@@ -32,7 +32,18 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static float GetAxis(string axisName) { float v; axes.TryGetValue(axisName, out v); return v; }
+		// Unity's default axes: Horizontal and Vertical from the held arrow and WASD keys; the rest (the mouse) as the Host sets them
+		public static float GetAxis(string axisName)
+		{
+			if (axisName == "Horizontal") return KeyAxis(KeyCode.D, KeyCode.RightArrow, KeyCode.A, KeyCode.LeftArrow);
+			if (axisName == "Vertical") return KeyAxis(KeyCode.W, KeyCode.UpArrow, KeyCode.S, KeyCode.DownArrow);
+			float v; axes.TryGetValue(axisName, out v); return v;
+		}
+
+		static float KeyAxis(KeyCode plus, KeyCode plusArrow, KeyCode minus, KeyCode minusArrow)
+		{
+			return (GetKey(plus) || GetKey(plusArrow) ? 1 : 0) - (GetKey(minus) || GetKey(minusArrow) ? 1 : 0);
+		}
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch GetTouch(int index) { return touchList[index]; }
 		public static Touch[] touches { get { return touchList.ToArray(); } }
