@@ -167,6 +167,7 @@ public class GameUIManager : MonoBehaviour {
 		bool isLevelGift = false;
 		switch (GameConst.mapType) {
 			case MapType.General:
+			case MapType.Tank:
 			case MapType.Try:
 			case MapType.Sniper:
 			case MapType.Boss:

@@ -90,8 +90,38 @@ public static class Level {
 		controller.skinRenderer = model.AddComponent<SkinnedMeshRenderer>();
 		controller.materialsGeneral = new Material[0];
 		controller.materialsInvincible = new Material[0];
+		if (GameConst.mapType == MapType.Tank)
+			Tank(player, controller);
 		root.AddComponent<PlayerManager>();
 		new GameObject("GameUI").AddComponent<GameUIManager>();
+	}
+
+	/// <summary>
+	/// A tank map's "Player": the soldier's controller stays, switched off (the HUD asks it whether
+	/// the player moves, a gun's reload reaches its gun handler), without its hit box (the tank takes
+	/// no damage); beside it the tank, whose turret gun fires straight ahead.
+	/// </summary>
+	private static void Tank (GameObject player, PlayerController controller) {
+		controller.enabled = false;
+		controller.playerBody.gameObject.SetActive(false);
+		TankController tank = player.AddComponent<TankController>();
+		tank.body = Node("Tank", player);
+		tank.body.transform.localPosition = new Vector3(0, 1, 0);
+		tank.turret = Node("Turret", tank.body);
+		tank.turret.transform.localPosition = new Vector3(0, 0.7f, 0);
+		GameObject muzzle = Node("Muzzle", tank.turret);
+		muzzle.transform.localPosition = new Vector3(0, 0, 2);
+		// Built switched off, so the gun wakes with its magazine set.
+		GameObject gun = Node("Gun", tank.turret, typeof(AudioSource));
+		gun.SetActive(false);
+		tank.gun = gun.AddComponent<GunNew>();
+		tank.gun.Damage = 300;
+		tank.gun.FireRate = 1;
+		tank.gun.BulltCount = 5;
+		tank.gun.ReloadTime = 3;
+		tank.gun.RayEmitterPoint = muzzle.transform;
+		tank.gun.BulletPoint = muzzle.transform;
+		gun.SetActive(true);
 	}
 
 	public static GameObject Enemies (int[][] waves, params Vector3[] enemyPoints) {

@@ -3,7 +3,7 @@ using Xunit;
 
 /// <summary>
 /// The end of a level (result, rewards, revival) and the other kinds of level: PK, target
-/// practice, sniper.
+/// practice, sniper, tank.
 /// </summary>
 public class LevelEndTests {
 
@@ -137,5 +137,17 @@ public class LevelEndTests {
 		Snipe(5);
 		Assert.Equal(0, StatisticsManager.GetKillCount());
 		Assert.Equal("失败", Level.Text(Level.RESULT + "/Label_Result"));
+	}
+
+	/// <summary>
+	/// A tank map (mapData type 1): the soldier's controller is there but off, without a gun, so the
+	/// only gun is the tank's; held fire kills the enemy ahead and the cleared wave wins.
+	/// </summary>
+	[Fact]
+	public void TankShotsKillTheEnemyAndClearingTheWaveWins () {
+		Level.Load(MapType.Tank, Level.General(new[] { new[] { 0 } }, AHEAD));
+		Assert.Empty(PlayerController.GetInstance().GetGunHandler().useWeapons);
+		Win();
+		Assert.Equal(1, StatisticsManager.GetKillCount());
 	}
 }
