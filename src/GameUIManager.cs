@@ -217,8 +217,6 @@ public class GameUIManager : MonoBehaviour {
 	/// Back to the main scene with the menus shown again.
 	/// </summary>
 	public void ExitLevel() {
-		UIManager.ShowUI(true);
-		ShowModelManager.ShowModels(true);
 		GameTools.GamePause(false);
 		SystemManager.LoadScene(GameConst.SCENE_NAME_MAIN, true);
 	}

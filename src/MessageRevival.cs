@@ -24,13 +24,10 @@ public class MessageRevival : MonoBehaviour {
 	/// Without enough gems the player is sent to the currency shop and the message stays.
 	/// </summary>
 	private void OnButtonCure() {
-		if (SystemManager.GetGemCount() >= GameConst.REVIVAL_PRICE) {
-			SystemManager.MinusGem(GameConst.REVIVAL_PRICE);
+		if (SystemManager.IsCurrencyEnough(GameConst.REVIVAL_PRICE, true)) {
 			SystemManager.UpdatePlayerData();
 			Destroy(gameObject);
 			onRevival();
-		} else {
-			UIManager.ShowAsk(GameConst.TEXT_GEM + GameConst.TEXT_GO_CURRENCY_SHOP, string.Empty, GameConst.TEXT_ACCEPT, GameConst.TEXT_CANCEL, UIManager.ShowCurrencyShop);
 		}
 	}
 

@@ -28,10 +28,6 @@ public class PanelExpCards : PanelBasic {
 		root.GetComponent<UIGrid>().Reposition();
 	}
 
-	public override void Back() {
-		UIManager.GetInstance().BackPanel();
-	}
-
 	private void OnButtonOK() {
 		Back();
 		if (GuideManager.GetStep() == GuideManager.BUTTON_ACCEPT) {

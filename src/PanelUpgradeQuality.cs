@@ -25,10 +25,6 @@ public class PanelUpgradeQuality : PanelBasic {
 		GameTools.GetComponent<UILabel>(gameObject, "Button_Upgrade/Label_Coin").text = GameConst.COLOR_COIN + EquipmentManager.GetUpgradeQualityPrice(equipment);
 	}
 
-	public override void Back() {
-		UIManager.GetInstance().BackPanel();
-	}
-
 	/// <summary>
 	/// On a shortage of coins or parts the panel shows again unchanged; once the quality is raised
 	/// the level cap is no longer reached and the level upgrade follows.

@@ -1,8 +1,7 @@
-// Stand-in for the rest of the LZMA SDK (of which src/SevenZip is part): the progress callback interface.
+// Stand-in for the rest of the LZMA SDK (of which src/SevenZip is part): the progress callback interface that Code takes.
 namespace SevenZip
 {
 	public interface ICodeProgress
 	{
-		void SetProgress(long inSize, long outSize);
 	}
 }

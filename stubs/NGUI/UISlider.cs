@@ -16,6 +16,5 @@ public class UISlider : MonoBehaviour {
 			if (mFG == null) mFG = transform.FindChild("Foreground").GetComponent<UIWidget>();
 			return mFG;
 		}
-		set { mFG = value; }
 	}
 }

@@ -25,7 +25,6 @@ namespace UnityEngine
 		public void Call(string methodName, params object[] args) { Record(methodName, args); }
 		public ReturnType Call<ReturnType>(string methodName, params object[] args) { Record(methodName, args); return default(ReturnType); }
 		public void CallStatic(string methodName, params object[] args) { Record(methodName, args); }
-		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { Record(methodName, args); return default(ReturnType); }
 
 		// a static field of object type is a Java object named after the field
 		public FieldType GetStatic<FieldType>(string fieldName)

@@ -10,14 +10,10 @@ namespace UnityEngine
 		Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
 		public void SetFloat(string name, float value) { floats[name] = value; }
-		public float GetFloat(string name) { float v; floats.TryGetValue(name, out v); return v; }
 		public void SetInteger(string name, int value) { ints[name] = value; }
 		public int GetInteger(string name) { int v; ints.TryGetValue(name, out v); return v; }
-		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { bool v; bools.TryGetValue(name, out v); return v; }
-		// a trigger stays set until reset: no state machine consumes it here
+		// a trigger stays set: no state machine consumes it here
 		public void SetTrigger(string name) { bools[name] = true; }
-		public void ResetTrigger(string name) { bools[name] = false; }
 	}
 
 	public class NavMeshAgent : Behaviour
@@ -26,8 +22,7 @@ namespace UnityEngine
 		internal bool moving;
 
 		public float speed { get; set; } = 3.5f;
-		public Vector3 destination { get { return moving ? target : transform.position; } set { target = value; moving = true; } }
-		public bool SetDestination(Vector3 target) { destination = target; return true; }
+		public Vector3 destination { set { target = value; moving = true; } }
 
 		// disabling drops the path, as Unity does
 		internal override void Changed() { moving = false; }

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android }
+	public enum RuntimePlatform { Android }
 
 	public static class Application
 	{
@@ -16,14 +16,13 @@ namespace UnityEngine
 			get { return Environment.GetEnvironmentVariable("GAME_DATA_PATH") ?? Path.Combine(Directory.GetCurrentDirectory(), "Data"); }
 		}
 
-		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; } = "";
 
 		public static void Quit() { Host.quit = true; }
 
-		// levels have no build list here: a numeric name is its index, other names have index -1
-		public static void LoadLevel(string name) { int i; Host.LoadLevel(int.TryParse(name, out i) ? i : -1, name); }
-		public static void LoadLevel(int index) { Host.LoadLevel(index, index.ToString()); }
+		// levels have no build list here: a level loaded by index is named by its number
+		public static void LoadLevel(string name) { Host.LoadLevel(name); }
+		public static void LoadLevel(int index) { Host.LoadLevel(index.ToString()); }
 	}
 
 	public static class SystemInfo

@@ -13,12 +13,9 @@ namespace UnityEngine
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
 		public float pitch { get; set; } = 1;
-		public float volume { get; set; } = 1;
-		public bool mute { get; set; }
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 }

@@ -48,8 +48,6 @@ namespace UnityEngine
 			Host.RefreshTree(this);
 		}
 
-		public bool CompareTag(string tag) { return this.tag == tag; }
-
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 
 		public Component GetComponent(Type type)
@@ -75,8 +73,6 @@ namespace UnityEngine
 			T[] all = GetComponentsInChildren<T>(false);
 			return all.Length > 0 ? all[0] : null;
 		}
-
-		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
 		{

@@ -172,13 +172,12 @@ namespace UnityEngine
 		}
 
 		// Application.LoadLevel: at the end of the current frame, or at once between frames
-		internal static void LoadLevel(int index, string name)
+		internal static void LoadLevel(string name)
 		{
 			Action load = () =>
 			{
 				foreach (GameObject g in roots.ToList())
 					if (!g.keep) DestroyNow(g);
-				Application.loadedLevel = index;
 				Application.loadedLevelName = name;
 				if (sceneBuilder != null) sceneBuilder(name);
 			};
@@ -217,8 +216,7 @@ namespace UnityEngine
 		public static void Touch(int fingerId, Vector2 position, TouchPhase phase)
 		{
 			int i = Input.touchList.FindIndex(t => t.fingerId == fingerId);
-			Vector2 delta = i < 0 ? Vector2.zero : position - Input.touchList[i].position;
-			Touch touch = new Touch { fingerId = fingerId, position = position, deltaPosition = delta, phase = phase };
+			Touch touch = new Touch { fingerId = fingerId, position = position, phase = phase };
 			if (i < 0) Input.touchList.Add(touch);
 			else Input.touchList[i] = touch;
 		}
@@ -277,7 +275,6 @@ namespace UnityEngine
 			Input.nextUp.Clear();
 			Input.axes.Clear();
 			Input.touchList.Clear();
-			Application.loadedLevel = 0;
 			Application.loadedLevelName = "";
 			Resources.cache.Clear();
 			PlayerPrefs.store = null;

@@ -18,7 +18,6 @@ namespace UnityEngine
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -46,7 +45,6 @@ namespace UnityEngine
 		}
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch GetTouch(int index) { return touchList[index]; }
-		public static Touch[] touches { get { return touchList.ToArray(); } }
 
 		// a key pressed or released between frames reads as down or up during the next frame
 		internal static void BeginFrame()
@@ -67,7 +65,6 @@ namespace UnityEngine
 			{
 				Touch t = touchList[i];
 				t.phase = TouchPhase.Stationary;
-				t.deltaPosition = Vector2.zero;
 				touchList[i] = t;
 			}
 		}

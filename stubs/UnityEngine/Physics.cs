@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, VelocityChange }
 
 	public struct RaycastHit
 	{
@@ -12,14 +12,11 @@ namespace UnityEngine
 		public float distance { get; set; }
 		public Collider collider { get; set; }
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 	}
 
 	public abstract class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
-		public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
 
 		// distance along the ray to where it enters the shape; no hit when the ray starts inside
 		internal abstract bool Hit(Ray ray, out float distance, out Vector3 normal);
@@ -75,7 +72,6 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = Vector3.one;
 
 		internal override bool Hit(Ray ray, out float distance, out Vector3 normal)
@@ -85,7 +81,7 @@ namespace UnityEngine
 			Vector3 s = transform.lossyScale;
 			Quaternion inv = Quaternion.Inverse(transform.rotation);
 			Vector3 o = inv * (ray.origin - transform.position), d = inv * ray.direction;
-			o = new Vector3(o.x / s.x, o.y / s.y, o.z / s.z) - center;
+			o = new Vector3(o.x / s.x, o.y / s.y, o.z / s.z);
 			d = new Vector3(d.x / s.x, d.y / s.y, d.z / s.z);
 			float tmin = float.MinValue, tmax = float.MaxValue;
 			int axis = 0;
@@ -112,28 +108,27 @@ namespace UnityEngine
 
 		internal override float Distance(Vector3 p)
 		{
-			Vector3 l = transform.InverseTransformPoint(p) - center;
+			Vector3 l = transform.InverseTransformPoint(p);
 			for (int i = 0; i < 3; i++) l[i] = Mathf.Clamp(l[i], -Math.Abs(size[i]) / 2, Math.Abs(size[i]) / 2);
-			return Vector3.Distance(transform.TransformPoint(l + center), p);
+			return Vector3.Distance(transform.TransformPoint(l), p);
 		}
 	}
 
 	public class SphereCollider : Collider
 	{
-		public Vector3 center { get; set; }
 		public float radius { get; set; } = 0.5f;
 
 		float WorldRadius { get { Vector3 s = transform.lossyScale; return radius * MaxAbs(MaxAbs(s.x, s.y), s.z); } }
 
 		internal override bool Hit(Ray ray, out float distance, out Vector3 normal)
 		{
-			Vector3 c = transform.TransformPoint(center);
+			Vector3 c = transform.position;
 			return HitCapsule(ray, c, c, WorldRadius, out distance, out normal);
 		}
 
 		internal override float Distance(Vector3 p)
 		{
-			Vector3 c = transform.TransformPoint(center);
+			Vector3 c = transform.position;
 			return SegmentDistance(c, c, WorldRadius, p);
 		}
 	}
@@ -175,17 +170,12 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity { get; set; }
-		public float mass { get; set; } = 1;
 		public bool isKinematic { get; set; }
-		public bool useGravity { get; set; } = true;
 		public bool freezeRotation { get; set; }
 
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			if (mode == ForceMode.Force) force = force / mass * Time.deltaTime;
-			else if (mode == ForceMode.Acceleration) force = force * Time.deltaTime;
-			else if (mode == ForceMode.Impulse) force = force / mass;
+			if (mode == ForceMode.Force) force = force * Time.deltaTime;
 			velocity += force;
 		}
 	}
@@ -194,17 +184,7 @@ namespace UnityEngine
 	{
 		public const int DefaultRaycastLayers = ~4;
 
-		public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance, layerMask); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(new Ray(origin, direction), out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { return Raycast(new Ray(origin, direction), out hitInfo, distance, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask) { return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask); }
-		public static bool Raycast(Ray ray) { RaycastHit h; return Raycast(ray, out h, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, float distance) { RaycastHit h; return Raycast(ray, out h, distance, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, float distance, int layerMask) { RaycastHit h; return Raycast(ray, out h, distance, layerMask); }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray, out hitInfo, distance, DefaultRaycastLayers); }
 
 		// nearest enabled collider on an active object whose layer is in the mask
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)

@@ -10,8 +10,6 @@ namespace UnityEngine
 		internal class Store
 		{
 			public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
-			public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-			public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
 		}
 
 		internal static Store store;
@@ -37,21 +35,7 @@ namespace UnityEngine
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { string v; return Prefs.strings.TryGetValue(key, out v) ? v : defaultValue; }
 		public static void SetString(string key, string value) { Prefs.strings[key] = value; Save(); }
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) { int v; return Prefs.ints.TryGetValue(key, out v) ? v : defaultValue; }
-		public static void SetInt(string key, int value) { Prefs.ints[key] = value; Save(); }
-		public static float GetFloat(string key) { return GetFloat(key, 0); }
-		public static float GetFloat(string key, float defaultValue) { float v; return Prefs.floats.TryGetValue(key, out v) ? v : defaultValue; }
-		public static void SetFloat(string key, float value) { Prefs.floats[key] = value; Save(); }
-		public static bool HasKey(string key) { return Prefs.strings.ContainsKey(key) || Prefs.ints.ContainsKey(key) || Prefs.floats.ContainsKey(key); }
-
-		public static void DeleteKey(string key)
-		{
-			Prefs.strings.Remove(key);
-			Prefs.ints.Remove(key);
-			Prefs.floats.Remove(key);
-			Save();
-		}
+		public static bool HasKey(string key) { return Prefs.strings.ContainsKey(key); }
 
 		public static void DeleteAll()
 		{

@@ -14,13 +14,10 @@ namespace UnityEngine
 	{
 		public float fieldOfView { get; set; } = 60;
 		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000;
-		public bool orthographic { get; set; }
-		public float orthographicSize { get; set; } = 5;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
-		// half height of the view at distance 1 (perspective) or in world units (orthographic)
-		float HalfHeight(float z) { return orthographic ? orthographicSize : z * Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2); }
+		// half height of the view at distance z
+		float HalfHeight(float z) { return z * Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2); }
 
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
@@ -39,21 +36,13 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 position)
 		{
 			Vector3 origin = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
-			return new Ray(origin, orthographic ? transform.forward : origin - transform.position);
+			return new Ray(origin, origin - transform.position);
 		}
 	}
 
 	public class Renderer : Component
 	{
-		public bool enabled { get; set; } = true;
 		public Material[] sharedMaterials { get; set; } = new Material[0];
-		public Material sharedMaterial
-		{
-			get { return sharedMaterials.Length > 0 ? sharedMaterials[0] : null; }
-			set { sharedMaterials = new[] { value }; }
-		}
-		public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
-		public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; } }
 	}
 
 	public class SkinnedMeshRenderer : Renderer { }
@@ -79,20 +68,16 @@ namespace UnityEngine
 	{
 		static Dictionary<string, float> globals = new Dictionary<string, float>();
 		public static void SetGlobalFloat(string propertyName, float value) { globals[propertyName] = value; }
-		public static float GetGlobalFloat(string propertyName) { float v; globals.TryGetValue(propertyName, out v); return v; }
 	}
 
 	public class Material : Object
 	{
 		Dictionary<string, object> properties = new Dictionary<string, object>();
 		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { shader = source.shader; properties = new Dictionary<string, object>(source.properties); }
 		internal Material() { }
 		public Shader shader { get; set; }
 		public void SetFloat(string propertyName, float value) { properties[propertyName] = value; }
-		public float GetFloat(string propertyName) { object v; return properties.TryGetValue(propertyName, out v) ? (float)v : 0; }
 		public void SetTexture(string propertyName, Texture texture) { properties[propertyName] = texture; }
-		public Texture GetTexture(string propertyName) { object v; return properties.TryGetValue(propertyName, out v) ? (Texture)v : null; }
 	}
 
 	public class Texture : Object { }

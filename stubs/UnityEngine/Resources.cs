@@ -12,23 +12,16 @@ namespace UnityEngine
 	{
 		internal static Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-
-		// a prefab (GameObject, or a component of one) or blank art of the asked type; the same asset each time
-		public static Object Load(string path, Type systemTypeInstance)
+		// a placeholder prefab; the same asset each time
+		public static Object Load(string path)
 		{
-			bool prefab = systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject) || typeof(Component).IsAssignableFrom(systemTypeInstance);
-			string key = prefab ? path : path + "|" + systemTypeInstance.FullName;
 			Object asset;
-			if (!cache.TryGetValue(key, out asset))
+			if (!cache.TryGetValue(path, out asset))
 			{
-				string last = path.Substring(path.LastIndexOf('/') + 1);
-				asset = prefab ? Placeholder(path, last) : (Object)Activator.CreateInstance(systemTypeInstance, true);
-				asset.name = last;
-				cache[key] = asset;
+				asset = Placeholder(path, path.Substring(path.LastIndexOf('/') + 1));
+				cache[path] = asset;
 			}
-			return typeof(Component).IsAssignableFrom(systemTypeInstance) ? ((GameObject)asset).GetComponent(systemTypeInstance) : asset;
+			return asset;
 		}
 
 		static List<string[]> lines;

@@ -5,18 +5,16 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(3) };
 		Task<string> request;
 
 		public WWW(string url)
 		{
-			this.url = url;
 			request = http.GetStringAsync(url);
 		}
 
-		public string url { get; private set; }
 		public bool isDone { get { return request.IsCompleted; } }
 		public string text { get { return request.IsCompletedSuccessfully ? request.Result : ""; } }
 
@@ -28,7 +26,5 @@ namespace UnityEngine
 				return request.IsCanceled ? "timed out" : request.Exception.InnerException.Message;
 			}
 		}
-
-		public void Dispose() { }
 	}
 }
