@@ -61,6 +61,34 @@ public class GuideTests {
 	}
 
 	[Fact]
+	public void FirstLevelsThirdWaveBringsTheMedkitStep () {
+		string folder = Game.NewDataFolder();
+		Game.Boot(folder);
+		SystemManager.UpdateGuideStep(GuideManager.BLOOD);
+		Game.Boot(folder);
+		Host.sceneBuilder = delegate {
+			Level.Rig();
+			// Each wave's point is nearer, so no body stands in the line of fire.
+			Level.Enemies(new[] { new[] { 0 }, new[] { 0 }, new[] { 0 } }, new Vector3(0, 0, 14), new Vector3(0, 0, 12), new Vector3(0, 0, 10));
+		};
+		GameConst.mapType = MapType.General;
+		GameConst.currentMap = SystemManager.GetPlayerData().maps[0][0];
+		SystemManager.LoadScene(0);
+		// The player outlives the three waves, whatever the enemies hit.
+		GameConst.isInvincible = true;
+		for (int wave = 1; wave <= 2; wave++) {
+			Assert.True(Level.Until(() => GameConst.waveIndex == wave && Level.Alive().Count == 1, 10));
+			Assert.False(GuideManager.IsGuiding());
+			Host.Hold(KeyCode.Space);
+			Assert.True(Level.Until(() => Level.Alive().Count == 0, 10));
+			Host.Release(KeyCode.Space);
+		}
+		Assert.True(Level.Until(() => GameConst.waveIndex == 3, 10));
+		Assert.True(Level.Until(GuideManager.IsGuiding, 3));
+		Assert.True(GuideManager.IsInStep(GuideManager.BLOOD));
+	}
+
+	[Fact]
 	public void SavedRestartPointResumesAfterARestart () {
 		string folder = Game.NewDataFolder();
 		Game.Boot(folder);
