@@ -172,8 +172,8 @@ public class GameUIManager : MonoBehaviour {
 			case MapType.Sniper:
 			case MapType.Boss:
 				if (isWin) {
-					// Row 0 of the reward tables is empty, so a level's row is its map index plus one.
-					int row = GameConst.currentMap.index + 1;
+					// Row 0 of the reward tables is empty: they count levels from 1, as levelID does.
+					int row = GameConst.levelID;
 					int difficulty = (int)GameConst.currentDifficulty;
 					coins = GameConst.levelCoinReward[row, difficulty];
 					expCards = GameConst.expCardRewards[row, difficulty];

@@ -88,7 +88,7 @@ public class PanelMap : PanelBasic {
 		GameConst.currentMap = SystemManager.GetPlayerData().maps[difficulty][index];
 		GameConst.currentDifficulty = (MapDifficulty)difficulty;
 		GameConst.mapType = (MapType)GameTools.String2Int(GameConst.mapData[index, 1]);
-		GameConst.levelID = index;
+		GameConst.levelID = index + 1;
 		UIManager.GetInstance().ShowPanel(GameConst.PANEL_READY);
 	}
 }

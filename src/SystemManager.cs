@@ -299,8 +299,9 @@ public class SystemManager {
 	}
 
 	/// <summary>
-	/// Into a level; the menus and models are hidden until the player comes back. Endless and PK
-	/// have a scene of their own, whatever level was chosen last.
+	/// Into a level, counted from 1: the scene that its row of GameConst.mapData names; the menus
+	/// and models are hidden until the player comes back. Endless and PK have a scene of their own,
+	/// whatever level was chosen last.
 	/// </summary>
 	public static void LoadScene (int levelID) {
 		UIManager.ShowUI(false);
@@ -310,6 +311,6 @@ public class SystemManager {
 		else if (GameConst.mapType == MapType.PK)
 			Application.LoadLevel(GameConst.SCENE_NAME_OTHER);
 		else
-			Application.LoadLevel(levelID);
+			Application.LoadLevel(GameConst.mapData[levelID - 1, 2]);
 	}
 }

@@ -73,7 +73,7 @@ public class GuideTests {
 		};
 		GameConst.mapType = MapType.General;
 		GameConst.currentMap = SystemManager.GetPlayerData().maps[0][0];
-		SystemManager.LoadScene(0);
+		SystemManager.LoadScene(1);
 		// The player outlives the three waves, whatever the enemies hit.
 		GameConst.isInvincible = true;
 		for (int wave = 1; wave <= 2; wave++) {

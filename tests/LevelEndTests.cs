@@ -26,6 +26,7 @@ public class LevelEndTests {
 	[Fact]
 	public void WinPaysTheLevelsRewardsAndFirstThreeStarsPayGemsOnce () {
 		Level.Load(MapType.General, Level.General(new[] { new[] { 0 } }, AHEAD), 1);
+		Assert.Equal("01", Level.loaded);
 		int coins = SystemManager.GetCoinCount(), gems = SystemManager.GetGemCount(), cards = EquipmentManager.GetExpCardCount(ExpCardType.Small);
 		Win();
 		Assert.Equal(coins + GameConst.levelCoinReward[1, 1], SystemManager.GetCoinCount());
@@ -140,7 +141,7 @@ public class LevelEndTests {
 	}
 
 	/// <summary>
-	/// A tank map (mapData type 1): the soldier's controller is there but off, without a gun, so the
+	/// A tank map (mapData type 4): the soldier's controller is there but off, without a gun, so the
 	/// only gun is the tank's; held fire kills the enemy ahead and the cleared wave wins.
 	/// </summary>
 	[Fact]

@@ -39,7 +39,7 @@ public class ModeTests {
 		Host.Run(40);
 
 		Assert.Equal(power - 1, data.power);
-		Assert.Equal("1", loaded);
+		Assert.Equal("02", loaded);
 	}
 
 	[Fact]

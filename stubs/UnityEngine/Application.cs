@@ -20,9 +20,7 @@ namespace UnityEngine
 
 		public static void Quit() { Host.quit = true; }
 
-		// levels have no build list here: a level loaded by index is named by its number
 		public static void LoadLevel(string name) { Host.LoadLevel(name); }
-		public static void LoadLevel(int index) { Host.LoadLevel(index.ToString()); }
 	}
 
 	public static class SystemInfo
