@@ -300,6 +300,9 @@ public class GuideManager : MonoBehaviour
                 GuideUIManager.ShowPoint(true, FingerType.Scale);
                 break;
             case ARROW:
+                // The first level starts with both arrows hidden; this step asks for the right one.
+                GameUIManager.GetInstance().HideArrow(true);
+                GuideUIManager.ShowArrow(true);
                 GuideUIManager.ShowPoint(true, FingerType.Scale);
                 break;
             case TALK_TRY_WEAPON:

@@ -67,8 +67,9 @@ public class GuideUIManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The finger sits on the first of its step's targets that shows, so it follows the player
-	/// from panel to panel. While a level loads there is neither menu nor game panel.
+	/// The finger stays the guide's own and sits where the first of its step's targets that shows
+	/// is, so it follows the player from panel to panel and outlives a target that is rebuilt; it
+	/// hides while none shows. While a level loads there is neither menu nor game panel.
 	/// </summary>
 	private void PlaceFinger() {
 		if (targets == null || (!UIManager.GetInstance().gameObject.activeSelf && GameUIManager.GetInstance() == null)) {
@@ -78,13 +79,12 @@ public class GuideUIManager : MonoBehaviour {
 		foreach (string path in targets) {
 			Transform target = root.FindChild(path);
 			if (target != null && target.gameObject.activeInHierarchy) {
-				if (point.transform.parent != target) {
-					point.transform.parent = target;
-					point.transform.localPosition = Vector3.zero;
-				}
+				point.SetActive(true);
+				point.transform.position = target.position;
 				return;
 			}
 		}
+		point.SetActive(false);
 	}
 
 	/// <summary>
@@ -238,7 +238,7 @@ public class GuideUIManager : MonoBehaviour {
 		instance.talk.SetActive(false);
 		instance.mask.SetActive(false);
 		instance.targets = null;
-		instance.point.transform.parent = instance.transform;
+		instance.point.SetActive(true);
 		instance.finger.SetActive(false);
 		instance.fingerPosition.SetActive(false);
 		instance.fingerScale.SetActive(false);

@@ -4,7 +4,7 @@ using Xunit;
 public class GuideTests {
 
 	private const string TALK = "GuideUIManager/Talk";
-	private const string FINGER = "/Point/Item_Finger";
+	private const string POINT = "GuideUIManager/Point";
 	private const string MODE_GENERAL = "UI Root/Panel_Main/Buttons_Mode/Button_Mode_General";
 	private const string LEVEL1 = "UI Root/Panel_Map/Levels/Button_Level0";
 	private const string PLAY = "UI Root/Panel_Ready/Button_Play";
@@ -12,6 +12,10 @@ public class GuideTests {
 	private static bool IsShown (string path) {
 		GameObject go = Host.Find(path);
 		return go != null && go.activeInHierarchy;
+	}
+
+	private static bool IsFingerOn (string path, string finger = "Item_Finger") {
+		return IsShown(POINT + "/" + finger) && Host.Find(POINT).transform.position == Host.Find(path).transform.position;
 	}
 
 	[Fact]
@@ -24,16 +28,16 @@ public class GuideTests {
 		Host.Run(10);
 		Assert.True(GuideManager.IsInStep(GuideManager.MODE_GENERAL0));
 		Assert.False(IsShown(TALK));
-		Assert.True(IsShown(MODE_GENERAL + FINGER));
+		Assert.True(IsFingerOn(MODE_GENERAL));
 
 		Host.Click(MODE_GENERAL);
 		Host.Run(10);
 		Assert.True(GuideManager.IsInStep(GuideManager.BUTTON_MAP_PLAY));
-		Assert.True(IsShown(LEVEL1 + FINGER));
+		Assert.True(IsFingerOn(LEVEL1));
 
 		Host.Click(LEVEL1);
 		Host.Run(3);
-		Assert.True(IsShown(PLAY + FINGER));
+		Assert.True(IsFingerOn(PLAY));
 	}
 
 	[Fact]
@@ -61,31 +65,47 @@ public class GuideTests {
 	}
 
 	[Fact]
-	public void FirstLevelsThirdWaveBringsTheMedkitStep () {
+	public void FirstLevelsLaterWavesBringTheMedkitAndArrowSteps () {
 		string folder = Game.NewDataFolder();
 		Game.Boot(folder);
 		SystemManager.UpdateGuideStep(GuideManager.BLOOD);
 		Game.Boot(folder);
+		// The first level's restart point is still the start, so its arrows begin hidden.
+		SystemManager.GetPlayerData().guideStep = GuideManager.START_GAME;
 		Host.sceneBuilder = delegate {
 			Level.Rig();
 			// Each wave's point is nearer, so no body stands in the line of fire.
-			Level.Enemies(new[] { new[] { 0 }, new[] { 0 }, new[] { 0 } }, new Vector3(0, 0, 14), new Vector3(0, 0, 12), new Vector3(0, 0, 10));
+			Level.Enemies(new[] { new[] { 0 }, new[] { 0 }, new[] { 0 }, new[] { 0 } }, new Vector3(0, 0, 16), new Vector3(0, 0, 14), new Vector3(0, 0, 12), new Vector3(0, 0, 10));
 		};
 		GameConst.mapType = MapType.General;
 		GameConst.currentMap = SystemManager.GetPlayerData().maps[0][0];
 		SystemManager.LoadScene(1);
-		// The player outlives the three waves, whatever the enemies hit.
-		GameConst.isInvincible = true;
-		for (int wave = 1; wave <= 2; wave++) {
+		Host.Run(30);
+		Assert.False(IsShown(Level.HUD + "/Button_Right"));
+		for (int wave = 1; wave <= 3; wave++) {
 			Assert.True(Level.Until(() => GameConst.waveIndex == wave && Level.Alive().Count == 1, 10));
+			if (wave == 3) {
+				Assert.True(Level.Until(GuideManager.IsGuiding, 3));
+				Assert.True(GuideManager.IsInStep(GuideManager.BLOOD));
+				PlayerController.GetInstance().playerBody.ApplyDamage(50);
+				Host.Click(Level.HUD + "/Button_Blood");
+			}
 			Assert.False(GuideManager.IsGuiding());
+			// The player outlives the waves, whatever the enemies hit.
+			GameConst.isInvincible = true;
 			Host.Hold(KeyCode.Space);
 			Assert.True(Level.Until(() => Level.Alive().Count == 0, 10));
 			Host.Release(KeyCode.Space);
+			GameConst.isInvincible = false;
 		}
-		Assert.True(Level.Until(() => GameConst.waveIndex == 3, 10));
-		Assert.True(Level.Until(GuideManager.IsGuiding, 3));
-		Assert.True(GuideManager.IsInStep(GuideManager.BLOOD));
+		Assert.True(Level.Until(() => GameConst.waveIndex == 4 && GuideManager.IsGuiding(), 10));
+		Assert.True(GuideManager.IsInStep(GuideManager.ARROW));
+		Assert.True(IsShown("GuideUIManager/Arrow"));
+		Assert.True(IsFingerOn(Level.HUD + "/Button_Right", GameConst.ITEM_FINGER_SCALE));
+		Host.Click(Level.HUD + "/Button_Right");
+		Host.Run(1);
+		Assert.True(GuideManager.IsInStep(GuideManager.TALK_TRY_WEAPON));
+		Assert.False(IsShown("GuideUIManager/Arrow"));
 	}
 
 	[Fact]
@@ -99,7 +119,25 @@ public class GuideTests {
 		Assert.Equal("Talk_" + GuideManager.START_UPGRADE, Host.Find(TALK + "/Sprite_Talk").GetComponent<UISprite>().spriteName);
 		Host.Click(TALK);
 		Host.Run(10);
-		Assert.True(IsShown("UI Root/Panel_Main/Buttons_Menu/Button_Upgrade" + FINGER));
+		Assert.True(IsFingerOn("UI Root/Panel_Main/Buttons_Menu/Button_Upgrade"));
+
+		// OK before a card is chosen: the cards are made anew when the panel shows again. (The
+		// upgrade choice is kept in the process, so an earlier test's is cleared.)
+		EquipmentManager.UpdateEquipment(EquipmentManager.GetMainWeapon());
+		const string CARDS = "UI Root/Panel_UpgradeLevel/Items/Item_UpgradeLevel0", OK = "UI Root/Panel_ExpCards/Button_OK";
+		Host.Click("UI Root/Panel_Main/Buttons_Menu/Button_Upgrade");
+		Host.Run(10);
+		Host.Click(CARDS);
+		Host.Run(10);
+		Assert.True(GuideManager.IsInStep(GuideManager.SELECT_EXPCARD));
+		Host.Click(OK);
+		Host.Click(CARDS);
+		Host.Click("UI Root/Panel_ExpCards/Items/Items/" + GameTools.IndexToName(0));
+		Host.Run(10);
+		Assert.True(GuideManager.IsInStep(GuideManager.BUTTON_ACCEPT));
+		Host.Find(OK).transform.localPosition = new Vector3(200, -300, 0);
+		Host.Run(1);
+		Assert.True(IsFingerOn(OK));
 	}
 
 	[Fact]
