@@ -58,6 +58,7 @@ public class DataManager : MonoBehaviour {
 		if(gameData.timeLine.isNewDay)
 		{
 			MissionManager.Refresh();
+			UpdateTime();
 			// The day counter advances only if the gift was claimed since the last new day.
 			if (GetInstance ().gameData.timeLine.isGotGift) {
 				GetInstance ().gameData.timeLine.day++;

@@ -74,12 +74,13 @@ public static class StatisticsManager {
 
 	/// <summary>
 	/// The three star goals: pass the level, keep at least half the health, use no medkit. During
-	/// play isWin is false, so the first shows as not yet reached.
+	/// play isWin is false, so the first shows as not yet reached. The tank takes no damage, so on
+	/// tank maps the health goal is always met.
 	/// </summary>
 	public static bool[] GetPassLevelConditions(bool isWin) {
 		return new bool[] {
 			isWin,
-			PlayerManager.GetInstance().GetHP() >= GameConst.playerHP / 2,
+			GameConst.mapType == MapType.Tank || PlayerManager.GetInstance().GetHP() >= GameConst.playerHP / 2,
 			bloodVialCount == 0
 		};
 	}

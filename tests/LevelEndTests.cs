@@ -142,13 +142,18 @@ public class LevelEndTests {
 
 	/// <summary>
 	/// A tank map (mapData type 4): the soldier's controller is there but off, without a gun, so the
-	/// only gun is the tank's; held fire kills the enemy ahead and the cleared wave wins.
+	/// only gun is the tank's; held fire kills the enemy ahead and the cleared wave wins. Won after a
+	/// soldier level, it still gives all three stars and their gems.
 	/// </summary>
 	[Fact]
 	public void TankShotsKillTheEnemyAndClearingTheWaveWins () {
-		Level.Load(MapType.Tank, Level.General(new[] { new[] { 0 } }, AHEAD));
+		Level.Play(new[] { new[] { 0 } }, AHEAD);
+		Level.Load(MapType.Tank, Level.General(new[] { new[] { 0 } }, AHEAD), 1);
 		Assert.Empty(PlayerController.GetInstance().GetGunHandler().useWeapons);
+		int gems = SystemManager.GetGemCount();
 		Win();
 		Assert.Equal(1, StatisticsManager.GetKillCount());
+		Assert.Equal(3, SystemManager.GetPlayerData().maps[1][0].star);
+		Assert.Equal(gems + GameConst.levelFirst3StarsGemReward[1, 1], SystemManager.GetGemCount());
 	}
 }

@@ -55,5 +55,12 @@ public class StartTests {
 		Assert.False(data.isBoughtSupply);
 		Assert.Equal(3, DataManager.GetTimeLine().day);
 		Assert.False(DataManager.GetTimeLine().isGotGift);
+
+		// A second start that day, the gift not taken: today's missions keep their progress.
+		Mission mission = SystemManager.GetPlayerData().todayMissions[0];
+		MissionManager.Check((MissionType)mission.type, 1);
+		SystemManager.UpdatePlayerData();
+		Game.Boot(folder);
+		Assert.Equal(1, SystemManager.GetPlayerData().todayMissions[0].count);
 	}
 }
