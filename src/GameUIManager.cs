@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// The HUD of a level. It loads the game panel, the pause panel and the parents for hit effects
@@ -172,6 +173,7 @@ public class GameUIManager : MonoBehaviour {
 			case MapType.Sniper:
 			case MapType.Boss:
 				if (isWin) {
+					List<string> openMaps = PanelMap.GetOpenMaps();
 					// Row 0 of the reward tables is empty, so a level's row is its map index plus one.
 					int row = GameConst.currentMap.index + 1;
 					int difficulty = (int)GameConst.currentDifficulty;
@@ -182,6 +184,17 @@ public class GameUIManager : MonoBehaviour {
 						gems = GameConst.levelFirst3StarsGemReward[row, difficulty];
 					}
 					map.star = Mathf.Max(map.star, stars);
+					// The furthest level open at the difficulty, once won, opens the next one.
+					int[] lastMapID = SystemManager.GetPlayerData().lastMapID;
+					if (lastMapID[difficulty] == GameConst.currentMap.index && row < GameConst.MAP_LEVEL_COUNT) {
+						lastMapID[difficulty] = row;
+					}
+					// Each chapter and difficulty that the win opened is announced.
+					foreach (string text in PanelMap.GetOpenMaps()) {
+						if (!openMaps.Contains(text)) {
+							UIManager.ShowMessageMapOpen(text);
+						}
+					}
 					EquipmentManager.AddExpCard(ExpCardType.Small, expCards);
 					MissionManager.Check(MissionType.WinLevel, 1);
 					isLevelGift = true;

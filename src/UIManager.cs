@@ -295,6 +295,13 @@ public class UIManager : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// A chapter newly opened at a difficulty, after the win that opened it.
+	/// </summary>
+	public static void ShowMessageMapOpen(string text) {
+		ShowMessage(GameConst.MESSAGE_MAP_OPEN, text);
+	}
+
+	/// <summary>
 	/// The stamina offer under the top bar's stamina, which the bar keeps up to date.
 	/// </summary>
 	public static void ShowMessageBuyPower() {

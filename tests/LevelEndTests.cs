@@ -50,6 +50,41 @@ public class LevelEndTests {
 		Assert.Equal(3, SystemManager.GetPlayerData().maps[1][0].star);
 	}
 
+	/// <summary>
+	/// On a new save 1-2 is locked until 1-1 is won; chapter 1 opens at hard, as its win says,
+	/// once 1-6 is won on normal.
+	/// </summary>
+	[Fact]
+	public void WinsOpenTheNextLevelAndAtTheChaptersEndItsHardLevels () {
+		const string MAP = "UI Root/Panel_Map/";
+		Level.Load(MapType.General, Level.General(new[] { new[] { 0 } }, AHEAD));
+		GameUIManager.GetInstance().ExitLevel();
+		Host.Run(3);
+		UIManager.GoModeGeneral();
+		Host.Click(MAP + "Levels/Button_Level1");
+		Assert.Equal(GameConst.TEXT_LEVEL_LOCKED, Level.Text("UI Root/" + GameConst.MESSAGE_FLY + "/Label_Text"));
+
+		SystemManager.LoadScene(GameConst.levelID);
+		Host.Run(30);
+		Win();
+		Host.Click(Level.RESULT + "/Button_Back");
+		Host.Run(3);
+		UIManager.GoModeGeneral();
+		Assert.True(Host.Find(MAP + "Difficulties/Button_Difficulty1/Label_Unlock").activeSelf);
+		Host.Click(MAP + "Levels/Button_Level1");
+		Assert.True(Host.Find("UI Root/Panel_Ready").activeSelf);
+
+		GameConst.currentMap = SystemManager.GetPlayerData().maps[0][5];
+		SystemManager.LoadScene(GameConst.levelID);
+		Host.Run(30);
+		Win();
+		Assert.Equal(string.Format(GameConst.TEXT_MAP_OPEN, 1, GameConst.TEXT_DIF_HARD), Level.Text("GameUI/Panel_Effects(Clone)/" + GameConst.MESSAGE_MAP_OPEN + "/Label_Text"));
+		Host.Click(Level.RESULT + "/Button_Back");
+		Host.Run(3);
+		UIManager.GoModeGeneral();
+		Assert.False(Host.Find(MAP + "Difficulties/Button_Difficulty1/Label_Unlock").activeSelf);
+	}
+
 	[Fact]
 	public void LossWithEnoughGemsRevivesOnce () {
 		Level.Play(new[] { new[] { 1, 1 } }, new Vector3(-2, 0, 12), new Vector3(2, 0, 12));

@@ -32,6 +32,7 @@ public class ModeTests {
 	[Fact]
 	public void PlayOnAnUnlockedLevelSpendsOneStaminaAndLoadsIt () {
 		PlayerData data = Boot();
+		data.lastMapID[0] = 1;
 		int power = data.power;
 		UIManager.GoModeGeneral();
 		Host.Click("UI Root/Panel_Map/Levels/Button_Level1");
@@ -46,6 +47,7 @@ public class ModeTests {
 	public void PlayWithNoStaminaOffersStaminaAndLoadsNothing () {
 		PlayerData data = Boot();
 		data.power = 0;
+		data.lastMapID[0] = 1;
 		UIManager.GoModeGeneral();
 		Host.Click("UI Root/Panel_Map/Levels/Button_Level1");
 		Host.Click(PLAY);
