@@ -76,6 +76,7 @@ public class LevelEndTests {
 		Assert.True(Host.Find("UI Root/Panel_Ready").activeSelf);
 
 		GameConst.currentMap = SystemManager.GetPlayerData().maps[0][5];
+		GameConst.levelID = 6;
 		SystemManager.LoadScene(GameConst.levelID);
 		Host.Run(30);
 		Win();
