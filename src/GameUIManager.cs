@@ -214,10 +214,14 @@ public class GameUIManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Back to the main scene with the menus shown again.
+	/// Back to the main scene with the menus shown again; after a weapon trial they invite the
+	/// player to buy the weapon.
 	/// </summary>
 	public void ExitLevel() {
 		GameTools.GamePause(false);
 		SystemManager.LoadScene(GameConst.SCENE_NAME_MAIN, true);
+		if (TryWeaponManager.IsTry()) {
+			UIManager.ShowTalk(TryWeaponManager.GetTalkText(true), TryWeaponManager.ShowSale);
+		}
 	}
 }

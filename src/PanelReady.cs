@@ -67,6 +67,7 @@ public class PanelReady : PanelBasic {
 		this.buyPropItemsRoot.gameObject.SetActive(false);
 
 		this.Show ();
+		this.ShowWeaponTry ();
 
 		// Scrolls the purchase list back to its start each time the screen opens.
 		this.buyPropScrollView.SetDragAmount (0, 0, false);
@@ -88,8 +89,6 @@ public class PanelReady : PanelBasic {
 	
 	private void Show() {
 		this.buyPropItemsRoot.gameObject.SetActive(true);
-
-		this.ShowWeaponTry ();
 
 		this.weaponMain.Init (EquipmentManager.GetMainWeapon (), this.OnSelectWeaponMain);
 		this.weaponDeputy.Init (EquipmentManager.GetDeputyWeapon (), this.OnSelectWeaponDeputy);

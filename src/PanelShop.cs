@@ -387,7 +387,11 @@ public class PanelShop : PanelBasic
         toggleArmor.transform.FindChild("Checkmark").gameObject.SetActive(toggleArmor.value);
         toggleProp.transform.FindChild("Checkmark").gameObject.SetActive(toggleProp.value);
 
-        GetFirstEquipment();
+        // A tab that holds the selection already, as the equipment the shop was opened on, keeps it.
+        if (selectedEquipment == null || !GetRoot(selectedEquipment).activeSelf)
+        {
+            GetFirstEquipment();
+        }
     }
 
     private void OnSelect(Equipment equipment)

@@ -1,7 +1,7 @@
 /// <summary>
 /// Weapon trial: on its try level the player fights with a strong weapon lent for it. The first
 /// trial (煌龙) is on SCENE_INDEX_TRY_WEAPON0, the second on SCENE_INDEX_TRY_WEAPON1;
-/// PlayerData.tryWeaponStep tells which trial is next (no caller moves it on).
+/// PlayerData.tryWeaponStep tells which trial is next; the offer after a trial moves it on.
 /// </summary>
 public class TryWeaponManager {
 
@@ -30,5 +30,22 @@ public class TryWeaponManager {
 			return isEnd ? GameConst.TRY_WEAPON_END_TALK0 : GameConst.TRY_WEAPON_START_TALK0;
 		}
 		return isEnd ? GameConst.TRY_WEAPON_END_TALK1 : GameConst.TRY_WEAPON_START_TALK1;
+	}
+
+	/// <summary>
+	/// The weapon just tried: the bundle that holds it, else the shop on it. Then the next trial.
+	/// </summary>
+	public static void ShowSale() {
+		Equipment weapon = GetWeapon();
+		Sale sale = SaleManager.GetSale(weapon);
+		if (sale != null) {
+			SaleManager.Show(sale.type);
+		} else {
+			GameConst.equipmentType = (EquipmentType)weapon.type;
+			GameConst.shopEquipment = weapon;
+			UIManager.GetInstance().ShowPanel(GameConst.PANEL_SHOP);
+		}
+		SystemManager.GetPlayerData().tryWeaponStep++;
+		SystemManager.UpdatePlayerData();
 	}
 }

@@ -113,17 +113,65 @@ public class GuideTests {
 		Assert.True(IsShown("UI Root/Panel_Main"));
 	}
 
-	[Fact]
-	public void TrialWeaponIsOfferedInTheReadyPanel () {
-		Game.Boot();
-		GameConst.mapType = MapType.General;
-		GameConst.levelID = GameConst.SCENE_INDEX_TRY_WEAPON0;
-		UIManager.GetInstance().ShowPanel(GameConst.PANEL_READY);
-		Assert.Equal(GameConst.TRY_WEAPON_START_TALK0, Game.Label("UI Root/Item_Talk/Label_Text").text);
+	/// <summary>
+	/// Chooses the level in the map's second chapter; the ready panel tells whether it is a trial.
+	/// </summary>
+	private static bool IsTrialOffered (int slot) {
+		Host.Click("UI Root/Panel_Map/Levels/Button_Level" + slot);
+		Host.Run(1);
+		return IsShown("UI Root/Item_Talk");
+	}
 
+	/// <summary>
+	/// Takes the trial of the level in that slot: plays it to its end (the enemies win) and back to
+	/// the menus.
+	/// </summary>
+	private static void Trial (int slot, string talk, string weapon) {
+		Assert.True(IsTrialOffered(slot));
+		Assert.Equal(talk, Game.Label("UI Root/Item_Talk/Label_Text").text);
 		Host.Click("UI Root/Item_Talk/Button_OK");
-		Assert.Equal("煌龙", Game.Label("UI Root/Panel_Ready/Items/Item_General/Item_MainWeapon/Label_Name").text);
+		Assert.Equal(weapon, Game.Label("UI Root/Panel_Ready/Items/Item_General/Item_MainWeapon/Label_Name").text);
+		Host.Click(PLAY);
+		Assert.True(Level.Until(() => Host.Find(Level.REVIVAL) != null, 40));
+		Host.Click(Level.REVIVAL + "/Button_Abandon");
+		Host.Click(Level.RESULT + "/Button_Back");
+		Host.Run(3);
+	}
+
+	[Fact]
+	public void EachTrialIsLentOnceThenItsWeaponIsOffered () {
+		Level.Boot(Level.General(new[] { new[] { 1, 1 } }, new Vector3(-2, 0, 12), new Vector3(2, 0, 12)));
+		// Three stars on the first nine levels open the second chapter, with both trials, and
+		// lastMapID its levels.
+		for (int i = 0; i < 9; i++)
+			SystemManager.GetPlayerData().maps[0][i].star = 3;
+		SystemManager.GetPlayerData().lastMapID[0] = GameConst.MAP_LEVEL_COUNT;
+		Host.Click(MODE_GENERAL);
+		Host.Click("UI Root/Panel_Map/Chapters/Button_Chapter1");
+
+		Trial(0, GameConst.TRY_WEAPON_START_TALK0, "煌龙");
+		Assert.Equal(GameConst.TRY_WEAPON_END_TALK0, Game.Label("UI Root/Item_Talk/Label_Text").text);
+		Host.Click("UI Root/Item_Talk/Button_OK");
+		Assert.True(IsShown("UI Root/" + GameConst.SALE_INFO));
+		Assert.Contains("煌龙", Game.Label("UI Root/" + GameConst.SALE_INFO + "/Label_Contents").text);
+		Host.Click("UI Root/" + GameConst.SALE_INFO + "/Button_Close");
+		Host.Click("UI Root/Panel_Top/Button_Back");
+		Assert.False(IsTrialOffered(0));
+
+		Host.Click("UI Root/Panel_Top/Button_Back");
+		Trial(4, GameConst.TRY_WEAPON_START_TALK1, "巨人之怒");
+		Assert.Equal(GameConst.TRY_WEAPON_END_TALK1, Game.Label("UI Root/Item_Talk/Label_Text").text);
+		Host.Click("UI Root/Item_Talk/Button_OK");
+		Host.Run(1);
+		Assert.Equal("巨人之怒", Game.Label("UI Root/Panel_Shop/Infos/Label_Name").text);
+		Host.Click("UI Root/Panel_Top/Button_Back");
+		Host.Click("UI Root/Panel_Top/Button_Back");
+		Assert.False(IsTrialOffered(4));
+		Host.Click("UI Root/Panel_Top/Button_Back");
+		Assert.False(IsTrialOffered(0));
+		// The level and the shop's tab chosen last stay for the tests after this one.
 		GameConst.levelID = 0;
+		GameConst.equipmentType = EquipmentType.LightWeapon;
 	}
 
 	[Fact]

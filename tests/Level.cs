@@ -17,6 +17,18 @@ public static class Level {
 	public static string folder;
 
 	public static void Load (MapType type, Action build, int difficulty = 0) {
+		Boot(build);
+		GameConst.mapType = type;
+		GameConst.currentDifficulty = (MapDifficulty)difficulty;
+		GameConst.currentMap = SystemManager.GetPlayerData().maps[difficulty][0];
+		GameConst.levelID = 1;
+		SystemManager.LoadScene(GameConst.levelID);
+	}
+
+	/// <summary>
+	/// A save whose guide is over; build makes a level's scene when the game loads one.
+	/// </summary>
+	public static void Boot (Action build) {
 		folder = Game.NewDataFolder();
 		Game.Boot(folder);
 		SystemManager.UpdateGuideStep(GuideManager.FINISH);
@@ -29,11 +41,6 @@ public static class Level {
 			else
 				build();
 		};
-		GameConst.mapType = type;
-		GameConst.currentDifficulty = (MapDifficulty)difficulty;
-		GameConst.currentMap = SystemManager.GetPlayerData().maps[difficulty][0];
-		GameConst.levelID = 1;
-		SystemManager.LoadScene(GameConst.levelID);
 	}
 
 	/// <summary>
