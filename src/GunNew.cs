@@ -197,8 +197,9 @@ public class GunNew : MonoBehaviour {
     /// </summary>
     public void ReloadOver()
     {
-        // This only acts while a reload runs; it removes the bar without refilling m_bulletCount,
-        // so the gun stays empty.
+        // A reload still queued (as StopShoot queues one for an empty gun) is dropped too. A
+        // running one loses its bar without refilling m_bulletCount, so the gun stays empty.
+        CancelInvoke("ReloadStart");
         if (GameConst.isReloading)
         {
             GameConst.isReloading = false;

@@ -22,6 +22,7 @@ public class UIManager : MonoBehaviour {
 	private GameObject messageBuyPower;
 	private PanelBasic currentPanel;
 	private List<string> oldPanels = new List<string>();
+	private bool isOverLevel;
 
 	private void Awake() {
 		instance = this;
@@ -68,6 +69,11 @@ public class UIManager : MonoBehaviour {
 		string name = GetOldPanel();
 		oldPanels.RemoveAt(oldPanels.Count - 1);
 		Show(name, false);
+		// The store opened over a level goes back to the level.
+		if (isOverLevel) {
+			isOverLevel = false;
+			ShowUI(false);
+		}
 	}
 
 	public void BackMainPanel() {
@@ -307,9 +313,12 @@ public class UIManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The gem tab of the sale panel, where gems are bought.
+	/// The gem tab of the sale panel, where gems are bought; during a level (menu hidden) the menu
+	/// shows over the level for it until its back.
 	/// </summary>
 	public static void ShowCurrencyShop() {
+		instance.isOverLevel = !instance.gameObject.activeSelf;
+		ShowUI(true);
 		ShowPanelSale(PanelSaleTab.Gem);
 	}
 

@@ -62,23 +62,29 @@ public static class Level {
 	}
 
 	/// <summary>
-	/// The player rig (its root added last, as PlayerManager finds its children on waking) and the HUD.
+	/// The player rig (its root added last, as PlayerManager finds its children on waking) with its
+	/// support gun, and the HUD.
 	/// </summary>
 	public static void Rig () {
 		GameObject root = new GameObject("PlayerManager");
 		GameObject player = Node("Player", root, typeof(NavMeshAgent), typeof(AudioSource));
 		GameObject hand = Node("GunHandler", player, typeof(AudioSource));
-		hand.transform.localPosition = new Vector3(0, 1.7f, 0);
 		Node("Guns", hand);
 		GameObject aim = Node("AutoAimChecker", hand);
 		GameObject camera = Node("Camera", hand);
 		Node("CameraSoloChecker", Node("PlayerCamera", camera, typeof(Camera), typeof(GrayscaleEffect)), typeof(CameraSoloChecker));
+		// The support strike fires from the hand, along the aim.
+		GunSupport support = Node("GunSupport", hand).AddComponent<GunSupport>();
+		support.BulletPoint = support.transform;
+		support.BulletPrefab = (GameObject)Resources.Load("Bullets/Bomb_Support");
+		// Raised once its children are made, so that they are at the hand and not at the feet.
+		hand.transform.localPosition = new Vector3(0, 1.7f, 0);
 		GameObject model = Node("Model", player, typeof(Animator));
 		Node("zhujiao", model);
 		GameObject body = Node("Body", player, typeof(BoxCollider));
 		body.transform.localPosition = new Vector3(0, 1, 0);
 		body.layer = 19;
-		hand.AddComponent<GunHandler>();
+		hand.AddComponent<GunHandler>().gunSupport = support;
 		AutoAimChecker checker = aim.AddComponent<AutoAimChecker>();
 		checker.TurnObj = hand.transform;
 		checker.FollowObj = aim.transform;

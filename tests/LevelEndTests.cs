@@ -140,6 +140,36 @@ public class LevelEndTests {
 	}
 
 	/// <summary>
+	/// A boss map: the armoured car patrols the spawner's three points and stops 2 s at the first,
+	/// 3 s at the second (1 s to find the player, 2 s firing its turret, which hurts) and 2 s at the
+	/// third. The soldiers it calls in at the second come out to the spawner's points.
+	/// </summary>
+	[Fact]
+	public void BossStopsOnItsPatrolAndItsTurretHurts () {
+		Vector3[] points = { new Vector3(-4, 0, 20), new Vector3(0, 0, 20), new Vector3(4, 0, 20) };
+		Level.Load(MapType.Boss, delegate {
+			Level.Rig();
+			Transform marks = Level.Enemies(new[] { new[] { GameConst.ENEMY_TYPE_BOSS1 } }, points).transform.FindChild("Spawner/Destinations");
+			marks.FindChild("Destination1").GetComponent<Destination>().soldierPoints.AddRange(marks.GetComponentsInChildren<Destination>());
+		});
+		Assert.True(Level.Until(() => Level.Alive().Count == 1, 3));
+		Transform boss = Level.Alive()[0].transform;
+		float hp = PlayerManager.GetInstance().GetHP();
+		float[] stops = { 2, 3, 2 };
+		for (int i = 0; i < 3; i++) {
+			Assert.True(Level.Until(() => boss.position == points[i], 10));
+			float start = Time.time;
+			if (i == 1) {
+				Assert.True(Level.Until(() => PlayerManager.GetInstance().GetHP() < hp, 3));
+				// Unhurt from then on, so that the turret cannot end the level before the patrol goes on.
+				GameConst.isInvincible = true;
+			}
+			Assert.True(Level.Until(() => boss.position != points[i], 4));
+			Assert.InRange(Time.time - start, stops[i] - 0.1f, stops[i] + 0.1f);
+		}
+	}
+
+	/// <summary>
 	/// A tank map (mapData type 1): the soldier's controller is there but off, without a gun, so the
 	/// only gun is the tank's; held fire kills the enemy ahead and the cleared wave wins.
 	/// </summary>

@@ -3,7 +3,7 @@ using Xunit;
 
 /// <summary>
 /// Playing a cover level with the keys PanelGame reads (Space fire, R reload, Q weapon, D right,
-/// B medkit, G grenade) and clicks on the HUD.
+/// B medkit, S support, G grenade), clicks and presses on the HUD and touches on its background.
 /// </summary>
 public class LevelTests {
 
@@ -18,25 +18,50 @@ public class LevelTests {
 		return PlayerManager.GetInstance().GetHP();
 	}
 
+	/// <summary>
+	/// The enemy stands beside the crosshair: auto-aim turns the gun to its head. The HUD's fire
+	/// button, held, fires until it is let go.
+	/// </summary>
 	[Fact]
 	public void HeldFireKillsTheEnemyInSightWithAHeadShot () {
-		Level.Play(ONE, AHEAD);
+		Level.Play(ONE, new Vector3(0.6f, 0, 10));
 		Assert.True(Level.Until(() => Level.Alive().Count == 1 && Level.Alive()[0].transform.position.z < 10.2f, 10));
 		Enemy enemy = Level.Alive()[0];
+		Transform gun = PlayerController.GetInstance().GetGunHandler().transform;
+		Assert.True(Level.Until(() => Vector3.Angle(gun.forward, enemy.transform.FindChild("Head").position - gun.position) < 0.5f, 2));
 
-		Level.Fire(3);
+		Host.Press(Level.HUD + "/Button_Shoot");
+		Host.Run(90);
+		Host.Unpress(Level.HUD + "/Button_Shoot");
 		Assert.Equal(0f, enemy.GetComponent<Status>().hp);
 		Assert.Equal(1, StatisticsManager.GetKillCount());
 		Assert.Equal(1, StatisticsManager.GetHeadShotCount());
 	}
 
+	/// <summary>
+	/// Touch aim: a finger dragged across the HUD's background turns the gun.
+	/// </summary>
+	[Fact]
+	public void DragAcrossTheScreenTurnsTheGun () {
+		Level.Play(NONE, AHEAD);
+		Host.Touch(0, new Vector2(640, 360), TouchPhase.Began);
+		Host.Run(1);
+		Host.Touch(0, new Vector2(768, 360), TouchPhase.Moved);
+		Host.Run(1);
+		// PlayerController's formula: 128 px give norX 30 and, norX'd again, 7.03; times the
+		// sensitivity (5 for the setting 0.5), of which the aim reaches half in the frame.
+		Assert.Equal(30f * 300 / 1280 * 5 / 2, PlayerController.GetInstance().GetGunHandler().transform.localEulerAngles.y, 2);
+	}
+
 	[Fact]
 	public void ClearingTheLastWaveWins () {
-		// The second wave's point is nearer, so the first one's body (the stand-in has no ragdoll
-		// fall) does not stand in the line of fire.
-		Level.Play(new[] { new[] { 0 }, new[] { 0 } }, new Vector3(0, 0, 12), AHEAD);
+		// The second wave's enemy goes behind the first one's body, which falls out of the line of fire.
+		Level.Play(new[] { new[] { 0 }, new[] { 0 } }, AHEAD, new Vector3(0, 0, 20));
+		Assert.True(Level.Until(() => Level.Alive().Count == 1, 2));
+		Transform head = Level.Alive()[0].transform.FindChild("Head");
 		Host.Hold(KeyCode.Space);
-		Assert.True(Level.Until(() => Host.Find(Level.RESULT) != null, 40));
+		Assert.True(Level.Until(() => Host.Find(Level.RESULT) != null, 15));
+		Assert.Equal(0f, head.position.y);
 
 		Assert.Equal("2/2", Level.Text(Level.HUD + "/Label_Wave_General"));
 		Assert.Equal(2, StatisticsManager.GetKillCount());
@@ -56,6 +81,13 @@ public class LevelTests {
 		Assert.True(Level.Until(() => Host.Find(Level.REVIVAL) != null, 30));
 		Assert.Equal(0f, HP());
 		Assert.True(PlayerManager.IsDied());
+		// Too few gems to cure: the gem store shows over the level, its back returns to the level.
+		SystemManager.MinusGem(SystemManager.GetGemCount());
+		Host.Click(Level.REVIVAL + "/Button_Cure");
+		Host.Click("GameUI/Panel_Effects(Clone)/Message_Ask/Button_OK");
+		Assert.True(Host.Find("UI Root/Panel_Sale/Items/Items_Gem").activeInHierarchy);
+		Host.Click("UI Root/Panel_Top/Button_Back");
+		Assert.False(Host.Find("UI Root").activeSelf);
 		Host.Click(Level.REVIVAL + "/Button_Abandon");
 		Assert.Equal("失败", Level.Text(Level.RESULT + "/Label_Result"));
 	}
@@ -90,6 +122,17 @@ public class LevelTests {
 		Assert.True(guns.useWeapons[1].gameObject.activeSelf);
 		Assert.False(guns.useWeapons[0].gameObject.activeSelf);
 		Assert.Equal(EquipmentManager.GetSpriteName(EquipmentManager.GetDeputyWeapon()), Host.Find(Level.HUD + "/Button_Weapon/Sprite_Main").GetComponent<UISprite>().spriteName);
+
+		// Back in the deputy's reload (its one round fired): the main gun fires at once, with its own rounds.
+		Level.Fire(0.5f);
+		Assert.True(Level.Until(() => GameConst.isReloading && GameUIManager.GetInstance().IsCanTouch(), 2));
+		Level.Tap(KeyCode.Q);
+		Host.Run(15);
+		Assert.False(GameConst.isReloading);
+		Level.Fire(0.5f);
+		int full = guns.useWeapons[0].BulltCount;
+		Assert.EndsWith("/" + full, Level.Text(Level.HUD + "/Label_BulletCount"));
+		Assert.NotEqual(full + "/" + full, Level.Text(Level.HUD + "/Label_BulletCount"));
 	}
 
 	[Fact]
@@ -104,9 +147,12 @@ public class LevelTests {
 		Assert.Equal("Destination1", player.GetDestination().name);
 	}
 
+	/// <summary>
+	/// The props used at once: the medkit before the enemy is out, then the support strike on it.
+	/// </summary>
 	[Fact]
 	public void MedkitHealsHalfTheHealth () {
-		Level.Play(NONE, AHEAD);
+		Level.Play(ONE, AHEAD);
 		PropManager.AddProp(PropType.Blood, 1);
 		float full = HP();
 		PlayerController.GetInstance().playerBody.ApplyDamage(60);
@@ -114,6 +160,12 @@ public class LevelTests {
 		Level.Tap(KeyCode.B);
 		Assert.Equal(full - 60 + GameConst.playerHP / 2, HP());
 		Assert.Equal(0, PropManager.GetProp(PropType.Blood).count);
+
+		PropManager.AddProp(PropType.Support, 1);
+		Assert.True(Level.Until(() => Level.Alive().Count == 1 && Level.Alive()[0].transform.position.z < 10.2f, 10));
+		Level.Tap(KeyCode.S);
+		Assert.Equal(0, PropManager.GetProp(PropType.Support).count);
+		Assert.True(Level.Until(() => Level.Alive().Count == 0, 2));
 	}
 
 	/// <summary>

@@ -8,7 +8,7 @@ public class UIEventTrigger : MonoBehaviour {
 	public List<EventDelegate> onPress = new List<EventDelegate>();
 	public List<EventDelegate> onRelease = new List<EventDelegate>();
 	public List<EventDelegate> onClick = new List<EventDelegate>();
-	// Runs once when a press is held LONG_PRESS_TIME seconds of real time.
+	// Runs every frame while a press is held past LONG_PRESS_TIME seconds of real time, until release.
 	public List<EventDelegate> onLongPress = new List<EventDelegate>();
 
 	bool isPressed;
@@ -30,7 +30,6 @@ public class UIEventTrigger : MonoBehaviour {
 
 	void Update() {
 		if (isPressed && Time.realtimeSinceStartup - pressTime >= LONG_PRESS_TIME) {
-			isPressed = false;
 			EventDelegate.Execute(onLongPress);
 		}
 	}

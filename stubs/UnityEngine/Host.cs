@@ -17,7 +17,6 @@ namespace UnityEngine
 			public MonoBehaviour owner;
 			public string method;
 			public float due;
-			public int frame;
 		}
 
 		internal class JavaMessage
@@ -35,7 +34,7 @@ namespace UnityEngine
 		static bool inFrame;
 		static Action pendingLevel;
 
-		// per frame: time; pending Start; SDK answers; Update; agents; coroutines; due Invokes; LateUpdate; due Destroys; level load
+		// per frame: time; pending Start; SDK answers; Update; agents; falling rigidbodies; coroutines; due Invokes (one made earlier in the same frame too, as Unity runs its delayed calls after the Updates); LateUpdate; due Destroys; level load
 		public static void Run(int frames)
 		{
 			for (int f = 0; f < frames; f++)
@@ -54,12 +53,14 @@ namespace UnityEngine
 					if (mb.live && mb.started) mb.Send("Update", null);
 				foreach (NavMeshAgent agent in Active<NavMeshAgent>())
 					if (agent.enabled) agent.Step();
+				foreach (Rigidbody body in Active<Rigidbody>())
+					if (!body.isKinematic) body.Fall();
 				foreach (Coroutine c in coroutines.ToList())
 				{
 					if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) coroutines.Remove(c);
 					else if (c.Ready() && !c.Step()) coroutines.Remove(c);
 				}
-				foreach (Invocation i in invokes.Where(i => i.due <= Time.time && i.frame < Time.frameCount).OrderBy(i => i.due).ToList())
+				foreach (Invocation i in invokes.Where(i => i.due <= Time.time).OrderBy(i => i.due).ToList())
 				{
 					if (!invokes.Remove(i) || i.owner.destroyed) continue;
 					if (!i.owner.Send(i.method, null)) Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");

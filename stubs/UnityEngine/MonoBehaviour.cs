@@ -67,7 +67,7 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time)
 		{
-			Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, due = Time.time + time, frame = Time.frameCount });
+			Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, due = Time.time + time });
 		}
 
 		public void CancelInvoke() { Host.invokes.RemoveAll(i => i.owner == this); }

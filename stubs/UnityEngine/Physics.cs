@@ -1,4 +1,4 @@
-// Stand-in for the Unity 4 engine: physics (Raycast against box/sphere/capsule colliders, Rigidbody state).
+// Stand-in for the Unity 4 engine: physics (Raycast against box/sphere/capsule colliders, Rigidbody state and fall).
 using System;
 
 namespace UnityEngine
@@ -177,6 +177,19 @@ namespace UnityEngine
 		{
 			if (mode == ForceMode.Force) force = force * Time.deltaTime;
 			velocity += force;
+		}
+
+		// not kinematic: falls under gravity, moved by its velocity, until it lies on the ground (the plane y 0, as no level geometry is written)
+		internal void Fall()
+		{
+			velocity += new Vector3(0, -9.81f, 0) * Time.deltaTime;
+			Vector3 p = transform.position + velocity * Time.deltaTime;
+			if (p.y <= 0)
+			{
+				p.y = 0;
+				velocity = Vector3.zero;
+			}
+			transform.position = p;
 		}
 	}
 
