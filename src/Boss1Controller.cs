@@ -48,7 +48,8 @@ public class Boss1Controller : Enemy {
 		
 		PlaySound(SoundHint);
 		UIManager.ShowMessageBossWarning();
-		if(GuideManager.IsInStep(51))
+		// The boss lesson is for a level started at its restart point, where the guide's weapon was made.
+		if(GuideManager.IsInStep(51) && GunHandler.GetInstance().useWeapons.Count > 2)
 		{
 			GuideManager.SetSoloTarget(transform.FindChild("Model/CameraSoloTarget").gameObject);
 			GuideManager.StepContinue(5f);

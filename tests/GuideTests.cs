@@ -66,20 +66,11 @@ public class GuideTests {
 
 	[Fact]
 	public void FirstLevelsLaterWavesBringTheMedkitAndArrowSteps () {
-		string folder = Game.NewDataFolder();
-		Game.Boot(folder);
-		SystemManager.UpdateGuideStep(GuideManager.BLOOD);
-		Game.Boot(folder);
+		// Each wave's point is nearer, so no body stands in the line of fire.
+		Level.Boot(Level.General(new[] { new[] { 0 }, new[] { 0 }, new[] { 0 }, new[] { 0 } }, new Vector3(0, 0, 16), new Vector3(0, 0, 14), new Vector3(0, 0, 12), new Vector3(0, 0, 10)), GuideManager.BLOOD);
 		// The first level's restart point is still the start, so its arrows begin hidden.
 		SystemManager.GetPlayerData().guideStep = GuideManager.START_GAME;
-		Host.sceneBuilder = delegate {
-			Level.Rig();
-			// Each wave's point is nearer, so no body stands in the line of fire.
-			Level.Enemies(new[] { new[] { 0 }, new[] { 0 }, new[] { 0 }, new[] { 0 } }, new Vector3(0, 0, 16), new Vector3(0, 0, 14), new Vector3(0, 0, 12), new Vector3(0, 0, 10));
-		};
-		GameConst.mapType = MapType.General;
-		GameConst.currentMap = SystemManager.GetPlayerData().maps[0][0];
-		SystemManager.LoadScene(1);
+		Level.Enter(MapType.General, 1);
 		Host.Run(30);
 		Assert.False(IsShown(Level.HUD + "/Button_Right"));
 		for (int wave = 1; wave <= 3; wave++) {
@@ -106,6 +97,54 @@ public class GuideTests {
 		Host.Run(1);
 		Assert.True(GuideManager.IsInStep(GuideManager.TALK_TRY_WEAPON));
 		Assert.False(IsShown("GuideUIManager/Arrow"));
+	}
+
+	private static bool IsGuidingStep (int step) {
+		return GuideManager.IsInStep(step) && GuideManager.IsGuiding();
+	}
+
+	/// <summary>
+	/// 1-5 holds the support lesson and, started again at the boss lesson's restart point, the boss
+	/// lesson, whose boss comes in its second wave. The player outlives the waves.
+	/// </summary>
+	[Fact]
+	public void SupportLessonThenTheBossLessonOnItsOwnLevelWithTheGuidesWeapon () {
+		Level.Boot(Level.Boss(new[] { new[] { 0 }, new[] { GameConst.ENEMY_TYPE_BOSS1 } }, new Vector3(0, 0, 20), new Vector3(-4, 0, 20), new Vector3(4, 0, 20), new Vector3(8, 0, 20)), GuideManager.START_SUPPORT);
+		Level.Enter(MapType.General, GameConst.SCENE_INDEX_GUIDE_SUPPORT);
+		GameConst.isInvincible = true;
+		Assert.True(Level.Until(() => IsGuidingStep(GuideManager.TALK_SUPPORT_USE), 5));
+		Host.Click(TALK);
+		Assert.True(Level.Until(() => IsGuidingStep(GuideManager.SUPPORT_SHOOT), 8));
+		Assert.Equal(GuideManager.START_BOSS, SystemManager.GetPlayerData().guideStep);
+		Host.Click(Level.HUD + "/Button_Support");
+		Host.Hold(KeyCode.Space);
+		Assert.True(Level.Until(() => GameConst.waveIndex == 2, 20));
+		Host.Release(KeyCode.Space);
+		// The boss is out, but its lesson waits for a level started at its restart point.
+		Host.Run(10 * 30);
+		Assert.False(GuideManager.IsGuiding());
+		GameUIManager.GetInstance().ExitLevel();
+		Host.Run(3);
+
+		Level.Enter(MapType.General, GameConst.SCENE_INDEX_BOSS1);
+		GameConst.isInvincible = true;
+		Host.Hold(KeyCode.Space);
+		Assert.True(Level.Until(() => IsGuidingStep(GuideManager.START_BOSS), 20));
+		Host.Release(KeyCode.Space);
+		Host.Click(TALK);
+		Assert.True(Level.Until(() => IsGuidingStep(GuideManager.TALK_BOSS_WEAPON), 15));
+		Host.Click(TALK);
+		Assert.True(Level.Until(() => IsGuidingStep(GuideManager.SHOW_BOSS_WEAPON), 3));
+		Host.Click("GuideUIManager/TryWeapon/Button_OK");
+		Assert.True(Level.Until(() => GuideManager.IsInStep(GuideManager.BOSS_BUY_WEAPON), 3));
+		Assert.StartsWith(EquipmentManager.GetModelName(GuideManager.GetTryWeapon()), GunHandler.GetInstance().GetCurrentGun().name);
+		// The level's end, lost here, ends the guide once the menu is back.
+		GameConst.isInvincible = false;
+		Assert.True(Level.Until(() => Host.Find(Level.REVIVAL) != null, 40));
+		Host.Click(Level.REVIVAL + "/Button_Abandon");
+		Host.Click(Level.RESULT + "/Button_Back");
+		Assert.True(Level.Until(() => GuideManager.IsInStep(GuideManager.FINISH), 3));
+		Assert.Equal(GuideManager.FINISH, SystemManager.GetPlayerData().guideStep);
 	}
 
 	[Fact]

@@ -18,20 +18,28 @@ public static class Level {
 
 	public static void Load (MapType type, Action build, int difficulty = 0) {
 		Boot(build);
+		Enter(type, 1, difficulty);
+	}
+
+	/// <summary>
+	/// Into the level of that number, as the map chooses it.
+	/// </summary>
+	public static void Enter (MapType type, int level, int difficulty = 0) {
 		GameConst.mapType = type;
 		GameConst.currentDifficulty = (MapDifficulty)difficulty;
-		GameConst.currentMap = SystemManager.GetPlayerData().maps[difficulty][0];
-		GameConst.levelID = 1;
+		GameConst.currentMap = SystemManager.GetPlayerData().maps[difficulty][level - 1];
+		GameConst.levelID = level;
 		SystemManager.LoadScene(GameConst.levelID);
 	}
 
 	/// <summary>
-	/// A save whose guide is over; build makes a level's scene when the game loads one.
+	/// A save at that restart point of the guide (by default over); build makes a level's scene
+	/// when the game loads one.
 	/// </summary>
-	public static void Boot (Action build) {
+	public static void Boot (Action build, int guideStep = GuideManager.FINISH) {
 		folder = Game.NewDataFolder();
 		Game.Boot(folder);
-		SystemManager.UpdateGuideStep(GuideManager.FINISH);
+		SystemManager.UpdateGuideStep(guideStep);
 		Game.Boot(folder);
 		Action<string> menu = Host.sceneBuilder;
 		Host.sceneBuilder = delegate(string name) {
@@ -56,6 +64,18 @@ public static class Level {
 		return delegate {
 			Rig();
 			Enemies(waves, enemyPoints);
+		};
+	}
+
+	/// <summary>
+	/// A level whose boss patrols the spawner's first three points; the soldiers it calls in at the
+	/// second (four at most) come out to the spawner's points.
+	/// </summary>
+	public static Action Boss (int[][] waves, params Vector3[] points) {
+		return delegate {
+			Rig();
+			Transform marks = Enemies(waves, points).transform.FindChild("Spawner/Destinations");
+			marks.FindChild("Destination1").GetComponent<Destination>().soldierPoints.AddRange(marks.GetComponentsInChildren<Destination>());
 		};
 	}
 

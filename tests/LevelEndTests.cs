@@ -179,16 +179,12 @@ public class LevelEndTests {
 	/// <summary>
 	/// A boss map: the armoured car patrols the spawner's three points and stops 2 s at the first,
 	/// 3 s at the second (1 s to find the player, 2 s firing its turret, which hurts) and 2 s at the
-	/// third. The soldiers it calls in at the second come out to the spawner's points.
+	/// third.
 	/// </summary>
 	[Fact]
 	public void BossStopsOnItsPatrolAndItsTurretHurts () {
 		Vector3[] points = { new Vector3(-4, 0, 20), new Vector3(0, 0, 20), new Vector3(4, 0, 20) };
-		Level.Load(MapType.Boss, delegate {
-			Level.Rig();
-			Transform marks = Level.Enemies(new[] { new[] { GameConst.ENEMY_TYPE_BOSS1 } }, points).transform.FindChild("Spawner/Destinations");
-			marks.FindChild("Destination1").GetComponent<Destination>().soldierPoints.AddRange(marks.GetComponentsInChildren<Destination>());
-		});
+		Level.Load(MapType.Boss, Level.Boss(new[] { new[] { GameConst.ENEMY_TYPE_BOSS1 } }, points));
 		Assert.True(Level.Until(() => Level.Alive().Count == 1, 3));
 		Transform boss = Level.Alive()[0].transform;
 		float hp = PlayerManager.GetInstance().GetHP();
