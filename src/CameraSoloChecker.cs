@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Turns the player's camera to a tutorial target: one second to turn, two seconds on the target,
-/// one second back. Aiming input is held off meanwhile.
+/// one second back to its place relative to its parent (the gun hand may have turned meanwhile).
+/// Aiming input is held off meanwhile.
 /// </summary>
 public class CameraSoloChecker : MonoBehaviour {
 
@@ -26,7 +27,7 @@ public class CameraSoloChecker : MonoBehaviour {
 	}
 
 	public void LookTarget(GameObject target) {
-		startRotation = cameraTransform.rotation;
+		startRotation = cameraTransform.localRotation;
 		transform.LookAt(target.transform);
 		targetRotation = transform.rotation;
 		markTime = Time.time;
@@ -38,14 +39,15 @@ public class CameraSoloChecker : MonoBehaviour {
 			return;
 		}
 		float time = Time.time - markTime;
+		Quaternion back = cameraTransform.parent.rotation * startRotation;
 		if (time < TURN_TIME) {
-			cameraTransform.rotation = Quaternion.Lerp(startRotation, targetRotation, time / TURN_TIME);
+			cameraTransform.rotation = Quaternion.Lerp(back, targetRotation, time / TURN_TIME);
 		} else if (time < TURN_TIME + HOLD_TIME) {
 			cameraTransform.rotation = targetRotation;
 		} else if (time < TURN_TIME * 2 + HOLD_TIME) {
-			cameraTransform.rotation = Quaternion.Lerp(targetRotation, startRotation, (time - TURN_TIME - HOLD_TIME) / TURN_TIME);
+			cameraTransform.rotation = Quaternion.Lerp(targetRotation, back, (time - TURN_TIME - HOLD_TIME) / TURN_TIME);
 		} else {
-			cameraTransform.rotation = startRotation;
+			cameraTransform.localRotation = startRotation;
 			isMoving = false;
 		}
 	}

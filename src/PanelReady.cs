@@ -30,6 +30,8 @@ public class PanelReady : PanelBasic {
 	private UnityEngine.GameObject infoPK;
 
 	private UIScrollView buyPropScrollView;
+
+	private bool isWeaponTry;
 	
 	public PanelReady() {
 	}
@@ -66,6 +68,7 @@ public class PanelReady : PanelBasic {
 		this.infoPK.SetActive (false);
 		this.buyPropItemsRoot.gameObject.SetActive(false);
 
+		this.isWeaponTry = false;
 		this.Show ();
 		this.ShowWeaponTry ();
 
@@ -95,6 +98,11 @@ public class PanelReady : PanelBasic {
 		this.propBlood.Init (EquipmentManager.GetProp (PropType.Blood), this.OnSelectProp);
 		this.propGrenade.Init (EquipmentManager.GetProp (PropType.Grenade), this.OnSelectProp);
 		this.propSupport.Init (EquipmentManager.GetProp (PropType.Support), this.OnSelectProp);
+
+		// Once the trial talk is done, a redraw keeps the lent weapon in the main slot.
+		if (this.isWeaponTry) {
+			this.OnShowWeaponTryFinish ();
+		}
 	}
 
 	private void ShowWeaponTry() {
@@ -105,6 +113,7 @@ public class PanelReady : PanelBasic {
 	}
 
 	private void OnShowWeaponTryFinish() {
+		this.isWeaponTry = true;
 		this.weaponMain.Init (TryWeaponManager.GetWeapon ());
 	}
 

@@ -138,10 +138,12 @@ public class GuideTests {
 		Host.Click("GuideUIManager/TryWeapon/Button_OK");
 		Assert.True(Level.Until(() => GuideManager.IsInStep(GuideManager.BOSS_BUY_WEAPON), 3));
 		Assert.StartsWith(EquipmentManager.GetModelName(GuideManager.GetTryWeapon()), GunHandler.GetInstance().GetCurrentGun().name);
-		// The level's end, lost here, ends the guide once the menu is back.
+		// The aim the gun shows after the guide's turn shoots the armoured car down; the level's end
+		// ends the guide once the menu is back.
+		Host.Hold(KeyCode.Space);
+		Assert.True(Level.Until(() => Host.Find(Level.RESULT) != null, 40));
+		Assert.Equal("胜利", Level.Text(Level.RESULT + "/Label_Result"));
 		GameConst.isInvincible = false;
-		Assert.True(Level.Until(() => Host.Find(Level.REVIVAL) != null, 40));
-		Host.Click(Level.REVIVAL + "/Button_Abandon");
 		Host.Click(Level.RESULT + "/Button_Back");
 		Assert.True(Level.Until(() => GuideManager.IsInStep(GuideManager.FINISH), 3));
 		Assert.Equal(GuideManager.FINISH, SystemManager.GetPlayerData().guideStep);
@@ -207,6 +209,12 @@ public class GuideTests {
 		Assert.True(IsTrialOffered(slot));
 		Assert.Equal(talk, Game.Label("UI Root/Item_Talk/Label_Text").text);
 		Host.Click("UI Root/Item_Talk/Button_OK");
+		Assert.Equal(weapon, Game.Label("UI Root/Panel_Ready/Items/Item_General/Item_MainWeapon/Label_Name").text);
+		// A prop pack bought there redraws the loadout, with the lent weapon still in the main slot.
+		SystemManager.AddGem(500);
+		int gems = SystemManager.GetGemCount();
+		Host.Click("UI Root/Panel_Ready/Info/BuyPropItems/Items/Prop_Grenade_5/Button_Buy");
+		Assert.Equal(gems - 500, SystemManager.GetGemCount());
 		Assert.Equal(weapon, Game.Label("UI Root/Panel_Ready/Items/Item_General/Item_MainWeapon/Label_Name").text);
 		Host.Click(PLAY);
 		Assert.True(Level.Until(() => Host.Find(Level.REVIVAL) != null, 40));

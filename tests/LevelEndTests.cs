@@ -114,6 +114,20 @@ public class LevelEndTests {
 		rival.hp = 100;
 		PKManager.SetOpponentPKData(rival);
 		Level.Load(MapType.PK, Level.General(new[] { new[] { GameConst.ENEMY_TYPE_INTELLIGENT }, new[] { GameConst.ENEMY_TYPE_INTELLIGENT } }, AHEAD));
+		// Past a magazine of the opponent's shots (made harmless, each hit counted), the player keeps
+		// its stance, a full magazine and no reload bar.
+		Assert.True(Level.Until(() => Level.Alive().Count == 1, 5));
+		Level.Alive()[0].gun.Damage = 0;
+		PKManager.enemyGrenadeCount = 0;
+		int hits = 0;
+		PlayerManager.GetInstance().onUpdateHP += delegate { hits++; };
+		Animator stance = Host.Find("PlayerManager/Player/Model").GetComponent<Animator>();
+		int status = stance.GetInteger("Status");
+		string full = Level.Text(Level.HUD + "/Label_BulletCount");
+		Assert.True(Level.Until(() => hits > 30 || GameConst.isReloading || stance.GetInteger("Status") != status, 60));
+		Assert.Equal(status, stance.GetInteger("Status"));
+		Assert.False(Shown("GameUI/Panel_GameParent(Clone)/Item_Reloading(Clone)"));
+		Assert.Equal(full, Level.Text(Level.HUD + "/Label_BulletCount"));
 		Host.Hold(KeyCode.Space);
 		Assert.True(Level.Until(() => PKManager.enemyCount == 1, 20));
 		Assert.Equal(GameConst.PK_SCORE_SILVER, GameConst.pkRank.point);

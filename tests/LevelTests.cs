@@ -20,22 +20,23 @@ public class LevelTests {
 
 	/// <summary>
 	/// The enemy stands beside the crosshair: auto-aim turns the gun to its head. The HUD's fire
-	/// button, held, fires until it is let go.
+	/// button, held, fires until it is let go. Its body, fallen, no longer holds the aim: auto-aim
+	/// turns the gun to the head of the soldier further on, beside the crosshair.
 	/// </summary>
 	[Fact]
 	public void HeldFireKillsTheEnemyInSightWithAHeadShot () {
-		Level.Play(ONE, new Vector3(0.6f, 0, 10));
-		Assert.True(Level.Until(() => Level.Alive().Count == 1 && Level.Alive()[0].transform.position.z < 10.2f, 10));
-		Enemy enemy = Level.Alive()[0];
+		Level.Play(new[] { new[] { 0, 0 } }, new Vector3(0.6f, 0, 10), new Vector3(0.8f, 0, 17.9f));
+		Assert.True(Level.Until(() => Level.Alive().Count == 2 && Level.Alive()[0].transform.position.z < 10.2f && Level.Alive()[1].transform.position.z > 17.7f, 10));
+		Enemy enemy = Level.Alive()[0], further = Level.Alive()[1];
 		Transform gun = PlayerController.GetInstance().GetGunHandler().transform;
 		Assert.True(Level.Until(() => Vector3.Angle(gun.forward, enemy.transform.FindChild("Head").position - gun.position) < 0.5f, 2));
 
 		Host.Press(Level.HUD + "/Button_Shoot");
-		Host.Run(90);
+		Assert.True(Level.Until(() => enemy.GetComponent<Status>().hp == 0, 3));
 		Host.Unpress(Level.HUD + "/Button_Shoot");
-		Assert.Equal(0f, enemy.GetComponent<Status>().hp);
 		Assert.Equal(1, StatisticsManager.GetKillCount());
 		Assert.Equal(1, StatisticsManager.GetHeadShotCount());
+		Assert.True(Level.Until(() => Vector3.Angle(gun.forward, further.transform.FindChild("Head").position - gun.position) < 0.5f, 2));
 	}
 
 	/// <summary>
