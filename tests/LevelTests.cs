@@ -175,7 +175,8 @@ public class LevelTests {
 	[Fact]
 	public void GrenadeBoughtWithGemsKillsTheGroup () {
 		Level.Play(new[] { new[] { 0, 0, 0 } }, new Vector3(0, 0, 12), new Vector3(-1.5f, 0, 12), new Vector3(1.5f, 0, 12));
-		Assert.True(Level.Until(() => Level.Alive().Count == 3, 2));
+		// Thrown once the group stands at its points, where the aim rests on one of them.
+		Assert.True(Level.Until(() => Level.Alive().Count == 3 && Level.Alive().TrueForAll(e => e.transform.position.z < 12.2f), 10));
 		Assert.Equal(0, PropManager.GetProp(PropType.Grenade).count);
 		int gems = SystemManager.GetGemCount();
 
