@@ -5,9 +5,9 @@ public class AnimatorController : MonoBehaviour {
 	private Animator animator;
 
 	/// <summary>
-	/// Static, so GetDiedAnimation uses the status last set on any instance.
+	/// The status last set on this animator, which GetDiedAnimation reads.
 	/// </summary>
-	private static AnimationStatus currentStatus;
+	private AnimationStatus currentStatus;
 
 	private void Awake () {
 		animator = GetComponent<Animator>();
@@ -37,7 +37,7 @@ public class AnimatorController : MonoBehaviour {
 	/// Only general enemies hiding left or right get side-specific deaths. All others use the plain
 	/// head or body death.
 	/// </summary>
-	public static AnimationStatus GetDiedAnimation (bool isHeadShot, bool isGeneralEnemy) {
+	public AnimationStatus GetDiedAnimation (bool isHeadShot, bool isGeneralEnemy) {
 		if(isGeneralEnemy) {
 			switch(currentStatus) {
 			case AnimationStatus.Stand_Hide_Left: return isHeadShot ? AnimationStatus.Died_Head_Left : AnimationStatus.Died_Body_Left;

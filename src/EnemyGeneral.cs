@@ -343,6 +343,9 @@ public class EnemyGeneral : Enemy {
             if (itemHpBar != null) {
                 Destroy(itemHpBar.gameObject);
             }
+            if (markObject != null) {
+                Destroy(markObject);
+            }
             if (onDied != null) {
                 onDied(this);
             }

@@ -150,6 +150,9 @@ public class EnemyIntelligent : Enemy {
             if (itemHpBar != null) {
                 Destroy(itemHpBar.gameObject);
             }
+            if (markObject != null) {
+                Destroy(markObject);
+            }
             if (onDied != null) {
                 onDied(this);
             }

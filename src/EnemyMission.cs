@@ -36,13 +36,14 @@ public class EnemyMission : Enemy
         }
 
         // Non-Move enemies start placed on the route root, so the walk begins at index 1 and skips
-        // waypoint 0.
+        // waypoint 0; a Move enemy walks its route from waypoint 0.
         if (enemyMissionType != EnemyMissionType.Move)
         {
             this.destinationIndex = 1;
         }
         else
         {
+            this.destinationIndex = 0;
             if (gun != null)
             {
                 gun.gameObject.SetActive(false);
@@ -187,7 +188,7 @@ public class EnemyMission : Enemy
                 agent.enabled = false;
 
                 CreateParticle();
-                myAnimator.SetStatus(AnimatorController.GetDiedAnimation(isHeadShot, false));
+                myAnimator.SetStatus(myAnimator.GetDiedAnimation(isHeadShot, false));
                 // onDied is set to null after its first call, so a second death only replays the
                 // effects and the animation, never the callback or the cleanup.
                 if (onDied != null)

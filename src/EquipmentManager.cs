@@ -605,12 +605,11 @@ public class EquipmentManager : MonoBehaviour
 
     public static bool IsCriticalHit(float criticalHit)
     {
-        // Random.Range with int arguments excludes the upper bound, so the roll runs 0 to 99.
-        // Because the test uses <=, a chance of c gives c+1 hits in 100, and a chance of 0 still
-        // hits on a roll of 0.
+        // Random.Range with int arguments excludes the upper bound, so the roll runs 0 to 99 and a
+        // chance of c hits on c rolls in 100.
         int random = Random.Range(0, 100);
         int criticalHitPercent = GameTools.Float2Int(criticalHit);
-        if (random <= criticalHitPercent)
+        if (random < criticalHitPercent)
         {
             return true;
         }
@@ -770,8 +769,8 @@ public class EquipmentManager : MonoBehaviour
         List<ExpCard> cards = SystemManager.GetPlayerData().upgradeExpCards;
         Equipment equipment = GetUpgradeEquipment();
         // IsCanUpgrade is true when the equipment sits at its quality's level cap. Here that means
-        // a quality upgrade is due, so levelling is refused. A level above 59 is refused as well.
-        if (IsCanUpgrade(equipment) || equipment.level > 59)
+        // a quality upgrade is due, so levelling is refused. The top level, 59, is refused as well.
+        if (IsCanUpgrade(equipment) || equipment.level >= 59)
         {
             Debug.Log("Can't upgrade level");
             if (onUpgradeFinish != null)

@@ -666,7 +666,7 @@ public class GameConst {
 		{"战地", 0.ToString(), "03", "MapData3", 1840.ToString(), 4000.ToString(), 8050.ToString(), 115.ToString(), 390.ToString(), 780.ToString()},
 		{"狙击", 2.ToString(), "Mission0", "MapData3(mission)", 5000.ToString(), 7000.ToString(), 14000.ToString(), 115.ToString(), 115.ToString(), 230.ToString()},
 		{"火力掩护", 0.ToString(), "04", "MapData4", 1880.ToString(), 4250.ToString(), 8500.ToString(), 110.ToString(), 405.ToString(), 810.ToString()},
-		{"激战废墟", 4.ToString(), "05", "MapData5", 1900.ToString(), 4300.ToString(), 2600.ToString(), 150.ToString(), 425.ToString(), 850.ToString()},
+		{"激战废墟", 4.ToString(), "05", "MapData5", 1900.ToString(), 4300.ToString(), 8600.ToString(), 150.ToString(), 425.ToString(), 850.ToString()},
 		{"压制", 1.ToString(), "06", "MapData6", 2300.ToString(), 4350.ToString(), 8700.ToString(), 160.ToString(), 440.ToString(), 900.ToString()},
 		{"突破口", 0.ToString(), "07", "MapData7", 2300.ToString(), 4400.ToString(), 8800.ToString(), 180.ToString(), 450.ToString(), 900.ToString()},
 		{"大爆炸", 2.ToString(), "Mission1", "MapData7(mission)", 5200.ToString(), 7500.ToString(), 15000.ToString(), 180.ToString(), 180.ToString(), 360.ToString()},
@@ -695,7 +695,7 @@ public class GameConst {
 		{"势不可挡", 0.ToString(), "04", "MapData27", 7012.ToString(), 9100.ToString(), 11850.ToString(), 1025.ToString(), 1600.ToString(), 3220.ToString()},
 		{"无情打击", 0.ToString(), "13", "MapData28", 7480.ToString(), 9720.ToString(), 12230.ToString(), 1250.ToString(), 2050.ToString(), 3550.ToString()},
 		{"残余势力", 0.ToString(), "12", "MapData29", 7750.ToString(), 10015.ToString(), 13065.ToString(), 1475.ToString(), 2355.ToString(), 3700.ToString()},
-		{"最终一战", 4.ToString(), "15", "MapData30", 8250.ToString(), 17554.ToString(), 13940.ToString(), 2000.ToString(), 3200.ToString(), 4000.ToString()}
+		{"最终一战", 4.ToString(), "15", "MapData30", 8250.ToString(), 10725.ToString(), 13940.ToString(), 2000.ToString(), 3200.ToString(), 4000.ToString()}
 	};
 	
 	/// <summary>

@@ -140,12 +140,12 @@ public class GunNew : MonoBehaviour {
     /// </summary>
     public void Reload(bool isDelay)
     {
-        // This goes to the player's gun handler even when this gun belongs to an enemy.
-        PlayerManager.GetInstance().GetPlayer().GetGunHandler().StopNoBulletsSound();
-
         // 玩家射击
         if (!isEnemy)
         {
+            // This goes to the player's gun handler.
+            PlayerManager.GetInstance().GetPlayer().GetGunHandler().StopNoBulletsSound();
+
             // 准星【子弹跳】动画
             GameUIManager.FrontSightAnimation(0);
         }
@@ -165,7 +165,15 @@ public class GunNew : MonoBehaviour {
     /// </summary>
     void ReloadStart()
     {
-        // isReloading is one global flag, so a reload already running blocks any other and
+        // An enemy's gun refills after its reload time, apart from the player's reload state and
+        // HUD.
+        if (isEnemy)
+        {
+            Invoke("ReloadFinish", ReloadTime);
+            return;
+        }
+
+        // isReloading is the player's one flag, so a reload already running blocks any other and
         // repeated Reload calls do not stack.
         if (GameConst.isReloading)
         {
@@ -226,11 +234,14 @@ public class GunNew : MonoBehaviour {
     /// </summary>
     void ReloadFinish()
     {
-        // 装弹时间结束
-        GameConst.isReloading = false;
+        if (!isEnemy)
+        {
+            // 装弹时间结束
+            GameConst.isReloading = false;
 
-        // 显示准星
-        GameUIManager.GetPanelGame().ShowFrontSightCircle(true);
+            // 显示准星
+            GameUIManager.GetPanelGame().ShowFrontSightCircle(true);
+        }
 
         // 重新装满子弹
         m_bulletCount = BulltCount;

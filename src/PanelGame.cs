@@ -219,6 +219,8 @@ public class PanelGame : MonoBehaviour {
 	//显示HP
 	private void UpdateHP(float ratio,bool isHit){
 		if (isHit) {
+			// A hit ends a heal's ease, so the bar keeps the value after the hit.
+			isUpdateHP = false;
 			sliderHP.value = ratio;
 		} else {
             if (!isUpdateHP)

@@ -41,6 +41,7 @@ public class PanelPKRank : PanelBasic {
 	private void Init() {
 
 		GameConst.pkRank = null;
+		this.buttonFight.gameObject.SetActive (false);
 		this.myItem.gameObject.SetActive (false);
 		this.root.SetActive (false);
 	}
@@ -49,7 +50,7 @@ public class PanelPKRank : PanelBasic {
 
 		// The panel may have been closed before the reply arrived; drawing into an inactive panel
 		// is skipped.
-		if (this.ranks.Count <= 0 || !this.gameObject.activeSelf) {
+		if (this.ranks == null || this.ranks.Count <= 0 || !this.gameObject.activeSelf) {
 			return;
 		}
 

@@ -71,6 +71,9 @@ public class PanelReady : PanelBasic {
 		this.isWeaponTry = false;
 		this.Show ();
 		this.ShowWeaponTry ();
+		if (GameConst.mapType == MapType.PK) {
+			this.ShowPK ();
+		}
 
 		// Scrolls the purchase list back to its start each time the screen opens.
 		this.buyPropScrollView.SetDragAmount (0, 0, false);

@@ -229,10 +229,15 @@ public class PanelShop : PanelBasic
     private void ShowInfo(Equipment equipment)
     {
         selectedEquipment = equipment;
-        // A null selection, as from an empty category, hides the name, stat groups and model
-        // instead of failing.
+        // A null selection, as from an empty category, hides the name, stat groups, model and
+        // buttons instead of failing.
         if (equipment == null)
         {
+            buttonBuy.gameObject.SetActive(false);
+            buttonEquip.gameObject.SetActive(false);
+            buttonUpgrade.gameObject.SetActive(false);
+            buttonSale.gameObject.SetActive(false);
+            parentUnlock.SetActive(false);
             labelName.gameObject.SetActive(false);
             infoWeapon.SetActive(false);
             infoArmor.SetActive(false);

@@ -539,6 +539,8 @@ public class PlayerController : MonoBehaviour
     {
         if (isSquat)
         {
+            // A stand just before still has its HideModel pending.
+            CancelInvoke("HideModel");
             this.ShowModel();
         }
 

@@ -90,9 +90,8 @@ public class PlayerManager : MonoBehaviour
 	/// </summary>
 	public Vector3 CameraCenter ()
 	{
-		// Screen coordinates are scaled by 2, so with a 1280x720 screen the point fed in is (2560,
-		// 1440), outside the visible screen, at zero depth from the camera.
-		return GetMyCamera ().ScreenToWorldPoint (new Vector3 (Screen.width * 2f, Screen.height * 2f, 0f));
+		// The middle of the screen, e.g. (640, 360) on 1280x720, at zero depth from the camera.
+		return GetMyCamera ().ScreenToWorldPoint (new Vector3 (Screen.width / 2f, Screen.height / 2f, 0f));
 	}
 
 	public static void CameraSolo (GameObject target)

@@ -62,6 +62,8 @@ public class TargetObject : MonoBehaviour
 
     private void Fall_Invoke()
     {
+        // Down on its own, it pays nothing until it rises again.
+        isFall = true;
         Fall();
     }
 

@@ -148,10 +148,13 @@ public class LevelEndTests {
 			GameObject group = Level.Node("TargetGroup0", Level.Node("TargetGroups", manager));
 			Level.Node("Point0", group).transform.position = new Vector3(0, 0.7f, 10);
 			group.AddComponent<TargetGroup>();
-			manager.AddComponent<TargetManager>().GameTime = 5;
+			manager.AddComponent<TargetManager>().GameTime = 14;
 			Level.Rig();
 		});
 		int coins = SystemManager.GetCoinCount();
+		// The board rises at 1 s and falls on its own at 4 s: shots pay nothing until it rises
+		// again at 11 s.
+		Host.Run(150);
 		Host.Hold(KeyCode.Space);
 		Assert.True(Level.Until(() => Shown(Level.RESULT), 10));
 		Assert.Equal(1, StatisticsManager.GetCoinCount());
@@ -188,6 +191,27 @@ public class LevelEndTests {
 		Snipe(5);
 		Assert.Equal(0, StatisticsManager.GetKillCount());
 		Assert.Equal("失败", Level.Text(Level.RESULT + "/Label_Result"));
+	}
+
+	/// <summary>
+	/// A sniper map's convoy: each of its two trucks walks the waypoints under the point it was
+	/// given from the first one, and the mission is lost when one reaches its last.
+	/// </summary>
+	[Fact]
+	public void ConvoyWalksItsWaypointsAndLosesTheMissionAtTheirEnd () {
+		Level.Load(MapType.Sniper, delegate {
+			Level.Rig();
+			Transform points = Level.Enemies(new[] { new[] { GameConst.ENEMY_TYPE_HMG_MISSION_MOVE, GameConst.ENEMY_TYPE_HMG_MISSION_MOVE } },
+				new Vector3(-3, 0, 40), new Vector3(3, 0, 40)).transform.FindChild("Spawner/Destinations");
+			foreach (Transform point in points)
+				Level.Node("Destination0", point.gameObject, typeof(Destination)).transform.position = point.position + new Vector3(0, 0, -4);
+		});
+		Assert.True(Level.Until(() => Level.Alive().Count == 2, 5));
+		Host.Run(15);
+		Assert.False(Shown(Level.RESULT));
+		Assert.True(Level.Until(() => Shown(Level.RESULT), 20));
+		Assert.Equal("失败", Level.Text(Level.RESULT + "/Label_Result"));
+		Assert.Contains(Level.Alive(), enemy => enemy.transform.position == new Vector3(-3, 0, 36) || enemy.transform.position == new Vector3(3, 0, 36));
 	}
 
 	/// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -62,5 +63,24 @@ public class StartTests {
 		SystemManager.UpdatePlayerData();
 		Game.Boot(folder);
 		Assert.Equal(1, SystemManager.GetPlayerData().todayMissions[0].count);
+	}
+
+	/// <summary>
+	/// Stamina comes back a point each 6 minutes away, though the time was kept under another
+	/// region's calendar and date format.
+	/// </summary>
+	[Fact]
+	public void StaminaComesBackForTheMinutesAwayAfterARegionChange () {
+		string folder = Game.NewDataFolder();
+		Game.Boot(folder);
+		SystemManager.UpdatePower(false, 6);
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+		GameDataManager.SetTime(DataType.PowerTime, DateTime.Now.AddMinutes(-30));
+		CultureInfo.CurrentCulture = culture;
+
+		Game.Boot(folder);
+		Assert.Equal(9, SystemManager.GetPlayerData().power);
+		Assert.Equal("9/10", Game.Label("UI Root/Panel_Top/Power/Label_Number").text);
 	}
 }
