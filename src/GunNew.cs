@@ -234,6 +234,8 @@ public class GunNew : MonoBehaviour {
     /// </summary>
     void ReloadFinish()
     {
+        // 重新装满子弹
+        m_bulletCount = BulltCount;
         if (!isEnemy)
         {
             // 装弹时间结束
@@ -241,12 +243,6 @@ public class GunNew : MonoBehaviour {
 
             // 显示准星
             GameUIManager.GetPanelGame().ShowFrontSightCircle(true);
-        }
-
-        // 重新装满子弹
-        m_bulletCount = BulltCount;
-        if (!isEnemy)
-        {
             ShowBulletCount();
         }
     }
