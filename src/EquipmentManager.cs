@@ -88,7 +88,7 @@ public class EquipmentManager : MonoBehaviour
 
     public static float GetSpreadDelayTime()
     {
-        return 0.3f;
+        return GameConst.WEAPON_SPREAD_DELAY_TIME;
     }
     public static float GetWeaponCriticleHit(Equipment weapon)
     {
@@ -229,88 +229,88 @@ public class EquipmentManager : MonoBehaviour
         // Level is overwritten, so accuracy is the same at every level. The level argument has no
         // effect.
         level = 1;//疲软
-        float damage = 0f;
+        float accurate = 0f;
         switch ((WeaponType)index)
         {
             #region accurateMax
             case WeaponType.Weapon0_M4:
-                damage = 800 * level;
+                accurate = 800 * level;
                 break;
             case WeaponType.Weapon1_AK47:
-                damage = 830 * level;
+                accurate = 830 * level;
                 break;
             case WeaponType.Weapon2_BaoFeng:
-                damage = 850 * level;
+                accurate = 850 * level;
                 break;
             case WeaponType.Weapon12_ShaLuZhiShou:
-                damage = 850 * level;
+                accurate = 850 * level;
                 break;
             case WeaponType.Weapon15_HuoShe:
-                damage = 860 * level;
+                accurate = 860 * level;
                 break;
             case WeaponType.Weapon5_ZiDanFengBao:
-                damage = 720 * level;
+                accurate = 720 * level;
                 break;
             case WeaponType.Weapon4_SiShen:
-                damage = 700 * level;
+                accurate = 700 * level;
                 break;
             case WeaponType.Weapon16_JuRenZhiNu:
-                damage = 720 * level;
+                accurate = 720 * level;
                 break;
             case WeaponType.Weapon17_SiWangZhiLun:
-                damage = 750 * level;
+                accurate = 750 * level;
                 break;
             case WeaponType.Weapon20_YingYan:
-                damage = 1000 * level;
+                accurate = 1000 * level;
                 break;
             case WeaponType.Weapon22_ShenSheShou:
-                damage = 1000 * level;
+                accurate = 1000 * level;
                 break;
             case WeaponType.Weapon23_SiGuang:
-                damage = 1000 * level;
+                accurate = 1000 * level;
                 break;
             case WeaponType.Weapon24_HuangLong:
-                damage = 1000 * level;
+                accurate = 1000 * level;
                 break;
             case WeaponType.Weapon3_M4Gold:
-                damage = 800 * level;
+                accurate = 800 * level;
                 break;
             case WeaponType.Weapon21_AnShaZhe:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon9_HuiMieZhe:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon6_KuangBao:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon7_M16:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon8_DuFeng:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon10_XueShi:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon11_X90:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon13_ShaMoZhiWang:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon14_LieYing:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon18_YanJingShe:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon19_TaiTan:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             #endregion
         }
-        return damage;
+        return accurate;
     }
 
     public static float GetWeaponAccurateMin(Equipment weapon)
@@ -320,88 +320,88 @@ public class EquipmentManager : MonoBehaviour
     public static float GetWeaponAccurateMin(int index, int level)
     {
         level = 1;//疲软
-        float damage = 0f;
+        float accurate = 0f;
         switch ((WeaponType)index)
         {
             #region AccurateMin
             case WeaponType.Weapon0_M4:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon1_AK47:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon2_BaoFeng:
-                damage = 950 * level;
+                accurate = 950 * level;
                 break;
             case WeaponType.Weapon12_ShaLuZhiShou:
-                damage = 950 * level;
+                accurate = 950 * level;
                 break;
             case WeaponType.Weapon15_HuoShe:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon5_ZiDanFengBao:
-                damage = 850 * level;
+                accurate = 850 * level;
                 break;
             case WeaponType.Weapon4_SiShen:
-                damage = 850 * level;
+                accurate = 850 * level;
                 break;
             case WeaponType.Weapon16_JuRenZhiNu:
-                damage = 850 * level;
+                accurate = 850 * level;
                 break;
             case WeaponType.Weapon17_SiWangZhiLun:
-                damage = 800 * level;
+                accurate = 800 * level;
                 break;
             case WeaponType.Weapon20_YingYan:
-                damage = 1000 * level;
+                accurate = 1000 * level;
                 break;
             case WeaponType.Weapon22_ShenSheShou:
-                damage = 1000 * level;
+                accurate = 1000 * level;
                 break;
             case WeaponType.Weapon23_SiGuang:
-                damage = 1000 * level;
+                accurate = 1000 * level;
                 break;
             case WeaponType.Weapon24_HuangLong:
-                damage = 1000 * level;
+                accurate = 1000 * level;
                 break;
             case WeaponType.Weapon3_M4Gold:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon21_AnShaZhe:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon9_HuiMieZhe:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon6_KuangBao:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon7_M16:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon8_DuFeng:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon10_XueShi:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon11_X90:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon13_ShaMoZhiWang:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon14_LieYing:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon18_YanJingShe:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             case WeaponType.Weapon19_TaiTan:
-                damage = 900 * level;
+                accurate = 900 * level;
                 break;
             #endregion
         }
-        return damage;
+        return accurate;
     }
 
     public static float GetWeaponSpread(float accurate)
@@ -686,10 +686,8 @@ public class EquipmentManager : MonoBehaviour
 
     public static Equipment GetMainWeapon()
     {
-        Equipment weapon = null;
         PlayerData data = SystemManager.GetPlayerData();
-        weapon = data.weapons[data.mainWeaponIndex];
-        return weapon;
+        return data.weapons[data.mainWeaponIndex];
     }
 
     public static void SetDeputyWeapon(int weaponIndex)
@@ -770,7 +768,7 @@ public class EquipmentManager : MonoBehaviour
         Equipment equipment = GetUpgradeEquipment();
         // IsCanUpgrade is true when the equipment sits at its quality's level cap. Here that means
         // a quality upgrade is due, so levelling is refused. The top level, 59, is refused as well.
-        if (IsCanUpgrade(equipment) || equipment.level >= 59)
+        if (IsCanUpgrade(equipment) || equipment.level >= GameConst.EQUIPMENT_LEVEL_MAX)
         {
             Debug.Log("Can't upgrade level");
             if (onUpgradeFinish != null)
@@ -813,26 +811,26 @@ public class EquipmentManager : MonoBehaviour
                 break;
         }
         equipment.level += upgradeCount;
-        if (equipment.quality == 0 && equipment.level > 19)
+        if (equipment.quality == 0 && equipment.level > GameConst.UPGRADE_LEVEL_WHITE)
         {
-            equipment.level = 19;
+            equipment.level = GameConst.UPGRADE_LEVEL_WHITE;
             equipment.exp = 0;
         }
-        else if (equipment.quality == 1 && equipment.level > 29)
+        else if (equipment.quality == 1 && equipment.level > GameConst.UPGRADE_LEVEL_GREEN)
         {
             // Quality caps on level: quality 0 stops at 19, 1 at 29, 2 at 44, 3 at 59. Reaching a
             // cap discards any leftover experience, so cards spent past the cap are lost.
-            equipment.level = 29;
+            equipment.level = GameConst.UPGRADE_LEVEL_GREEN;
             equipment.exp = 0;
         }
-        else if (equipment.quality == 2 && equipment.level > 44)
+        else if (equipment.quality == 2 && equipment.level > GameConst.UPGRADE_LEVEL_BLUE)
         {
-            equipment.level = 44;
+            equipment.level = GameConst.UPGRADE_LEVEL_BLUE;
             equipment.exp = 0;
         }
-        else if (equipment.quality == 3 && equipment.level >= 59)
+        else if (equipment.quality == 3 && equipment.level >= GameConst.EQUIPMENT_LEVEL_MAX)
         {
-            equipment.level = 59;
+            equipment.level = GameConst.EQUIPMENT_LEVEL_MAX;
             equipment.exp = 0;
         }
 
@@ -874,7 +872,7 @@ public class EquipmentManager : MonoBehaviour
         bool can = false;
         // True only when the level has reached the cap for quality 0, 1 or 2. Quality 3 never
         // returns true, so a quality-3 item can't be raised further.
-        if (eqmt.level >= 19 && eqmt.quality == 0 || eqmt.level >= 29 && eqmt.quality == 1 || eqmt.level >= 44 && eqmt.quality == 2)
+        if (eqmt.level >= GameConst.UPGRADE_LEVEL_WHITE && eqmt.quality == 0 || eqmt.level >= GameConst.UPGRADE_LEVEL_GREEN && eqmt.quality == 1 || eqmt.level >= GameConst.UPGRADE_LEVEL_BLUE && eqmt.quality == 2)
             can = true;
         return can;
     }
@@ -917,7 +915,7 @@ public class EquipmentManager : MonoBehaviour
             }
         }
         // At most five experience cards can be queued for one level upgrade.
-        if (cards.Count >= 5)
+        if (cards.Count >= GameConst.EXP_CARD_COUNT)
             return false;
         cards.Add(expCard);
         return true;
@@ -937,7 +935,7 @@ public class EquipmentManager : MonoBehaviour
         {
             // Only the first five owned cards are taken, in list order. Earlier selections are
             // cleared first so their isSelect flags don't linger.
-            if (i >= 5)
+            if (i >= GameConst.EXP_CARD_COUNT)
                 break;
             have[i].isSelect = true;
             news.Add(have[i]);
@@ -1302,12 +1300,12 @@ public class EquipmentManager : MonoBehaviour
             case EquipmentType.Sniper:
                 // Forces quality 3 and level 59 with exp set to GetExpValue(59), which is 68200.
                 // No coins or cards are spent.
-                equipment = NewWeapon(equipment.index, 3, 59, GetExpValue(59),
+                equipment = NewWeapon(equipment.index, 3, GameConst.EQUIPMENT_LEVEL_MAX, GetExpValue(GameConst.EQUIPMENT_LEVEL_MAX),
                     equipment.isGot, equipment.isUnlock, equipment.isShowUnlock);
                 MissionManager.Check(MissionType.UpgradeLevelWeapon, 1);
                 break;
             case EquipmentType.Armor:
-                equipment = NewArmor(equipment.index, 3, 59, GetExpValue(59),
+                equipment = NewArmor(equipment.index, 3, GameConst.EQUIPMENT_LEVEL_MAX, GetExpValue(GameConst.EQUIPMENT_LEVEL_MAX),
                     equipment.isGot, equipment.isUnlock, equipment.isShowUnlock);
                 MissionManager.Check(MissionType.UpgradeLevelArmor, 1);
                 break;

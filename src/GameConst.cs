@@ -63,7 +63,7 @@ public class GameConst {
 	/// </summary>
 	public const float PK_HIT_RATE_INITIAL = 0.45f;
 	public const float PK_HIT_RATE_INTERVAL = 0.02f;
-	public const float PK_HIT_RATE_MAX = 85f/100f;
+	public const float PK_HIT_RATE_MAX = 0.85f;
 	public const float PK_REACT_TIME_INITIAL = 0.7f;
 	public const float PK_REACT_TIME_INTERVAL = 0.03f;
 	public const int PK_GRENADE_COUNT = 3;
@@ -568,8 +568,7 @@ public class GameConst {
 	/// <summary>
 	/// Row index equals the value in column 0, 0 to 24. TRY_WEAPON_INDEX0 (24), TRY_WEAPON_INDEX1
 	/// (16), GUIDE_TRY_WEAPON_INDEX (2) and saleHighWeapon (5, 22) all point at rows here, so
-	/// reordering rows moves them. Row 10 takes its id from SCENE_NAME_GUIDE, which is "10", so
-	/// changing that constant changes this cell too.
+	/// reordering rows moves them.
 	/// </summary>
 	public static string[,] weaponData = new string[,]{
 		{0.ToString(), 0.ToString(), "M4", "Gun0_M4", 0.ToString(), UnitType.Gem.ToString(), 25.ToString(), 0.ToString(), "初始拥有", "C"},
@@ -582,7 +581,7 @@ public class GameConst {
 		{7.ToString(), 0.ToString(), "M16", "Gun7_M16", 1840.ToString(), UnitType.Gem.ToString(), 30.ToString(), 0.ToString(), "正常出售", "B"},
 		{8.ToString(), 0.ToString(), "毒蜂", "Gun8_DuFeng", 2000.ToString(), UnitType.Gem.ToString(), 30.ToString(), 0.ToString(), "正常出售", "B"},
 		{9.ToString(), 0.ToString(), "毁灭者", "Gun9_HuiMieZhe", 1600.ToString(), UnitType.Gem.ToString(), 32.ToString(), 0.ToString(), "正常出售", "A"},
-		{GameConst.SCENE_NAME_GUIDE, 1.ToString(), "血狮", "Gun10_XueShi", 3080.ToString(), UnitType.Gem.ToString(), 60.ToString(), 0.ToString(), "正常出售", "C"},
+		{10.ToString(), 1.ToString(), "血狮", "Gun10_XueShi", 3080.ToString(), UnitType.Gem.ToString(), 60.ToString(), 0.ToString(), "正常出售", "C"},
 		{11.ToString(), 1.ToString(), "X90", "Gun11_X90", 3150.ToString(), UnitType.Gem.ToString(), 72.ToString(), 0.ToString(), "正常出售", "A"},
 		{12.ToString(), 0.ToString(), "杀戮之手", "Gun12_ShaLuZhiShou", 0.ToString(), UnitType.Gem.ToString(), 30.ToString(), 0.ToString(), "[576572]获得188星获得", "A"},
 		{13.ToString(), 1.ToString(), "沙漠之王", "Gun13_ShaMoZhiWang", 0.ToString(), UnitType.Gem.ToString(), 68.ToString(), 0.ToString(), "[576572]PVP模式达到黄金组获得", "A"},
@@ -657,8 +656,6 @@ public class GameConst {
 	};
 	/// <summary>
 	/// Thirty-five rows, matching MAP_LEVEL_COUNT, and addressed through chapterData.
-	/// SCENE_NAME_GUIDE supplies the scene name "10" in two rows, so editing it also moves those
-	/// levels.
 	/// </summary>
 	public static string[,] mapData = new string[,] {
 		{"重返城市", 0.ToString(), "01", "MapData1", 1800.ToString(), 4000.ToString(), 8000.ToString(), 100.ToString(), 375.ToString(), 750.ToString()},
@@ -672,7 +669,7 @@ public class GameConst {
 		{"大爆炸", 2.ToString(), "Mission1", "MapData7(mission)", 5200.ToString(), 7500.ToString(), 15000.ToString(), 180.ToString(), 180.ToString(), 360.ToString()},
 		{"侧翼打击", 0.ToString(), "08", "MapData8", 2400.ToString(), 4500.ToString(), 9000.ToString(), 180.ToString(), 485.ToString(), 970.ToString()},
 		{"重火力", 1.ToString(), "09", "MapData9", 2450.ToString(), 4500.ToString(), 9000.ToString(), 180.ToString(), 485.ToString(), 970.ToString()},
-		{"钢铁巨兽", 4.ToString(), GameConst.SCENE_NAME_GUIDE, "MapData10", 2500.ToString(), 4750.ToString(), 9500.ToString(), 200.ToString(), 500.ToString(), 1000.ToString()},
+		{"钢铁巨兽", 4.ToString(), "10", "MapData10", 2500.ToString(), 4750.ToString(), 9500.ToString(), 200.ToString(), 500.ToString(), 1000.ToString()},
 		{"硝烟", 0.ToString(), "11", "MapData11", 2550.ToString(), 4750.ToString(), 9500.ToString(), 215.ToString(), 500.ToString(), 1058.ToString()},
 		{"重重包围", 0.ToString(), "12", "MapData12", 3150.ToString(), 4750.ToString(), 9565.ToString(), 215.ToString(), 500.ToString(), 1076.ToString()},
 		{"血战", 0.ToString(), "13", "MapData13", 2600.ToString(), 4800.ToString(), 9602.ToString(), 220.ToString(), 520.ToString(), 1054.ToString()},
@@ -690,7 +687,7 @@ public class GameConst {
 		{"猛攻", 0.ToString(), "09", "MapData23", 6040.ToString(), 7852.ToString(), 10212.ToString(), 825.ToString(), 1335.ToString(), 2656.ToString()},
 		{"毫不留情", 0.ToString(), "08", "MapData24", 6250.ToString(), 8125.ToString(), 10500.ToString(), 875.ToString(), 1440.ToString(), 2804.ToString()},
 		{"一击毙命", 2.ToString(), "04", "MapData24(mission)", 23500.ToString(), 30550.ToString(), 39625.ToString(), 800.ToString(), 1200.ToString(), 2560.ToString()},
-		{"重炮", 4.ToString(), GameConst.SCENE_NAME_GUIDE, "MapData25", 6514.ToString(), 8460.ToString(), 11096.ToString(), 930.ToString(), 1480.ToString(), 2970.ToString()},
+		{"重炮", 4.ToString(), "10", "MapData25", 6514.ToString(), 8460.ToString(), 11096.ToString(), 930.ToString(), 1480.ToString(), 2970.ToString()},
 		{"深入都市", 0.ToString(), "14", "MapData26", 6750.ToString(), 8750.ToString(), 11425.ToString(), 900.ToString(), 1475.ToString(), 2880.ToString()},
 		{"势不可挡", 0.ToString(), "04", "MapData27", 7012.ToString(), 9100.ToString(), 11850.ToString(), 1025.ToString(), 1600.ToString(), 3220.ToString()},
 		{"无情打击", 0.ToString(), "13", "MapData28", 7480.ToString(), 9720.ToString(), 12230.ToString(), 1250.ToString(), 2050.ToString(), 3550.ToString()},

@@ -294,17 +294,17 @@ public class PanelShop : PanelBasic
                 labelDamage.text = EquipmentManager.GetWeaponDamage(equipment).ToString();
                 // Max values are computed at level 59 by index, so they show the stat cap rather
                 // than the current level.
-                labelDamageMax.text = EquipmentManager.GetWeaponDamage(equipment.index, 59).ToString();
+                labelDamageMax.text = EquipmentManager.GetWeaponDamage(equipment.index, GameConst.EQUIPMENT_LEVEL_MAX).ToString();
                 labelCriticalHit.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponCriticleHit(equipment)) + "%";
-                labelCriticalHitMax.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponCriticleHit(equipment.index, 59)) + "%";
+                labelCriticalHitMax.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponCriticleHit(equipment.index, GameConst.EQUIPMENT_LEVEL_MAX)) + "%";
                 labelReloadTime.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponReloadTime(equipment)) + "s";
-                labelReloadTimeMax.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponReloadTime(equipment.index, 59)) + "s";
+                labelReloadTimeMax.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponReloadTime(equipment.index, GameConst.EQUIPMENT_LEVEL_MAX)) + "s";
                 labelBulletCount.text = EquipmentManager.GetBulletCount(equipment).ToString();
                 // Bullet count max shows the current bullet count, not a level-59 value.
                 labelBulletCountMax.text = EquipmentManager.GetBulletCount(equipment).ToString();
                 // Score label shows only for weapons and uses the level-59 score; it is hidden at
                 // the start for other types.
-                labelScore.text = EquipmentManager.GetWeaponScore(equipment.index, 59).ToString();
+                labelScore.text = EquipmentManager.GetWeaponScore(equipment.index, GameConst.EQUIPMENT_LEVEL_MAX).ToString();
                 labelScore.gameObject.SetActive(true);
 
                 infoWeapon.SetActive(true);
@@ -314,7 +314,7 @@ public class PanelShop : PanelBasic
                 break;
             case EquipmentType.Armor:
                 labelHP.text = EquipmentManager.GetArmorHP(equipment).ToString();
-                labelHPMax.text = EquipmentManager.GetArmorHP(equipment.index, 59).ToString();
+                labelHPMax.text = EquipmentManager.GetArmorHP(equipment.index, GameConst.EQUIPMENT_LEVEL_MAX).ToString();
 
                 infoArmor.SetActive(true);
                 infoWeapon.SetActive(false);

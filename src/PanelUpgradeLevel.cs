@@ -96,7 +96,7 @@ public class PanelUpgradeLevel : PanelBasic
 		labelPriceBlackBox = GameTools.GetComponent<UILabel>(base.gameObject, "Info/Button_Max/Label_Price_BlackBox");
 		// The scene has five exp-card slots, Item_UpgradeLevel0 to 4, and UpdateView indexes into
 		// this list by card position.
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < GameConst.EXP_CARD_COUNT; i++)
 		{
 			ItemUpgradeLevel itemUpgradeLevel = GameTools.GetComponent<ItemUpgradeLevel>(base.gameObject, "Items/Item_UpgradeLevel" + i);
 			itemUpgradeLevel.Init(OnSelectExpCard);
@@ -132,8 +132,7 @@ public class PanelUpgradeLevel : PanelBasic
 
 	private int GetLevel()
 	{
-		Equipment upgradeEquipment = EquipmentManager.GetUpgradeEquipment();
-		return upgradeEquipment.level;
+		return EquipmentManager.GetUpgradeEquipment().level;
 	}
 
 	public override void DoShow()
@@ -166,16 +165,16 @@ public class PanelUpgradeLevel : PanelBasic
 		currentEquipment = upgradeEquipment;
 		// Level is zero-based and 59 is the cap, which the label shows as level 60. At the cap the
 		// upgrade controls are hidden and only the MAX label is left.
-		bool active = upgradeEquipment.level >= 59;
+		bool isMaxLevel = upgradeEquipment.level >= GameConst.EQUIPMENT_LEVEL_MAX;
 		spriteQuality.color = EquipmentManager.GetQualityColor((EquipmentQuality)upgradeEquipment.quality);
-		labelMAX.gameObject.SetActive(active);
-		buttonUpgrade.gameObject.SetActive(!active);
-		buttonMax.gameObject.SetActive(!active);
-		buttonQuickAdd.gameObject.SetActive(!active);
-		spriteCoin.gameObject.SetActive(!active);
+		labelMAX.gameObject.SetActive(isMaxLevel);
+		buttonUpgrade.gameObject.SetActive(!isMaxLevel);
+		buttonMax.gameObject.SetActive(!isMaxLevel);
+		buttonQuickAdd.gameObject.SetActive(!isMaxLevel);
+		spriteCoin.gameObject.SetActive(!isMaxLevel);
 		ShowText(upgradeEquipment);
 		// Clears every slot first so that slots past the number of queued cards come up empty.
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < GameConst.EXP_CARD_COUNT; i++)
 		{
 			itemsUpgrade[i].Show(null);
 		}
@@ -185,8 +184,7 @@ public class PanelUpgradeLevel : PanelBasic
 		{
 			itemsUpgrade[j].Show(upgradeExpCards[j]);
 		}
-		int upgradePrice = EquipmentManager.GetUpgradePrice();
-		labelCoin.text = upgradePrice.ToString();
+		labelCoin.text = EquipmentManager.GetUpgradePrice().ToString();
 		labelExpCardLarge.text = EquipmentManager.GetExpCardCount(ExpCardType.Large).ToString();
 		labelExpCardMiddle.text = EquipmentManager.GetExpCardCount(ExpCardType.Middle).ToString();
 		labelExpCardSmall.text = EquipmentManager.GetExpCardCount(ExpCardType.Small).ToString();
@@ -202,27 +200,27 @@ public class PanelUpgradeLevel : PanelBasic
 		sliderExp.value = GetSliderValue();
 		// Types 0 to 2 use the weapon stats and 3 uses armor. Any other type changes only the
 		// name, level and exp bar.
-		switch (equipment.type)
+		switch ((EquipmentType)equipment.type)
 		{
-		case 0:
-		case 1:
-		case 2:
+		case EquipmentType.LightWeapon:
+		case EquipmentType.HeavyWeapon:
+		case EquipmentType.Sniper:
 			labelDamage.text = EquipmentManager.GetWeaponDamage(equipment).ToString();
 			// The "Max" labels show the same stat at the cap level of 59 for comparison.
-			labelDamageMax.text = EquipmentManager.GetWeaponDamage(equipment.index, 59).ToString();
+			labelDamageMax.text = EquipmentManager.GetWeaponDamage(equipment.index, GameConst.EQUIPMENT_LEVEL_MAX).ToString();
 			labelCriticalHit.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponCriticleHit(equipment)) + "%";
-			labelCriticalHitMax.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponCriticleHit(equipment.index, 59)) + "%";
+			labelCriticalHitMax.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponCriticleHit(equipment.index, GameConst.EQUIPMENT_LEVEL_MAX)) + "%";
 			labelReloadTime.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponReloadTime(equipment)) + "s";
-			labelReloadTimeMax.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponReloadTime(equipment.index, 59)) + "s";
+			labelReloadTimeMax.text = GameTools.FloatLimit2(EquipmentManager.GetWeaponReloadTime(equipment.index, GameConst.EQUIPMENT_LEVEL_MAX)) + "s";
 			labelBulletCount.text = EquipmentManager.GetBulletCount(equipment).ToString();
 			labelBulletCountMax.text = EquipmentManager.GetBulletCount(equipment).ToString();
-			labelScore.text = GameTools.Float2Int(EquipmentManager.GetWeaponScore(equipment)) + "/" + EquipmentManager.GetWeaponScore(equipment.index, 59);
+			labelScore.text = GameTools.Float2Int(EquipmentManager.GetWeaponScore(equipment)) + "/" + EquipmentManager.GetWeaponScore(equipment.index, GameConst.EQUIPMENT_LEVEL_MAX);
 			infoWeapon.SetActive(true);
 			infoArmor.SetActive(false);
 			break;
-		case 3:
+		case EquipmentType.Armor:
 			labelHP.text = EquipmentManager.GetArmorHP(equipment).ToString();
-			labelHPMax.text = EquipmentManager.GetArmorHP(equipment.index, 59).ToString();
+			labelHPMax.text = EquipmentManager.GetArmorHP(equipment.index, GameConst.EQUIPMENT_LEVEL_MAX).ToString();
 			infoArmor.SetActive(true);
 			infoWeapon.SetActive(false);
 			break;
@@ -243,7 +241,7 @@ public class PanelUpgradeLevel : PanelBasic
 			return;
 		}
 		UIManager.GetInstance().ShowPanel("Panel_ExpCards");
-		if (GuideManager.GetStep() == 32)
+		if (GuideManager.GetStep() == GuideManager.BUTTON_UPGRADE_ITEM)
 		{
 			GuideManager.StepDone(0f);
 		}
@@ -259,7 +257,7 @@ public class PanelUpgradeLevel : PanelBasic
 		markLevel = currentEquipment.level;
 		markValue = sliderExp.value;
 		EquipmentManager.UpgradeLevel(OnUpgradeFinish);
-		if (GuideManager.GetStep() == 35)
+		if (GuideManager.GetStep() == GuideManager.BUTTON_UPGRADE_LEVEL)
 		{
 			GuideManager.StepDone(0f);
 			UmengManager.GuideEvent(GuideEventType.Upgrade_Level);
