@@ -32,7 +32,7 @@ public class AutoAimChecker : MonoBehaviour {
 		ray.origin = transform.position;
 		ray.direction = transform.forward;
 		// Checks layer 24 only, up to 100 units ahead.
-		isHit = Physics.Raycast (ray, out hit, 100f, 1 << 24);
+		isHit = Physics.Raycast (ray, out hit, 100f, 1 << GameConst.LAYER_AUTO_AIM_COLLIDER);
 		if(isHit)
 		{
 			// Each collider on layer 24 is expected to carry an AutoAimCollider.

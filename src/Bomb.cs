@@ -92,7 +92,7 @@ public class Bomb : MonoBehaviour {
 
 	private void Explode() {
 		if (EffectExplosion != null) {
-			Destroy((GameObject)Instantiate(EffectExplosion, transform.position, Quaternion.identity), 5f);
+			Destroy(Instantiate(EffectExplosion, transform.position, Quaternion.identity), 5f);
 		}
 		CameraController.Shake();
 		GameTools.GetComponent<BombChecker>(gameObject, "BombChecker").Init(isEnemy, OnBombResult);

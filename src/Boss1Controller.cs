@@ -49,7 +49,7 @@ public class Boss1Controller : Enemy {
 		PlaySound(SoundHint);
 		UIManager.ShowMessageBossWarning();
 		// The boss lesson is for a level started at its restart point, where the guide's weapon was made.
-		if(GuideManager.IsInStep(51) && GunHandler.GetInstance().useWeapons.Count > 2)
+		if(GuideManager.IsInStep(GuideManager.START_BOSS) && GunHandler.GetInstance().useWeapons.Count > 2)
 		{
 			GuideManager.SetSoloTarget(transform.FindChild("Model/CameraSoloTarget").gameObject);
 			GuideManager.StepContinue(5f);
@@ -220,7 +220,7 @@ public class Boss1Controller : Enemy {
 	
 	private void CreateSoldier()
 	{
-		GameObject go = EnemyManager.GetInstance().LoadEnemy (0, null);
+		GameObject go = EnemyManager.GetInstance().LoadEnemy (GameConst.ENEMY_TYPE_PRIVATE, null);
 		Enemy enemy = go.GetComponent<Enemy> ();
 		enemy.HP *= EnemyManager.GetInstance().HPMultiple;
 		enemy.Damage *= EnemyManager.GetInstance().DamageMultiple;

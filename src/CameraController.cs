@@ -138,14 +138,12 @@ public class CameraController : MonoBehaviour {
 	
 	private void MoveCameraPosition(Vector3 start, Vector3 end)
 	{
-		var pos = Vector3.Lerp(start, end, (Time.time - markTime) * timeMult);
-		myCamera.transform.localPosition = pos;
+		myCamera.transform.localPosition = Vector3.Lerp(start, end, (Time.time - markTime) * timeMult);
 	}
 	
 	private void SetField(float start, float end)
 	{
-		var field = Mathf.Lerp(start, end, (Time.time - markTime) * timeMult);
-		myCamera.fieldOfView = field;
+		myCamera.fieldOfView = Mathf.Lerp(start, end, (Time.time - markTime) * timeMult);
 	}
 	
 	public Vector3 World2ScreenPoint(Vector3 point) {

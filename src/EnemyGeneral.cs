@@ -42,15 +42,15 @@ public class EnemyGeneral : Enemy {
         bulletPoint = base.transform.FindChild("RayEmitterPoint").gameObject;
         // Each pair of type codes maps to one role; any other code leaves every role flag false,
         // so only the generic branches of the state machine apply.
-        if (enemyType == 0 || enemyType == 10) {
+        if (enemyType == GameConst.ENEMY_TYPE_PRIVATE || enemyType == GameConst.ENEMY_TYPE_PRIVATE_ELITE) {
             isGeneralEnemy = true;
-        } else if (enemyType == 4 || enemyType == 14) {
+        } else if (enemyType == GameConst.ENEMY_TYPE_GRENADE || enemyType == GameConst.ENEMY_TYPE_GRENADE_ELITE) {
             isGrenadeEnemy = true;
-        } else if (enemyType == 3 || enemyType == 13) {
+        } else if (enemyType == GameConst.ENEMY_TYPE_RPG || enemyType == GameConst.ENEMY_TYPE_RPG_ELITE) {
             isRPGEnemy = true;
-        } else if (enemyType == 1 || enemyType == 11) {
+        } else if (enemyType == GameConst.ENEMY_TYPE_SNIPER || enemyType == GameConst.ENEMY_TYPE_SNIPER_ELITE) {
             isSniperEnemy = true;
-        } else if (enemyType == 2 || enemyType == 12) {
+        } else if (enemyType == GameConst.ENEMY_TYPE_HMG || enemyType == GameConst.ENEMY_TYPE_HMG_ELITE) {
             isHMGEnemy = true;
         }
         
@@ -88,10 +88,10 @@ public class EnemyGeneral : Enemy {
             ChangeStatus(EnemyStatus.Move, Random.Range(0f, 5f));
         }
 
-        if ((GuideManager.IsInStep(18) && isSniperEnemy) || (GuideManager.IsInStep(42) && isHMGEnemy)) {
+        if ((GuideManager.IsInStep(GuideManager.START_SNIPER) && isSniperEnemy) || (GuideManager.IsInStep(GuideManager.TALK_HMG) && isHMGEnemy)) {
             GuideManager.SetSoloTarget(base.transform.FindChild("Model/CameraSoloTarget").gameObject);
         }
-        if (GuideManager.IsInStep(42) && isHMGEnemy) {
+        if (GuideManager.IsInStep(GuideManager.TALK_HMG) && isHMGEnemy) {
             GuideManager.StepContinue(3f);
         }
     }
@@ -247,9 +247,7 @@ public class EnemyGeneral : Enemy {
 
                 // Keeps only the pitch of the aim in local space; yaw comes from the body turning
                 // in FollowTarget.
-                Vector3 temp = new Vector3(bulletPoint.transform.localRotation.eulerAngles.x, 0, 0);
-
-                bulletPoint.transform.localRotation = Quaternion.Euler(temp);
+                bulletPoint.transform.localRotation = Quaternion.Euler(new Vector3(bulletPoint.transform.localRotation.eulerAngles.x, 0, 0));
                 break;
             case EnemyStatus.Grenade:
                 CreateGrenade();
@@ -272,7 +270,7 @@ public class EnemyGeneral : Enemy {
             case EnemyStatus.Idle:
                 if (isSniperEnemy) {
                     gun.HideInfrared();
-                    if (GuideManager.IsInStep(21)) {
+                    if (GuideManager.IsInStep(GuideManager.SNIPER_ENEMY_WAIT)) {
                         GuideManager.StepDone(0f);
                     }
                 }
@@ -351,7 +349,7 @@ public class EnemyGeneral : Enemy {
             }
 
             //铲除神秘组织指引时关闭相机跟随
-            if (GuideManager.IsInStep(28)) {
+            if (GuideManager.IsInStep(GuideManager.TALK_SNIPER_END)) {
                 GuideManager.StepContinue(1f);
             }
         }

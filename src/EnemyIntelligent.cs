@@ -65,7 +65,7 @@ public class EnemyIntelligent : Enemy {
         base.GetComponent<Status>().hp = HP;
         playerPosition = PlayerManager.GetInstance().GetBodyPosition();
         bulletPoint = base.transform.FindChild("RayEmitterPoint").gameObject;
-        playerStatus = 1;
+        playerStatus = PlayerController.STATUS_IDLE;
 
 		//怪物血条创建
 		if (itemHpBar != null) {
@@ -205,7 +205,7 @@ public class EnemyIntelligent : Enemy {
                 destination.currentEnemy = null;
                 // Releases the old point and claims the neighbouring one before the agent starts
                 // moving.
-                destination = GetNextDistance();
+                destination = GetNextDestination();
                 destination.currentEnemy = this;
                 agent.enabled = true;
                 agent.destination = destination.point;
@@ -243,7 +243,7 @@ public class EnemyIntelligent : Enemy {
     }
 
     private void UpdateStatus_Invoke() {
-        playerStatus = 2;
+        playerStatus = PlayerController.STATUS_SQUAT;
         OnPlayerStatusChange(playerStatus);
     }
 	
@@ -257,7 +257,7 @@ public class EnemyIntelligent : Enemy {
         int random = GameTools.GetRandom();
         this.playerStatus = playerStatus;
 		switch (playerStatus) {
-            case 2:
+            case PlayerController.STATUS_SQUAT:
                 if (random >= 0 && random < 15) {
                     ChangeStatus(EnemyStatus.Move, reactTime);
                 } else if (random >= 15 && random < 40 && PKManager.enemyGrenadeCount > 0) {
@@ -268,14 +268,14 @@ public class EnemyIntelligent : Enemy {
                     ChangeStatus(EnemyStatus.Attack, reactTime);
                 }
 				break;
-            case 1:
+            case PlayerController.STATUS_IDLE:
                 if (random >= 0 && random < 10) {
                     ChangeStatus(EnemyStatus.Idle, reactTime);
                 } else {
                     ChangeStatus(EnemyStatus.Attack, reactTime);
                 }
                 break;
-            case 3:
+            case PlayerController.STATUS_MOVE:
                 if (random >= 0 && random < 30) {
                     ChangeStatus(EnemyStatus.Move, reactTime);
                 } else if (random >= 30 && random < 35) {
@@ -284,7 +284,7 @@ public class EnemyIntelligent : Enemy {
                     ChangeStatus(EnemyStatus.Attack, reactTime);
                 }
                 break;
-			case 10:
+			case PlayerController.STATUS_HIT:
                 if (currentStatus == EnemyStatus.Idle) {
                     if (random >= 0 && random < 65) {
                         ChangeStatus(EnemyStatus.Move, 0);
@@ -301,17 +301,17 @@ public class EnemyIntelligent : Enemy {
                     }
                 }
 				break;
-			case 11:
+			case PlayerController.STATUS_MISS:
 				if (random >= 0 && random < 65) {
 				    ChangeStatus(EnemyStatus.Attack, reactTime);
 				} else {
 				    ChangeStatus(EnemyStatus.Idle, reactTime);
 				}
 				break;
-			case 4:
+			case PlayerController.STATUS_GRENADE:
 				ChangeStatus(EnemyStatus.Move, reactTime);
 				break;
-            case 9:
+            case PlayerController.STATUS_DIED:
                 // Clears the pending-delay guard so Wait is applied even while a delayed change is
                 // still queued; the queued Invoke still fires later.
                 isExecution = false;
@@ -359,9 +359,8 @@ public class EnemyIntelligent : Enemy {
         // The shared grenade count drops when the grenade leaves, not when the throw starts, so a
         // throw can be picked while one is still pending.
         PKManager.enemyGrenadeCount--;
-        GameObject buleltPointObject = bulletPoint;
-        Vector3 point = buleltPointObject.transform.position;
-        Quaternion rotation = buleltPointObject.transform.rotation;
+        Vector3 point = bulletPoint.transform.position;
+        Quaternion rotation = bulletPoint.transform.rotation;
         GameObject grenadeObject = (GameObject)Instantiate(Resources.Load("Bullets/Grenade"), point, rotation);
         Bomb grenadeBomb = grenadeObject.GetComponent<Bomb>();
         // PK grenades always deal a fixed 1500 damage, no matter what the weapon does.
@@ -397,7 +396,7 @@ public class EnemyIntelligent : Enemy {
 	}
 
     //获取前/后随机点
-    private Destination GetNextDistance() {
+    private Destination GetNextDestination() {
         // Moves to a neighbouring point only: the ends step inward, and inner points go either way
         // with equal chance.
         if (destinationIndex == 0) {

@@ -79,7 +79,7 @@ public class EnemyMission : Enemy
         }
         ChangeStatus(EnemyStatus.Idle, 0);
         //guide
-        if (GuideManager.IsInStep(43) && enemyMissionType == EnemyMissionType.Move)
+        if (GuideManager.IsInStep(GuideManager.START_ASSASSINATE) && enemyMissionType == EnemyMissionType.Move)
         {
             GuideManager.SetSoloTarget(transform.FindChild("Model/CameraSoloTarget").gameObject);
             GuideManager.StepDone(3);

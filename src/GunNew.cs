@@ -287,7 +287,7 @@ public class GunNew : MonoBehaviour {
 
 
             // 引导专用
-            if (GuideManager.IsInStep(7) && m_bulletCount > 0 && m_bulletCount <= 5)
+            if (GuideManager.IsInStep(GuideManager.RELOAD) && m_bulletCount > 0 && m_bulletCount <= 5)
             {
                 GuideManager.StepContinue(0);
             }
@@ -314,7 +314,7 @@ public class GunNew : MonoBehaviour {
                 // Tank maps skip the arm animation, crosshair animation and ammo display.
                 if (GameConst.mapType != MapType.Tank)
                 {
-                    PlayAnimation(1);
+                    PlayAnimation(GameConst.ANIMATION_ARM_SHOOT);
 
                     // 准星【变形】动画
                     GameUIManager.FrontSightAnimation(1);
@@ -338,7 +338,7 @@ public class GunNew : MonoBehaviour {
         // 子弹发射结束
         if (GameConst.mapType != MapType.Tank)
         {
-            PlayAnimation(0);
+            PlayAnimation(GameConst.ANIMATION_ARM_IDLE);
 
             // 玩家射击
             if (!isEnemy)
@@ -390,9 +390,7 @@ public class GunNew : MonoBehaviour {
     {
         
         
-        bool b = m_bulletCount > 0;
-        
-        return b;
+        return m_bulletCount > 0;
     }
 
     public void ShowBulletCount()
@@ -410,10 +408,9 @@ public class GunNew : MonoBehaviour {
     {
         if (rayEmitter == null)
         {
-            string path = "Bullets/RayHit";
             // Without RayEmitterPoint the emitter is created on the player's camera object.
             GameObject go = RayEmitterPoint != null ? RayEmitterPoint.gameObject : PlayerManager.GetInstance().GetMyCamera().gameObject;
-            rayEmitter = GameTools.Create(path, go).GetComponent<RayEmitter>();
+            rayEmitter = GameTools.Create("Bullets/RayHit", go).GetComponent<RayEmitter>();
             // The ray starts one unit ahead of the emitter point, along its forward.
             rayEmitter.transform.position += rayEmitter.transform.forward;
         }
@@ -496,8 +493,7 @@ public class GunNew : MonoBehaviour {
     {
         if (BulletPrefab != null && BulletPoint != null)
         {
-            GameObject go = GameTools.Create(BulletPrefab, BulletPoint.position, BulletPoint.rotation, null);
-            return go;
+            return GameTools.Create(BulletPrefab, BulletPoint.position, BulletPoint.rotation, null);
         }
         return null;
     }

@@ -24,7 +24,7 @@ public class GunSupport : MonoBehaviour
         // BulletPrefab and BulletPoint must be set and the prefab must carry a Bomb. Its Init gets
         // 5000, versus 1500 for GunNew's bombs.
         Bomb bomb = CreateBullet().GetComponent<Bomb>();
-        bomb.Init(5000);
+        bomb.Init(GameConst.DAMAGE_SUPPORT);
     }
 
     GameObject CreateBullet()

@@ -37,9 +37,9 @@ public class OilBarrel : MonoBehaviour {
                     RaycastHit hit;
                     // Only layer 17 is tested, up to 100 units, and every hiter reached takes
                     // 15000.
-                    if (Physics.Raycast(ray, out hit, 100, 1 << 17))
+                    if (Physics.Raycast(ray, out hit, 100, 1 << GameConst.LAYER_ENEMY))
                     {
-                        bulletHiter.OnHit(ray, hit, 15000.0f, true, true);
+                        bulletHiter.OnHit(ray, hit, GameConst.DAMAGE_OILBARREL, true, true);
                     }
                 }
             }

@@ -195,8 +195,8 @@ public class PanelGame : MonoBehaviour {
 		// counts. From then on these local counters, not PropManager, drive the labels for heal
 		// and grenade.
 		if (GameConst.mapType == MapType.PK) {
-			grenadeCountInPK = 3;
-			bloodCountInPK = 1;
+			grenadeCountInPK = GameConst.PK_GRENADE_COUNT;
+			bloodCountInPK = GameConst.PK_BLOOD_COUNT;
 		} else {
 			grenadeCountInPK = PropManager.GetProp(PropType.Grenade).count;
 			bloodCountInPK = PropManager.GetProp(PropType.Blood).count;
@@ -372,7 +372,7 @@ public class PanelGame : MonoBehaviour {
 		Equipment equipMain;
 		Equipment equipDeputy = EquipmentManager.GetDeputyWeapon();
 		//新手引导中
-		if (GuideManager.IsInStep (18) && GameConst.mapType == MapType.General && GameConst.levelID == 2) {
+		if (GuideManager.IsInStep (GuideManager.START_SNIPER) && GameConst.mapType == MapType.General && GameConst.levelID == GameConst.SCENE_INDEX_GUIDE_SNIPER) {
 			equipMain = GuideManager.GetMainWeaponInGuide();
 			equipDeputy = GuideManager.GetDeputyWeaponInGuide();
 		} else if (TryWeaponManager.IsTry ()) {//试用武器
@@ -526,8 +526,7 @@ public class PanelGame : MonoBehaviour {
 		if(!GameConst.isReloading) {
 			PlayerManager.CancelGrenade();
 			PlayerManager.GetInstance().Reload();
-			if (GuideManager.IsInStep (
-                7)) {
+			if (GuideManager.IsInStep (GuideManager.RELOAD)) {
 				GuideManager.StepDone();
 				UmengManager.GuideEvent(GuideEventType.Reload);
 			}
@@ -542,11 +541,11 @@ public class PanelGame : MonoBehaviour {
 				PlayerManager.GrenadeNow();
 			} else {
 				PlayerManager.GetInstance().Shoot();
-				if (GuideManager.IsInStep(6) 
-					||　GuideManager.IsInStep(25)) {
+				if (GuideManager.IsInStep(GuideManager.SHOOT) 
+					||　GuideManager.IsInStep(GuideManager.HIT_ENEMY)) {
 					GuideManager.StepDone();
 				}
-				if (GuideManager.IsInStep (27)) {
+				if (GuideManager.IsInStep (GuideManager.SNIPER_SHOOT)) {
 					GuideManager.StepContinue ();
 					UmengManager.GuideEvent(GuideEventType.Use_Sniper);
                 }
@@ -557,7 +556,7 @@ public class PanelGame : MonoBehaviour {
 	private void OnStopShoot() {
 		if(GameUIManager.GetInstance().IsCanTouch() && !GameConst.isReloading ) {
 			PlayerManager.GetInstance().StopShoot();
-            if (GuideManager.IsInStep(7))
+            if (GuideManager.IsInStep(GuideManager.RELOAD))
             {
                 GuideManager.StepContinue();
             }
@@ -580,7 +579,7 @@ public class PanelGame : MonoBehaviour {
 			PlayerManager.CancelGrenade();
 			PlayerManager.GetInstance().SwitchWeapon();
 			UpdateWeapon();
-			if (GuideManager.GetStep() == 23) {
+			if (GuideManager.GetStep() == GuideManager.CHANGE_WEAPON) {
 				GuideManager.StepDone();
 				UmengManager.GuideEvent(GuideEventType.Change_Sniper);
 			}
@@ -589,7 +588,7 @@ public class PanelGame : MonoBehaviour {
 	//蹲起
 	private void OnButtonSquat() {
         // Crouching is blocked during guide step 6 so that step completes only by shooting.
-        if (GameUIManager.GetInstance().IsCanTouch() && !GameConst.isReloading && !PlayerManager.IsCameraMoving() && !PlayerManager.IsPlayerMoving() && !GuideManager.IsInStep(6)) {
+        if (GameUIManager.GetInstance().IsCanTouch() && !GameConst.isReloading && !PlayerManager.IsCameraMoving() && !PlayerManager.IsPlayerMoving() && !GuideManager.IsInStep(GuideManager.SHOOT)) {
 			PlayerManager.CancelGrenade();
 			PlayerManager.GetInstance().Squat(false);
 		}	
@@ -606,7 +605,7 @@ public class PanelGame : MonoBehaviour {
 		if (GameUIManager.GetInstance().IsCanTouch() && !PlayerManager.IsPlayerMoving()) {
 			PlayerManager.CancelGrenade();
 			PlayerManager.GetInstance().Move(false);
-			if (GuideManager.GetStep() == 10) {
+			if (GuideManager.GetStep() == GuideManager.ARROW) {
 				GuideManager.StepDone();
 			}
 		}
@@ -618,7 +617,7 @@ public class PanelGame : MonoBehaviour {
 			PlayerManager.CancelGrenade();
 			PropManager.UsePropIngame(PropType.Blood, PropUsed);
 			PlayerManager.CreateBloodEffect();
-			if(GuideManager.GetStep() == 9) {
+			if(GuideManager.GetStep() == GuideManager.BLOOD) {
 				GuideManager.StepDone();
 			}
 		}
@@ -630,7 +629,7 @@ public class PanelGame : MonoBehaviour {
             if (!PlayerManager.IsPlayerMoving() && !PlayerManager.IsGrenadeInvoking())
             {
                 PropManager.UsePropIngame(PropType.Grenade, PropUsed);
-                if (GuideManager.GetStep() == 41)
+                if (GuideManager.GetStep() == GuideManager.GRENADE)
                 {
                     GuideManager.StepDone();
                 }
@@ -642,7 +641,7 @@ public class PanelGame : MonoBehaviour {
 		if(GameUIManager.GetInstance().IsCanTouch() && !PlayerManager.IsPlayerMoving()) {
 			PlayerManager.CancelGrenade();
 			PropManager.UsePropIngame(PropType.Support, PropUsed);
-			if(GuideManager.GetStep() == 50) {
+			if(GuideManager.GetStep() == GuideManager.SUPPORT_SHOOT) {
 				GuideManager.StepDone();
 				UmengManager.GuideEvent(GuideEventType.Support);
 			}

@@ -129,7 +129,7 @@ public class PlayerController : MonoBehaviour
                     {
                         this.destinationPoint = EnemyManager.GetInstance().playerPoints[i];
 
-                        if (SystemManager.GetPlayerData().guideStep == 0)
+                        if (SystemManager.GetPlayerData().guideStep == GuideManager.START_GAME)
                         {
                             PlayerManager.GetInstance().GuideHideArrow();
                         }
@@ -262,7 +262,7 @@ public class PlayerController : MonoBehaviour
 
         InitDeputyWeapon();
 
-        if (GuideManager.IsInStep(4) || GuideManager.IsInStep(51))
+        if (GuideManager.IsInStep(GuideManager.TALK_STUDY) || GuideManager.IsInStep(GuideManager.START_BOSS))
         {
             InitGuideWeapon();
         }
@@ -271,7 +271,7 @@ public class PlayerController : MonoBehaviour
     private void InItMainWeapon()
     {
         Equipment weapon;
-        if (GuideManager.IsInStep(18) && GameConst.mapType == MapType.General && GameConst.levelID == 2)
+        if (GuideManager.IsInStep(GuideManager.START_SNIPER) && GameConst.mapType == MapType.General && GameConst.levelID == GameConst.SCENE_INDEX_GUIDE_SNIPER)
         {
             weapon = GuideManager.GetMainWeaponInGuide();
         }
@@ -289,7 +289,7 @@ public class PlayerController : MonoBehaviour
     private void InitDeputyWeapon()
     {
         Equipment weapon;
-        if (GuideManager.IsInStep(18) && GameConst.mapType == MapType.General && GameConst.levelID == 2)
+        if (GuideManager.IsInStep(GuideManager.START_SNIPER) && GameConst.mapType == MapType.General && GameConst.levelID == GameConst.SCENE_INDEX_GUIDE_SNIPER)
         {
             weapon = GuideManager.GetDeputyWeaponInGuide();
         }
@@ -417,7 +417,7 @@ public class PlayerController : MonoBehaviour
         // The grenade is detached from the hand before Init so it flies in world space toward the
         // current ray hit point.
         grenade.transform.parent = null;
-        grenade.Init(begin, goal, 1500f, DestroyParabola);
+        grenade.Init(begin, goal, GameConst.DAMAGE_GRENADE, DestroyParabola);
         GameUIManager.GetPanelGame().ShowFrontSightCircle(true);
         parabola.Stop();
     }
@@ -581,13 +581,13 @@ public class PlayerController : MonoBehaviour
 
     private void ShowModel()
     {
-        modelMesh.layer = 0;
+        modelMesh.layer = GameConst.LAYER_DEFAULT;
         weaponModelParent.SetActive(true);
     }
 
     private void HideModel()
     {
-        modelMesh.layer = 9;
+        modelMesh.layer = GameConst.LAYER_PLAYER;
         weaponModelParent.SetActive(false);
     }
 

@@ -140,11 +140,11 @@ public class RayEmitter : MonoBehaviour
         {
             // Enemy rays hit layer 19 plus layer 0; player rays hit layer 17 plus layer 0, up to
             // 500 units.
-            layer = (1 << 19) | 1;
+            layer = (1 << GameConst.LAYER_PLAYER_BODY) | 1;
         }
         else
         {
-            layer = (1 << 17) | 1;
+            layer = (1 << GameConst.LAYER_ENEMY) | 1;
         }
         isHit = Physics.Raycast(ray, out hit, 500, layer);
         
@@ -178,7 +178,7 @@ public class RayEmitter : MonoBehaviour
             if (hitTarget.root.tag == "Enemy")
             {
                 hitTarget.root.GetComponent<Enemy>().ShowHP();
-                if (GuideManager.IsInStep(25) || GuideManager.IsInStep(6))
+                if (GuideManager.IsInStep(GuideManager.HIT_ENEMY) || GuideManager.IsInStep(GuideManager.SHOOT))
                 {
                     // isGuideHit lets the guide step advance only once per emitter.
                     if (!isGuideHit)
@@ -233,9 +233,9 @@ public class RayEmitter : MonoBehaviour
             // 暴击
             bool isCritical = EquipmentManager.IsCriticalHit(criticalHit);
             // A critical hit doubles damage, e.g. 40 becomes 80.
-            float hp = isCritical ? damage * 2.0f : damage;
-            bulletHiter.OnHit(ray, hit, hp, isEnemy, false);
-            UIManager.ShowDamage(hp, isCritical);
+            float hitDamage = isCritical ? damage * GameConst.CRITICAL_HIT_MULT : damage;
+            bulletHiter.OnHit(ray, hit, hitDamage, isEnemy, false);
+            UIManager.ShowDamage(hitDamage, isCritical);
 
             isHitEnemy = true;
         }
@@ -273,7 +273,7 @@ public class RayEmitter : MonoBehaviour
         // else.
         if (!isEnemy && GameConst.mapType == MapType.PK)
         {
-            PlayerManager.UpdateStatus(isHitEnemy ? 10 : 11);
+            PlayerManager.UpdateStatus(isHitEnemy ? PlayerController.STATUS_HIT : PlayerController.STATUS_MISS);
         }
     }
 

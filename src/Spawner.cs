@@ -72,9 +72,9 @@ public class Spawner : MonoBehaviour
         {
             int enemyType;
             // In the first 3 endless waves, type 10 is replaced by type 0.
-            if (GameConst.mapType == MapType.Endless && EnemyManager.GetInstance().endlessWaveCount < 3 && enemiesType[i] == 10)
+            if (GameConst.mapType == MapType.Endless && EnemyManager.GetInstance().endlessWaveCount < 3 && enemiesType[i] == GameConst.ENEMY_TYPE_PRIVATE_ELITE)
             {//endless不能使用僵尸
-                enemyType = 0;
+                enemyType = GameConst.ENEMY_TYPE_PRIVATE;
             }
             else
             {
