@@ -70,7 +70,7 @@ public class DataManager : MonoBehaviour {
 		}
 		Save();
 		SystemManager.SetSoundValue(gameData.playerData.soundValue);
-		if (SystemManager.GetPlayerData ().guideStep < 56) {
+		if (SystemManager.GetPlayerData ().guideStep < GuideManager.FINISH) {
 			GameTools.Create("UI/GuideUIManager", null);
 		}
 		UIManager.GetInstance().ShowInitPanel();

@@ -328,7 +328,7 @@ public class GuideManager : MonoBehaviour
                 UmengManager.GuideStepEvent(GuideStepEventType.Level1);
                 break;
             case GET_SNIPER:
-                SystemManager.AddHint(EquipmentManager.GetWeapon(TALK_USE_SNIPER));
+                SystemManager.AddHint(EquipmentManager.GetWeapon((int)WeaponType.Weapon20_YingYan));
                 UIManager.ShowMessageHint();
                 break;
             case TALK_GET_SNIPER:
@@ -378,7 +378,7 @@ public class GuideManager : MonoBehaviour
             case BUTTON_SNIPER_BACK:
                 // Jumps straight to START_PROP, skipping the upgrade steps; no StepDone is called,
                 // so the tutorial waits for a later one.
-                if (EquipmentManager.GetUpgradeEquipment().level >= 59)
+                if (EquipmentManager.GetUpgradeEquipment().level >= GameConst.EQUIPMENT_LEVEL_MAX)
                 {//有集齐卷轴，跳过升级，直接道具教学
                     SystemManager.UpdateGuideStep(START_PROP);
                     UmengManager.GuideStepEvent(GuideStepEventType.Upgrade);
@@ -524,9 +524,7 @@ public class GuideManager : MonoBehaviour
     /// <returns></returns>
     public static Equipment GetDeputyWeaponInGuide()
     {
-        // Uses TALK_USE_SNIPER only for its value 20 as the weapon index, the same as GET_SNIPER
-        // does.
-        return EquipmentManager.GetWeapon(TALK_USE_SNIPER);
+        return EquipmentManager.GetWeapon((int)WeaponType.Weapon20_YingYan);
     }
 
     /// <summary>

@@ -93,7 +93,7 @@ public class PKManager : MonoBehaviour {
 			rank.point += GetAddScore(rank.point);
 			data.pkWinCountInToday++;
 			// Three wins in a day count one of the days weaponData's "5 days" condition asks for.
-			if (data.pkWinCountInToday == 3)
+			if (data.pkWinCountInToday == GameConst.WEAPON_UNLOCK_CONDITION_PK_WIN_COUNT)
 				data.pkWinCountIn5Days++;
 		} else if (GetPKGroupType(rank.point) == PKGroup.Platinum) {
 			rank.point += GameConst.PK_MINUS_SCORE_PLATINUM;

@@ -105,7 +105,7 @@ public class PanelMain : PanelBasic
 
         // Guide step 30 waits for the main menu to appear. Showing the panel is what lets the
         // tutorial go on to step 31, which the Upgrade button completes.
-        if (GuideManager.IsInStep(30))
+        if (GuideManager.IsInStep(GuideManager.START_UPGRADE))
         {
             GuideManager.StepContinue(0f);
         }
@@ -209,11 +209,11 @@ public class PanelMain : PanelBasic
         UIManager.GoModeGeneral();
         // The analytics event is sent only for the first tutorial entry (step 2). Step 39 also
         // completes the step, but it sends no event.
-        if (GuideManager.IsInStep(2))
+        if (GuideManager.IsInStep(GuideManager.MODE_GENERAL0))
         {
             UmengManager.GuideEvent(GuideEventType.First_Mode_General);
         }
-        if (GuideManager.IsInStep(2) || GuideManager.IsInStep(39))
+        if (GuideManager.IsInStep(GuideManager.MODE_GENERAL0) || GuideManager.IsInStep(GuideManager.MODE_GENERAL1))
         {
             GuideManager.StepDone(0f);
         }
@@ -258,7 +258,7 @@ public class PanelMain : PanelBasic
         UIManager.GetInstance().ShowUpgradePanel();
         // Only step 31 is completed here, with an exact match on GetStep. Other steps open the
         // upgrade panel without advancing the tutorial.
-        if (GuideManager.GetStep() == 31)
+        if (GuideManager.GetStep() == GuideManager.MENU_UPGRADE_LEVEL)
         {
             GuideManager.StepDone(0f);
         }

@@ -82,15 +82,15 @@ public class PanelPKRank : PanelBasic {
 	/// </summary>
 	private void InitItems() {
 
-		bool flag = false;
+		bool isPlayerListed = false;
 		PKRank playerRank = GameConst.pkRank;
 		for (int i=0; i<this.ranks.Count-1; i++) {
 			if (this.ranks[i].pid == playerRank.pid) {
-				flag = true;
+				isPlayerListed = true;
 			}
 			this.CreateItem(this.ranks[i], (this.ranks[i].pid == playerRank.pid));
 		}
-		if (!flag) {
+		if (!isPlayerListed) {
 			this.CreateItem(playerRank, true);
 		}
 	}

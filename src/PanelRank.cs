@@ -69,15 +69,15 @@ public class PanelRank : PanelBasic {
 	/// </summary>
 	private void initItems() {
 		
-		bool flag = false;
+		bool isPlayerListed = false;
 		Rank playerRank = GameConst.myRank;
 		for (int i=0; i<this.ranks.Count-1; i++) {
 			if (this.ranks[i].nickname == playerRank.nickname) {
-				flag = true;
+				isPlayerListed = true;
 			}
 			this.CreateItem(this.ranks[i], (this.ranks[i].nickname == playerRank.nickname));
 		}
-		if (!flag) {
+		if (!isPlayerListed) {
 			this.CreateItem(playerRank, true);
 		}
 	}

@@ -135,7 +135,7 @@ public class PanelReady : PanelBasic {
 
 		UmengManager.ButtonEvent (ButtonEventType.Ready_Play);
 
-		bool flag = false;
+		bool hasSniper = false;
 		int score = 0;
 		int requireValue = 0;
 		if (GameConst.mapType == MapType.Sniper) {
@@ -143,7 +143,7 @@ public class PanelReady : PanelBasic {
 			// reads column 5.
 			requireValue = int.Parse(GameConst.mapData[GameConst.currentMap.index, (4 +(int)GameConst.currentDifficulty)]);
 			if (EquipmentManager.GetMainWeapon().type == (int)EquipmentType.Sniper) {
-				flag = true; 
+				hasSniper = true; 
 				score = EquipmentManager.GetWeaponScore(EquipmentManager.GetMainWeapon().index, EquipmentManager.GetMainWeapon().level);
 				if (score >= requireValue) {
 					GameConst.sniperLevelGunIndex = 0;
@@ -151,9 +151,9 @@ public class PanelReady : PanelBasic {
 			} 
 			// The deputy weapon is checked only if the main one is not a sniper or scores too low;
 			// the main weapon wins when both qualify.
-			if (!flag || score < requireValue) {
+			if (!hasSniper || score < requireValue) {
 				if (EquipmentManager.GetDeputyWeapon().type == (int)EquipmentType.Sniper) {
-					flag = true; 
+					hasSniper = true; 
 					score = EquipmentManager.GetWeaponScore(EquipmentManager.GetDeputyWeapon().index, EquipmentManager.GetDeputyWeapon().level);
 					if (score >= requireValue) {
 						GameConst.sniperLevelGunIndex = 1;
@@ -163,9 +163,9 @@ public class PanelReady : PanelBasic {
 		}
 		// score holds the last sniper weapon checked, so failing here means no sniper reached
 		// requireValue.
-		if (GameConst.mapType == MapType.Sniper && (!flag || score < requireValue)) {
+		if (GameConst.mapType == MapType.Sniper && (!hasSniper || score < requireValue)) {
 
-			UIManager.ShowSniperRequire(flag, requireValue);
+			UIManager.ShowSniperRequire(hasSniper, requireValue);
 
 		} else {
 
@@ -179,7 +179,7 @@ public class PanelReady : PanelBasic {
 
 		UIManager.ShowBox(false);
 
-		if (GuideManager.IsInStep(3)) {
+		if (GuideManager.IsInStep(GuideManager.BUTTON_MAP_PLAY)) {
 			GuideManager.StepDone();
 			UmengManager.GuideEvent(GuideEventType.First_Play);
 		}
@@ -201,15 +201,15 @@ public class PanelReady : PanelBasic {
 	}
 
 	private bool IsPowerEnough() {
-		bool flag = false;
+		bool isEnough = false;
 		int power = SystemManager.GetPlayerData().power;
 		// Endless needs 2 stamina to start, other modes 1, yet only 1 is deducted below.
 		if (GameConst.mapType == MapType.Endless) {
-			flag = (power >= 2);
+			isEnough = (power >= 2);
 		} else {
-			flag = (power >= 1);
+			isEnough = (power >= 1);
 		}
-		return flag;
+		return isEnough;
 	}
 
 	private void OnSelectWeaponMain(Equipment e) {

@@ -8,9 +8,9 @@ public class PanelSale : PanelBasic {
 	private const string ROOT_GEM = "Items/Items_Gem";
 	private const string ROOT_RECOMMEND = "Items/Items_SaleRecommend";
 
-	private const string TOGGLE_LIGHT_WEAPON = "Toggles/Toggle_Sale";
-	private const string TOGGLE_HEAVY_WEAPON = "Toggles/Toggle_Coin";
-	private const string TOGGLE_SNIPER = "Toggles/Toggle_Gem";
+	private const string TOGGLE_SALE = "Toggles/Toggle_Sale";
+	private const string TOGGLE_COIN = "Toggles/Toggle_Coin";
+	private const string TOGGLE_GEM = "Toggles/Toggle_Gem";
 
 	public static PanelSaleTab tab;
 
@@ -33,9 +33,9 @@ public class PanelSale : PanelBasic {
 		this.rootGem = GameTools.GetComponent<UIGrid> (this.gameObject, PanelSale.ROOT_GEM);
 		this.rootSaleRecommend = this.transform.FindChild (PanelSale.ROOT_RECOMMEND).gameObject;
 
-		this.toggleSale = GameTools.GetToggle (this.gameObject, PanelSale.TOGGLE_LIGHT_WEAPON, this.OnToggleChange);
-		this.toggleCoin = GameTools.GetToggle (this.gameObject, PanelSale.TOGGLE_HEAVY_WEAPON, this.OnToggleChange);
-		this.toggleGem = GameTools.GetToggle (this.gameObject, PanelSale.TOGGLE_SNIPER, this.OnToggleChange);
+		this.toggleSale = GameTools.GetToggle (this.gameObject, PanelSale.TOGGLE_SALE, this.OnToggleChange);
+		this.toggleCoin = GameTools.GetToggle (this.gameObject, PanelSale.TOGGLE_COIN, this.OnToggleChange);
+		this.toggleGem = GameTools.GetToggle (this.gameObject, PanelSale.TOGGLE_GEM, this.OnToggleChange);
 
 		GameTools.SetButton (this.gameObject, "Button_Call", RaldabexPayObserver.Call);
 

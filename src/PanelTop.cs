@@ -29,7 +29,7 @@ public class PanelTop : MonoBehaviour
 	private UISprite spriteBox;
 	private UISprite[] spritesPower;
 	private UIButton buttonCurrency;
-	private MessageBuyPower power;
+	private MessageBuyPower messageBuyPower;
 	private GameObject buttonSet;
 	private GameObject buttonSign;
 	private GameObject buttonSignNotify;
@@ -62,7 +62,7 @@ public class PanelTop : MonoBehaviour
 		buttonAbout = GameTools.GetGameObject(base.gameObject, "Button_About");
 		buttonHelp = GameTools.GetGameObject(base.gameObject, "Button_Help");
 		buttonMoreGames = GameTools.GetGameObject(base.gameObject, "Button_MoreGames");
-		power = GameTools.GetComponent<MessageBuyPower>(base.gameObject, "Power/Message_BuyPower");
+		messageBuyPower = GameTools.GetComponent<MessageBuyPower>(base.gameObject, "Power/Message_BuyPower");
 		GameTools.SetButton(base.gameObject, "Button_Back", OnButtonBack);
 		GameTools.SetButton(base.gameObject, "Button_Set", OnButtonSet);
 		GameTools.SetButton(base.gameObject, "Button_Sign", OnButtonSign);
@@ -105,7 +105,7 @@ public class PanelTop : MonoBehaviour
 			// any power of 10 or more lights all ten.
 			spritesPower[i].gameObject.SetActive(SystemManager.GetPlayerData().power > i);
 		}
-		power.Init();
+		messageBuyPower.Init();
 	}
 
 	public void ShowBackButton(bool isBack)
@@ -162,7 +162,7 @@ public class PanelTop : MonoBehaviour
 			UIManager.GetInstance().OnButtonBack();
 			// Pressing back during guide step 38 or 29 completes that step, so the guide can move
 			// on once the player backs out.
-			if (GuideManager.IsInStep(38) || GuideManager.IsInStep(29))
+			if (GuideManager.IsInStep(GuideManager.BUTTON_UPGRADE_BACK) || GuideManager.IsInStep(GuideManager.BUTTON_SNIPER_BACK))
 			{
 				GuideManager.StepDone(0f);
 			}

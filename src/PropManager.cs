@@ -7,9 +7,6 @@ using System.Collections.Generic;
 /// </summary>
 public class PropManager
 {
-	/// <summary>
-	/// Declared but never read; the coin-streak rule below uses the literal 3.
-	/// </summary>
 	const int GET_LEVEL_GIFT_COIN_CYCLE = 3;
 	const int REWARD_TYPE_PROP = 1;
 	public const int REWARD_ID_GRENADE = 18;
@@ -207,7 +204,7 @@ public class PropManager
 		AddLevelGift (gift);
 		MarkLevelGiftCount (gift);
 		SystemManager.UpdatePlayerData ();
-		SystemManager.AddHint ((HintType)gift.hintType, gift.count);
+		SystemManager.AddHint (gift.hintType, gift.count);
 		GameUIManager.ShowMessageHint ();
 	}
 
@@ -246,7 +243,7 @@ public class PropManager
 		int random;
 		// After three coin picks in a row the roll starts at the coin bound, so the next gift
 		// cannot be coin.
-		if (SystemManager.GetPlayerData ().levelGiftCoinSerialCount >= 3) {
+		if (SystemManager.GetPlayerData ().levelGiftCoinSerialCount >= GET_LEVEL_GIFT_COIN_CYCLE) {
 			random = Random.Range (gifts [0].probability, 100);
 		} else {
 			random = Random.Range (0, 100);
@@ -348,21 +345,21 @@ public class PropManager
 		// Only type 1 rewards are handled, with item ids matching the REWARD_ID constants; other
 		// types and ids are dropped silently.
 		switch (type) {
-		case 1:
+		case REWARD_TYPE_PROP:
 			switch (itemID) {
-			case 18:
+			case REWARD_ID_GRENADE:
 				AddProp (PropType.Grenade, count);
 				break;
-			case 19:
+			case REWARD_ID_BLOOD:
 				AddProp (PropType.Blood, count);
 				break;
-			case 20:
+			case REWARD_ID_SUPPORT:
 				AddProp (PropType.Support, count);
 				break;
-			case 24:
+			case REWARD_ID_COIN:
 				SystemManager.AddCoin (count);
 				break;
-			case 25:
+			case REWARD_ID_GEM:
 				SystemManager.AddGem (count);
 				break;
 			}

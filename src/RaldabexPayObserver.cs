@@ -266,9 +266,7 @@ public class RaldabexPayObserver : MonoBehaviour
     /// <returns></returns>
     public bool HasMoreGames()
     {
-        bool has = false;
-
-        return has;
+        return false;
     }
 
     /// <summary>
