@@ -165,11 +165,14 @@ public class GunNew : MonoBehaviour {
     /// </summary>
     void ReloadStart()
     {
-        // An enemy's gun refills after its reload time, apart from the player's reload state and
-        // HUD.
+        // An enemy's empty gun refills once after its reload time, apart from the player's reload
+        // state and HUD; shots blocked meanwhile queue no other refill.
         if (isEnemy)
         {
-            Invoke("ReloadFinish", ReloadTime);
+            if (!IsBulltEnough() && !IsInvoking("ReloadFinish"))
+            {
+                Invoke("ReloadFinish", ReloadTime);
+            }
             return;
         }
 
